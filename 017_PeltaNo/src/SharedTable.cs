@@ -1,6 +1,4 @@
 using System.Collections;
-using C1.Win.C1FlexGrid;
-using System.Windows.Forms;
 
 internal class SharedTable
 {
