@@ -103,7 +103,7 @@ namespace CWLicenseServer
 						if (count == 1)
 						{
 							// Release the connection point.
-							Marshal.ReleaseComObject(m_ConnectionPoint);
+							if (Marshal.IsComObject(m_ConnectionPoint)) Marshal.ReleaseComObject(m_ConnectionPoint);
                         
 							// Clearing both fields lets the next add_LicenseEvent see a null
 							// connection point and call Init again, which looks it up afresh and
