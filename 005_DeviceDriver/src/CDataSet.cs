@@ -1,9 +1,5 @@
 using System;
 
-using DeviceObj;
-using REXupdateGC.Logging;
-using Logging;
-using WGWEHCommon;
 
 namespace DeviceDriver
 {

@@ -1,7 +1,6 @@
 namespace DeviceDriver
 {
 	using System;
-	using Types = ZenbeFen.Wgw.Pf.Types;
 	using SDKTYPELIBLib;
 
 	using ZenbeFen.Wgw.Pf.Serializable;
@@ -9,8 +8,6 @@ namespace DeviceDriver
 	using System.Xml;
 	using System.Xml.Serialization;
 	
-	using ZenbeFen.Wgw.Pf;
-    using CustomHelpers;
 
 
 	/// <summary>

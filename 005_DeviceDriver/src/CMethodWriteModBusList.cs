@@ -1,13 +1,9 @@
-using ZenbeFen.GenFunctionLib;
-using ZenbeFen.AldeVel.Methods;
-using ZenbeFen.AldeVel.PublicTools;
 using ZenbeFen.Wgw.Pf.Serializable;
 using System;
 using System.Collections;
 using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
-using Wgw.Wh.Common.Conversion;
 
 namespace DeviceDriver
 {
@@ -69,8 +65,8 @@ namespace DeviceDriver
             if(ThisMethodIs(enumTLO.method_write_modbus_list_input_register_download) || 
               ThisMethodIs(enumTLO.method_write_modbus_list_input_status_download))
             {
-              if( ((UInt32)GetValueUInt(Types.eOnOfflineIdx.Online, (int)enumTLO.var_engineering_mode, 0u)) 
-                == ((uint)Db.GetValue((int)enumTLO.en_engineering_mode_disabled)))
+              if( ((UInt32)GetValueUInt(Types.eOnOfflineIdx.Online, enumTLO.var_engineering_mode, 0u)) 
+                == ((uint)Db.GetValue(enumTLO.en_engineering_mode_disabled)))
               {
                 RunNewState(enumMethodState.Final);
                 break;
@@ -264,7 +260,7 @@ namespace DeviceDriver
     {
       bool bRet = true;
 
-      string strInstList = GetValueString(Types.eOnOfflineIdx.Offline, (int)enumTLO.var_instrument_item_list, null);
+      string strInstList = GetValueString(Types.eOnOfflineIdx.Offline, enumTLO.var_instrument_item_list, null);
       if(strInstList == null || strInstList == String.Empty)
       {   // not AOConfigured yet
         bRet = false;
@@ -342,10 +338,10 @@ namespace DeviceDriver
     }
     private void RequestModBusUnmap()
     {   
-      SetValue(Types.eOnOfflineIdx.Offline, (int)enumTLO.var_modbus_map_unique_id, new Byte[5]);
-      SetValue(Types.eOnOfflineIdx.Offline, (int)enumTLO.var_modbus_map_long_tag,  String.Empty);
-      SetValue(Types.eOnOfflineIdx.Offline, (int)enumTLO.var_modbus_map_register_type, _byRegisterType);
-      SetValue(Types.eOnOfflineIdx.Offline, (int)enumTLO.var_modbus_map_register_number,  (UInt16)0x0000);
+      SetValue(Types.eOnOfflineIdx.Offline, enumTLO.var_modbus_map_unique_id, new Byte[5]);
+      SetValue(Types.eOnOfflineIdx.Offline, enumTLO.var_modbus_map_long_tag,  String.Empty);
+      SetValue(Types.eOnOfflineIdx.Offline, enumTLO.var_modbus_map_register_type, _byRegisterType);
+      SetValue(Types.eOnOfflineIdx.Offline, enumTLO.var_modbus_map_register_number,  (UInt16)0x0000);
 
       AddMethodTransaction(CConsts.GetEnumDescription(enumTLO.var_modbus_map_unmapping_action), (Byte)0x01, true);
     }
@@ -357,14 +353,14 @@ namespace DeviceDriver
 
       CAttrVarValue.ConvertIntToByteArray((UInt64)_InstrumentList._List.InstrumentItems[_iCurrentDeviceIndex].ExpandedDeviceTypeCode, 2).CopyTo(byUID, 0); 
       CAttrVarValue.ConvertIntToByteArray((UInt64)_InstrumentList._List.InstrumentItems[_iCurrentDeviceIndex].DeviceId, 3).CopyTo(byUID, 2);
-      SetValue(Types.eOnOfflineIdx.Offline, (int)enumTLO.var_modbus_map_unique_id, byUID);
-      SetValue(Types.eOnOfflineIdx.Offline, (int)enumTLO.var_modbus_map_long_tag, _InstrumentList._List.InstrumentItems[_iCurrentDeviceIndex].LongTag);
+      SetValue(Types.eOnOfflineIdx.Offline, enumTLO.var_modbus_map_unique_id, byUID);
+      SetValue(Types.eOnOfflineIdx.Offline, enumTLO.var_modbus_map_long_tag, _InstrumentList._List.InstrumentItems[_iCurrentDeviceIndex].LongTag);
 
       ModBusType Map = _InstrumentList._List.InstrumentItems[_iCurrentDeviceIndex].ModBusList[_iCurrentModBusEntryIndex];
-      SetValue(Types.eOnOfflineIdx.Offline, (int)enumTLO.var_modbus_map_register_type, (Byte)Map.RegisterType);
-      SetValue(Types.eOnOfflineIdx.Offline, (int)enumTLO.var_modbus_map_register_number, (UInt16)Map.RegisterNumber);
-      SetValue(Types.eOnOfflineIdx.Offline, (int)enumTLO.var_modbus_map_information_code, (Byte)Map.InformationCode);
-      SetValue(Types.eOnOfflineIdx.Offline, (int)enumTLO.var_modbus_map_mapping_code, (Byte)Map.MappingCode);
+      SetValue(Types.eOnOfflineIdx.Offline, enumTLO.var_modbus_map_register_type, (Byte)Map.RegisterType);
+      SetValue(Types.eOnOfflineIdx.Offline, enumTLO.var_modbus_map_register_number, (UInt16)Map.RegisterNumber);
+      SetValue(Types.eOnOfflineIdx.Offline, enumTLO.var_modbus_map_information_code, (Byte)Map.InformationCode);
+      SetValue(Types.eOnOfflineIdx.Offline, enumTLO.var_modbus_map_mapping_code, (Byte)Map.MappingCode);
       AddMethodTransaction(CConsts.GetEnumDescription(enumTLO.var_modbus_map_swap_option), (Byte)(Map.SwapOption), true);
     }
     private class RegisterSortHelper : IComparer

@@ -1,6 +1,5 @@
 using System;
 using SDKTYPELIBLib;
-using WGWSWG70EIPEHCommon;
 using System.Xml;
 using System.Xml.Serialization;
 

@@ -5,7 +5,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.IO;
 using SDKTYPELIBLib;
-using WGWSWG70EIPEHCommon;
 
 namespace DeviceDriver
 {

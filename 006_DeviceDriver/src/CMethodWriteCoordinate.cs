@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Types = INotify.RenviniaTypes.CGDTypes.Types;
-using CSE = HartManager.CServiceExtensions;
-using CST = INotify.Asset.xLib.CServicesTypes;
-using HartManager;
 using DeviceDriverAccess;
 using ZenbeFen.Wgw.Pf.Serializable;
 using System.Xml;

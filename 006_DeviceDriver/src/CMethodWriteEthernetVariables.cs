@@ -1,7 +1,3 @@
-using Types = INotify.RenviniaTypes.CGDTypes.Types;
-using CSE = HartManager.CServiceExtensions;
-using CST = INotify.Asset.xLib.CServicesTypes;
-using HartManager;
 
 namespace DeviceDriver
 {

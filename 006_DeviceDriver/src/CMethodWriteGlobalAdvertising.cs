@@ -1,8 +1,4 @@
 using System;
-using Types = INotify.RenviniaTypes.CGDTypes.Types;
-using CSE = HartManager.CServiceExtensions;
-using CST = INotify.Asset.xLib.CServicesTypes;
-using HartManager;
 
 namespace DeviceDriver
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Timers;
 using SDKTYPELIBLib;
 using SDKLayer1Lib;
-using WGWEIPEHCommon;
 
 namespace DeviceDriver
 {

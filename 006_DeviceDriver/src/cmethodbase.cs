@@ -2,7 +2,6 @@ using System;
 using System.Timers;
 using SDKTYPELIBLib;
 using SDKLayer1Lib;
-using WGWEIPEHCommon;
 
 namespace DeviceDriver
 {
@@ -47,6 +46,10 @@ namespace DeviceDriver
 
         CAttr Attr { get => m_Attr; }
         protected Types.eMethodExecStatus MethodExecStatus { get => m_eMethodExecStatus; set => m_eMethodExecStatus = value; }
+        /// <summary>
+        /// The dataset whose variables the methods read and set for their transactions.
+        /// </summary>
+        protected const Types.eOnOfflineIdx TOnOfflineIndex = Types.eOnOfflineIdx.Online;
         protected bool ComSuccess { get => m_bComSuccess; }
         protected byte ResponseCode { get => m_byResponseCode; }
         #endregion
@@ -113,7 +116,7 @@ namespace DeviceDriver
             return errorText;
         }
 
-        protected void AddMethodTransaction(string strTloName, object oValue, bool bWrite)
+        protected void AddMethodTransaction(string strTloName, object oValue, bool bWrite = false)
         {
             AddMethodTransaction(strTloName, oValue, bWrite, true);
         }
@@ -160,7 +163,7 @@ namespace DeviceDriver
         /// Returns defvalue for any type not listed, and throws if the variable does not exist,
         /// since attrV is used without a null check.
         /// </summary>
-        protected uint GetValueUInt(Types.eOnOfflineIdx offlineindex, enumTLO tlo, uint defvalue)
+        protected uint GetValueUInt(Types.eOnOfflineIdx offlineindex, enumTLO tlo, uint defvalue = 0)
         {
             uint v = defvalue;
             CAttrVarValue attrV = Db.GetAttrVarValue(offlineindex, Db.GetTLOId(tlo));
@@ -256,7 +259,7 @@ namespace DeviceDriver
         /// <summary>
         /// Unlike the numeric getters, a missing variable yields defvalue instead of throwing.
         /// </summary>
-        protected string GetValueString(Types.eOnOfflineIdx offlineindex, enumTLO tlo, string defvalue)
+        protected string GetValueString(Types.eOnOfflineIdx offlineindex, enumTLO tlo, string defvalue = "")
         {
             string v = defvalue;
             CAttrVarValue attrV = Db.GetAttrVarValue(offlineindex, Db.GetTLOId(tlo));

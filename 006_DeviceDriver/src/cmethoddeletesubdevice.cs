@@ -2,7 +2,6 @@ using System;
 using System.Timers;
 using SDKTYPELIBLib;
 using SDKLayer1Lib;
-using WGWEIPEHCommon;
 
 
 namespace DeviceDriver

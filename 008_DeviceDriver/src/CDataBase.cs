@@ -123,6 +123,11 @@ namespace DeviceDriver
 		/// </summary>
 		private byte _byCurrentDeviceStatus = 0;
 
+		/// <summary>
+		/// Text of the last response code that was not a success.
+		/// </summary>
+		private string _sCurrentResponseCodeMessage = null;
+
 		#endregion
 
 		/// <summary>
@@ -370,6 +375,7 @@ namespace DeviceDriver
 			byte byDevComResp = System.Convert.ToByte(cqi.HartProtocol.ErrorCode);
 			_byCurrentResponseCode = byDevComResp;			
 			_byCurrentDeviceStatus = System.Convert.ToByte(cqi.HartProtocol.DeviceStatus);
+			_sCurrentResponseCodeMessage = cqi.Cmd.GetResponseAction(byDevComResp) == CResponseCode.enResponseAction.Success ? null : cqi.Cmd.GetResponseText(byDevComResp);
 
 			bool bAlreadDone = true;	// no read or write variables associated to this cmd
 			// sort data into variables
@@ -829,7 +835,7 @@ namespace DeviceDriver
 		/// <param name="onOffline">A data set.</param>
 		/// <param name="value">The new value.</param>
 		/// <param name="callback">Value changed callback reference.</param>
-        public void ValueMenuItemSetValue(int iAttrIdx, Types.eOnOfflineIdx onOffline, object value, Types.tSetValueCallBack callback)
+        public void ValueMenuItemSetValue(int iAttrIdx, Types.eOnOfflineIdx onOffline, object value, Types.tSetValueCallBack callback = null)
         {
             CAttr attr = GetAttr(iAttrIdx, onOffline);
 			if(attr != null)
@@ -1314,6 +1320,16 @@ namespace DeviceDriver
 		public byte CurrentResponseCode
 		{
 			get { return _byCurrentResponseCode; }
+		}
+
+		/// <summary>
+		/// The text of the last response code that was not a success; null after a success or
+		/// when cleared.
+		/// </summary>
+		public string CurrentResponseCodeMessage
+		{
+			get { return _sCurrentResponseCodeMessage; }
+			set { _sCurrentResponseCodeMessage = value; }
 		}
 
 		/// <summary>

@@ -1608,7 +1608,7 @@ namespace DeviceDriver
         /// key, and that would fail the whole constructor. Adding a new enumTLO member therefore
         /// needs exactly one Add call here.
         /// </summary>
-        private void Add(enumTLO etlo, string slabel, string shelp)
+        internal void Add(enumTLO etlo, string slabel, string shelp)
         {
             // The help text is stored next to the label. GetHelpLabel returns it, and GetLabel
             // ignores it.
@@ -1619,7 +1619,7 @@ namespace DeviceDriver
         /// This overload is for entries that have no help text. It stores string.Empty as the help,
         /// so GetHelpLabel returns an empty string for them, not a "#...#" placeholder.
         /// </summary>
-        private void Add(enumTLO etlo, string slabel)
+        internal void Add(enumTLO etlo, string slabel)
         {
             this._hLabels.Add(etlo, new CLabelItem(etlo, slabel, string.Empty));
         }
@@ -1628,7 +1628,7 @@ namespace DeviceDriver
         /// This overload is for selectable option entries. iEnumValue is the code that pairs with
         /// the option text, and GetValue returns it.
         /// </summary>
-        private void Add(enumTLO etlo, string slabel, int iEnumValue)
+        internal void Add(enumTLO etlo, string slabel, int iEnumValue)
         {
             this._hLabels.Add(etlo, new CLabelItem(etlo, slabel, iEnumValue));
         }
