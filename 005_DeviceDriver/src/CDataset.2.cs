@@ -1073,6 +1073,8 @@ namespace DeviceDriver
 
             AddMethod(enumTLO.method_delete_sub_device);
             AddMethod(enumTLO.method_refresh_scan_list);
+            AddMethod(enumTLO.method_refresh_live_list);
+            AddMethod(enumTLO.method_read_shadowlist);
             AddMethod(enumTLO.method_read_instrument_list_upload);
             AddMethod(enumTLO.method_read_topology_upload);
 

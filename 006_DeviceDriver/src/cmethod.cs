@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using System.Timers;
 using SDKTYPELIBLib;
 using SDKLayer1Lib;
@@ -72,6 +73,7 @@ namespace DeviceDriver
         int _iAttrId_ether_dns_server_mode = 0;
         int _iAttrId_ether_dns1 = 0;
         int _iAttrId_ether_dns2 = 0;
+        int _iAttrId_write_flush_device_request = 0;
 
         private CDataBase _Db = null;
 
@@ -136,6 +138,24 @@ namespace DeviceDriver
             AddMethod(_progress, _callback, enumTLO.method_write_coordinate_download, typeof(CMethodWriteCoordinate));
 
             AddMethod(_progress, _callback, enumTLO.method_reset_diagnostic_bits, typeof(CMethodResetDiagnosticBits));
+
+            AddMethod(_progress, _callback, enumTLO.method_read_modbus_list, typeof(CMethodReadModBusList));
+            AddMethod(_progress, _callback, enumTLO.method_read_modbus_list_upload, typeof(CMethodReadModBusList));
+            AddMethod(_progress, _callback, enumTLO.method_write_modbus_list_input_register, typeof(CMethodWriteModBusList));
+            AddMethod(_progress, _callback, enumTLO.method_write_modbus_list_input_register_download, typeof(CMethodWriteModBusList));
+            AddMethod(_progress, _callback, enumTLO.method_write_modbus_list_input_status, typeof(CMethodWriteModBusList));
+            AddMethod(_progress, _callback, enumTLO.method_write_modbus_list_input_status_download, typeof(CMethodWriteModBusList));
+            AddMethod(_progress, _callback, enumTLO.method_read_device_variables, typeof(CMethodReadDeviceVariables));
+            AddMethod(_progress, _callback, enumTLO.method_read_burst_list, typeof(CMethodReadBurstCmds));
+
+            // The live list methods are one class that is told which list it reads.
+            AddMethod(_progress, _callback, enumTLO.method_refresh_scan_list, typeof(CMethodRefreshLiveList), enumTLO.method_refresh_scan_list);
+            AddMethod(_progress, _callback, enumTLO.method_refresh_live_list, typeof(CMethodRefreshLiveList), enumTLO.method_refresh_live_list);
+            AddMethod(_progress, _callback, enumTLO.method_read_shadowlist, typeof(CMethodRefreshLiveList), enumTLO.method_read_shadowlist);
+
+            // The flush runs when its request variable is written (StartValueExecution).
+            _iAttrId_write_flush_device_request = GetAttrId(db, CConsts.GetEnumDescription(enumTLO.var_write_flush_device_request), ATTRIBUTE_TYPE_ID.CUSTOM_VAR);
+            _hashMethods.Add(_iAttrId_write_flush_device_request, new CMethodWriteFlushDevice(_iAttrId_write_flush_device_request, db, _progress, _callback));
         }
 
         public void DeviceIsOffline()
@@ -146,15 +166,12 @@ namespace DeviceDriver
         /// The type must have a constructor taking (int, CDataBase, CProgress,
         /// tMethodExecCallBack), or CreateInstance throws.
         /// </summary>
-        private void AddMethod(CProgress progress, Types.tMethodExecCallBack callback, enumTLO methodTlo, Type typ)
+        private void AddMethod(CProgress progress, Types.tMethodExecCallBack callback, enumTLO methodTlo, Type typ, params object[] args)
         {
             int iAttrId_Method = GetAttrId(_Db, CConsts.GetEnumDescription(methodTlo), ATTRIBUTE_TYPE_ID.VALUE_FLAGS);
 
-            object objMethod = Activator.CreateInstance(typ,
-                                                        iAttrId_Method,
-                                                        _Db,
-                                                        progress,
-                                                        callback);
+            object[] ctorArgs = new object[] { iAttrId_Method, _Db, progress, callback };
+            object objMethod = Activator.CreateInstance(typ, (object[])ctorArgs.Concat(args).ToArray());
             // Hashtable.Add throws on a duplicate key, so two methods resolving to the same
             // attribute id, including two unresolved ones at 0, stop initialization.
             _hashMethods.Add(iAttrId_Method, objMethod);
@@ -198,6 +215,17 @@ namespace DeviceDriver
         public bool StartValueExecution(CAttr attr, Types.tSetValueCallBack callBack, object oNewValue)
         {
             bool bValueBypassed = false;
+            // A value that starts a method (the flush request) is set, then its method runs and
+            // its end calls back.
+            if (attr.AttrId == _iAttrId_write_flush_device_request && _ActiveMethod == null)
+            {
+                ((CAttrVarValue)attr).ValueSetValue(oNewValue);
+                _CallBackOnFin = callBack;
+                _Attr = attr;
+                _ActiveMethod = (CMethodBase)_hashMethods[attr.AttrId];
+                _ActiveMethod.Start(attr);
+                return true;
+            }
             // Only offline network and Ethernet settings are bypassed; online writes and other
             // attributes always go to the device.
             if (attr.OnOffline == Types.eOnOfflineIdx.Offline)

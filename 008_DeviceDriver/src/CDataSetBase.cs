@@ -440,28 +440,44 @@ namespace DeviceDriver
 		#region Commands
 
 		/// <summary>
-		/// The command that writes the variable (it is among the request variables), or that
-		/// reads it (among the reply variables; a command that writes nothing is preferred).
+		/// The command that writes the variable: one that carries it in its request, else one
+		/// with a request whose reply holds it (a method's response variable). The command that
+		/// reads it: one whose reply holds it and that writes nothing, else one whose request is
+		/// only constants.
 		/// </summary>
 		public CCmd FindCmd(short shTloId, bool bWrite)
 		{
 			CCmd found = null;
 			foreach (CCmd cmd in _alCmds)
 			{
-				short[] ashIds = bWrite ? cmd.WriteVarIds : cmd.ReadVarIds;
-				if (ashIds != null && Array.IndexOf(ashIds, shTloId) >= 0)
+				bool bInRequest = cmd.WriteVarIds != null && Array.IndexOf(cmd.WriteVarIds, shTloId) >= 0;
+				bool bInReply = cmd.ReadVarIds != null && Array.IndexOf(cmd.ReadVarIds, shTloId) >= 0;
+				if (bWrite ? bInRequest : (bInReply && cmd.WriteVarIds == null))
 				{
-					if (bWrite || cmd.WriteVarIds == null)
-					{
-						return cmd;
-					}
-					if (found == null)
-					{
-						found = cmd;
-					}
+					return cmd;
+				}
+				if (found == null && bInReply && (bWrite ? cmd.WriteVarIds != null : RequestIsConstant(cmd)))
+				{
+					found = cmd;
 				}
 			}
 			return found;
+		}
+
+		/// <summary>
+		/// True when the command's request holds only constants, so sending it changes nothing.
+		/// </summary>
+		private bool RequestIsConstant(CCmd cmd)
+		{
+			foreach (short shTloId in cmd.WriteVarIds)
+			{
+				CAttrVarValue value = GetAttrVarValue(shTloId);
+				if (value == null || !value.Constant)
+				{
+					return false;
+				}
+			}
+			return true;
 		}
 
 		/// <summary>
