@@ -10,7 +10,6 @@ using System.Text;
 using System.Globalization;
 using System.Collections;
 using System.Diagnostics;
-using System.Configuration.Install;
 using System.Configuration;
 using Jigfdt.Fdt100;
 using ZenbeFen.BaseDefinitions;

@@ -7,11 +7,6 @@ using System.Windows.Forms;
 using System.Xml;
 using ZenbeFen.BaseDefinitions;
 using ZenbeFen.Tracer;
-using ZenbeFen.Exceptions;
-using ZenbeFen.CommunicationBase;
-using ZenbeFen.FDT_100;
-using ZenbeFen.FDT_100.XPDDSDK1;
-using ZenbeFen.FDT_100.SDKTYPELIB;
 using DeviceDriver;
 #endregion
 namespace DDFDTFrameWork
@@ -434,7 +429,7 @@ namespace DDFDTFrameWork
 				_sdkObserves=false;
 				DDFDTFrameWorkMain _tlo=_comm.DTMModule as DDFDTFrameWorkMain;
 				// observeur sur cette variable utile UNIQUEMENT pour le scan (task ouverte pendant le scan)
-                _tlo.StopObservingStringValue(enumTLO.var_sub_device_read_scan_data.ToString(),new ZenbeFen.CommunicationBase.Types.tObserverCallBack(OnScanDataUpdate));
+                _tlo.StopObservingStringValue(enumTLO.var_sub_device_read_scan_data.ToString(),new Types.tObserverCallBack(OnScanDataUpdate), Types.eOnOfflineIdx.Offline);
 			}
 		}
 		#endregion Private/Internal Implementation
@@ -453,7 +448,7 @@ namespace DDFDTFrameWork
 				{
 					_scanInvokeId=invokeid;
 					DDFDTFrameWorkMain _tlo=_comm.DTMModule as DDFDTFrameWorkMain;
-                    bRet = _tlo.ExecuteMethod(enumTLO.method_refresh_scan_list.ToString(), new ZenbeFen.CommunicationBase.Types.tMethodExecCallBack(OnMethodScanCompleted));
+                    bRet = _tlo.ExecuteMethod(enumTLO.method_refresh_scan_list.ToString(), new Types.tMethodExecCallBack(OnMethodScanCompleted));
 				}
 				Tracer.TraceOut();
 			}
@@ -506,7 +501,7 @@ namespace DDFDTFrameWork
 		/// The execution status is not checked; scan data observation starts whenever a scan is
 		/// still pending.
 		/// </summary>
-		private void OnMethodScanCompleted(ZenbeFen.CommunicationBase.Types.eMethodExecStatus es)
+		private void OnMethodScanCompleted(Types.eMethodExecStatus es)
 		{
 			if(_scanInvokeId!="")
 			{
@@ -514,23 +509,23 @@ namespace DDFDTFrameWork
 				_sdkObserves=true;
 				DDFDTFrameWorkMain _tlo=_comm.DTMModule as DDFDTFrameWorkMain;
 				// observeur sur cette variable utile UNIQUEMENT pour le scan (task ouverte pendant le scan)
-                _tlo.StartObservingStringValue(enumTLO.var_sub_device_read_scan_data.ToString(),new ZenbeFen.CommunicationBase.Types.tObserverCallBack(OnScanDataUpdate));
+                _tlo.StartObservingStringValue(enumTLO.var_sub_device_read_scan_data.ToString(),new Types.tObserverCallBack(OnScanDataUpdate), Types.eOnOfflineIdx.Offline);
 			}
 		}
-		private void OnScanDataUpdate(ZenbeFen.CommunicationBase.Types.IAttributeValueBase pValue,
-									  ZenbeFen.CommunicationBase.Types.tAttributeFlags enAttrflags,
-									  ZenbeFen.CommunicationBase.Types.tParamFlags enParamflags,
+		private void OnScanDataUpdate(Types.IAttributeValueBase pValue,
+									  Types.tAttributeFlags enAttrflags,
+									  Types.tParamFlags enParamflags,
 									  int Attr,
-									  ZenbeFen.CommunicationBase.Types.eOnOfflineIdx enStatus)
+									  Types.eOnOfflineIdx enStatus)
 		{
 			// Updates arriving after the response was sent are ignored because the invoke id has
 			// been cleared.
 			if(_scanInvokeId!="")
 			{
-				if((pValue!=null)&&(pValue is ZenbeFen.CommunicationBase.Types.IParamValueString))
+				if((pValue!=null)&&(pValue is Types.IParamValueString))
 				{
 					// If no error, we got the XML scan data
-					var xmldata=(((ZenbeFen.CommunicationBase.Types.IParamValueString)pValue).GetValueString()); 
+					var xmldata=(((Types.IParamValueString)pValue).GetValueString()); 
 					DoScanResponse(xmldata);
 				}
 				else

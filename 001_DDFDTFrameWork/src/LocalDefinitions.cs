@@ -103,7 +103,7 @@ namespace DDFDTFrameWork
         /// Compile Date/Time of Device Driver Project.
         /// This value is used in "DIFF-Report" (see "LandezoLogging.cs").
         /// </summary>
-        internal static readonly DateTime CCOMPILEDATE;
+        internal static readonly DateTime CCOMPILEDATE = DateTime.Now;
 		#endregion //public variables
 	}
 }

@@ -669,6 +669,16 @@ namespace DeviceDriver
             tmpAttrVarValue = new CAttrVarValueAsciiString(string.Empty, 0);
             tmpAttrVarValue.SetTemporary();
             _ = AddVariable(enumTLO.var_device_burst_list, tmpAttrVarValue);
+            // The burst slots that the read burst list method turns into the burst list.
+            _ = AddVariable(enumTLO.var_device_burst_num_cmds, new CAttrVarValueUInt1(0));
+            GetAttrVarValue(enumTLO.var_device_burst_num_cmds).SetTemporary();
+            for (int i = 0; i < 20; i++)
+            {
+                _ = AddVariable(enumTLO.var_device_burst_cmd1 + i, new CAttrVarValueUInt2(0));
+                GetAttrVarValue(enumTLO.var_device_burst_cmd1 + i).SetTemporary();
+                _ = AddVariable(enumTLO.var_device_burst_packets1 + i, new CAttrVarValueUInt4(0));
+                GetAttrVarValue(enumTLO.var_device_burst_packets1 + i).SetTemporary();
+            }
             tmpAttrVarValue = new CAttrVarValueAsciiString(string.Empty, 0);
             tmpAttrVarValue.SetTemporary();
             _ = AddVariable(enumTLO.var_device_kpi_list, tmpAttrVarValue);
@@ -1075,6 +1085,7 @@ namespace DeviceDriver
             AddMethod(enumTLO.method_refresh_scan_list);
             AddMethod(enumTLO.method_refresh_live_list);
             AddMethod(enumTLO.method_read_shadowlist);
+            AddMethod(enumTLO.method_refresh_device_list);
             AddMethod(enumTLO.method_read_instrument_list_upload);
             AddMethod(enumTLO.method_read_topology_upload);
 
@@ -1190,7 +1201,8 @@ namespace DeviceDriver
                 enumTLO.var_max_io_cards,
                 enumTLO.var_max_channels_per_io_card,
                 enumTLO.var_max_channels_per_channel,
-                enumTLO.var_number_devices_detected
+                enumTLO.var_number_devices_detected,
+                enumTLO.method_refresh_device_list
             });
             AddMenu(enumTLO.menu_field_control_customburstlist, new CAttrMenuStyle(CConsts.GetEnumDescription(enumTLO.menu_style_control_customburstlist)));
             AddMenu(enumTLO.menu_parameter_wireless_communication_burstlist, new enumTLO[]
@@ -1403,6 +1415,24 @@ namespace DeviceDriver
                 {
                     enumTLO.menu_field_control_deviceaddress
                 });
+            // The root menus that the DTM's functions and prints open.
+            AddMenu(enumTLO.root_menu_offline_parameterization, new enumTLO[] { enumTLO.menu_field_diagnose_info });
+            AddMenu(enumTLO.root_menu_offline_parameterization_print, new enumTLO[] { enumTLO.menu_field_diagnose_info_print });
+            AddMenu(enumTLO.root_menu_online_parameterization, new enumTLO[] { enumTLO.menu_field_diagnose_info_online });
+            AddMenu(enumTLO.root_menu_online_parameterization_print, new enumTLO[] { enumTLO.menu_field_diagnose_info_print_online });
+            AddMenu(enumTLO.root_menu_online_diagnosis, new enumTLO[]
+                {
+                    enumTLO.menu_diag_identification,
+                    enumTLO.menu_diag_wireless_communication,
+                    enumTLO.menu_diag_wired_communication,
+                    enumTLO.menu_device_statistics,
+                    enumTLO.menu_measurementlist,
+                    enumTLO.menu_sysetm_capabilities
+                });
+            AddMenu(enumTLO.root_menu_online_reset, new enumTLO[] { enumTLO.menu_parameter_reset });
+            AddMenu(enumTLO.root_menu_online_self_test, new enumTLO[] { enumTLO.menu_diag_selftest });
+            AddMenu(enumTLO.root_menu_dtmaddress, new enumTLO[] { enumTLO.menu_function_dtmaddress });
+            AddMenu(enumTLO.root_menu_deviceaddress, new enumTLO[] { enumTLO.menu_function_deviceaddress });
             // The offline field control list names the raw active setting and dipswitch bytes, not
             // their mask views. The values kept offline are therefore the whole bytes.
             AddMenu(enumTLO.menu_field_control_offline, new enumTLO[]
@@ -1868,6 +1898,17 @@ namespace DeviceDriver
             AddCmd(821, GetVarArr(enumTLO.var_network_access_mode), GetVarArr(enumTLO.var_network_access_mode), new CResponseCode[] { _crc0Succ, _crc6DevSpec, _crc32DrBusy });
             AddCmd(822, null, GetVarArr(enumTLO.var_network_access_mode), new CResponseCode[] { _crc0Succ, _crc6DevSpec, _crc32DrBusy });
             AddCmd(835, GetVarArr(enumTLO.var_read_burst_message_list_request), GetVarArr(enumTLO.var_read_burst_message_list_response), new CResponseCode[] { _crc0Succ, _crc2EndOfList, _crc6DevSpec, _crc32DrBusy });
+            // The same command read into the burst slots: the long address, the count and twenty
+            // command/packet pairs.
+            enumTLO[] burstReply = new enumTLO[42];
+            burstReply[0] = enumTLO.var_device_longaddress;
+            burstReply[1] = enumTLO.var_device_burst_num_cmds;
+            for (int i = 0; i < 20; i++)
+            {
+                burstReply[2 + 2 * i] = enumTLO.var_device_burst_cmd1 + i;
+                burstReply[3 + 2 * i] = enumTLO.var_device_burst_packets1 + i;
+            }
+            AddCmd(835, GetVarArr(enumTLO.var_device_longaddress), GetVarArr(burstReply), new CResponseCode[] { _crc0Succ, _crc2EndOfList, _crc6DevSpec, _crc32DrBusy });
             AddCmd(836, GetVarArr(enumTLO.var_write_flush_device_request), GetVarArr(enumTLO.var_write_flush_device_response), new CResponseCode[] { _crc0Succ, _crc5TooFewData });
             AddCmd(840, GetVarArr(enumTLO.var_device_longaddress), GetVarArr(enumTLO.var_device_longaddress, enumTLO.var_device_number_of_graphs, enumTLO.var_device_number_of_frames, enumTLO.var_device_number_of_links, enumTLO.var_device_number_of_neighbours, enumTLO.var_device_communication_latency, enumTLO.var_device_number_of_joins, enumTLO.var_device_recent_join_date, enumTLO.var_device_recent_join_time), new CResponseCode[] { _crc0Succ, _crc6DevSpec, _crc32DrBusy });
             AddCmd(843, GetVarArr(enumTLO.Var_request843), GetVarArr(enumTLO.Var_response843), new CResponseCode[] { _crc0Succ, _crc2Invsel843, _crc5TooFewData });

@@ -152,6 +152,7 @@ namespace DeviceDriver
             AddMethod(_progress, _callback, enumTLO.method_refresh_scan_list, typeof(CMethodRefreshLiveList), enumTLO.method_refresh_scan_list);
             AddMethod(_progress, _callback, enumTLO.method_refresh_live_list, typeof(CMethodRefreshLiveList), enumTLO.method_refresh_live_list);
             AddMethod(_progress, _callback, enumTLO.method_read_shadowlist, typeof(CMethodRefreshLiveList), enumTLO.method_read_shadowlist);
+            AddMethod(_progress, _callback, enumTLO.method_refresh_device_list, typeof(CMethodRefreshLiveList), enumTLO.method_refresh_device_list);
 
             // The flush runs when its request variable is written (StartValueExecution).
             _iAttrId_write_flush_device_request = GetAttrId(db, CConsts.GetEnumDescription(enumTLO.var_write_flush_device_request), ATTRIBUTE_TYPE_ID.CUSTOM_VAR);

@@ -7,7 +7,7 @@ namespace DeviceDriver
 	/// shows, in order, each with a qualifier. The items of a read-only menu are not editable,
 	/// those of another menu are; SetMenuItemHandling gives one item another qualifier.
 	/// </summary>
-	public class CAttrMenuItems : CAttr
+	public class CAttrMenuItems : CAttr, Types.IAttrValueMenuItems
 	{
 		private readonly short[] _ashItems;
 		private readonly Types.eMenuItemQualifier[] _aenQualifiers;

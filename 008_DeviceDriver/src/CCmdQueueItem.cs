@@ -161,14 +161,32 @@ namespace DeviceDriver
 		}
 
 		/// <summary>
-		/// True when the device answered and the command does not take the response code for an
-		/// error (warnings count as success).
+		/// True when the device answered, the command does not take the response code for an
+		/// error (warnings count as success) and the reply holds the data of the command's reply
+		/// variables (a reply without them, such as the end of a list, reads nothing).
 		/// </summary>
 		public bool Success
 		{
 			get
 			{
-				return _cmd != null && _hartProtocol.CommError == 0 && _cmd.IsSuccess(_hartProtocol.ErrorCode);
+				return _cmd != null && _hartProtocol.CommError == 0 && _cmd.IsSuccess(_hartProtocol.ErrorCode) && ReplyComplete;
+			}
+		}
+
+		private bool ReplyComplete
+		{
+			get
+			{
+				int iExpected = _cmd is CCmdIndexed ? 2 : 0;
+				if (_cmd.ReadVarIds != null && _db != null)
+				{
+					foreach (short shTloId in _cmd.ReadVarIds)
+					{
+						CAttrVarValue value = _db.GetAttrVarValue(Types.eOnOfflineIdx.Online, shTloId);
+						iExpected += value == null ? 0 : value.ByteSize;
+					}
+				}
+				return _hartProtocol.ReplyData.Length >= iExpected;
 			}
 		}
 

@@ -442,8 +442,7 @@ namespace DeviceDriver
 		/// <summary>
 		/// The command that writes the variable: one that carries it in its request, else one
 		/// with a request whose reply holds it (a method's response variable). The command that
-		/// reads it: one whose reply holds it and that writes nothing, else one whose request is
-		/// only constants.
+		/// reads it: one whose reply holds it, a command that writes nothing preferred.
 		/// </summary>
 		public CCmd FindCmd(short shTloId, bool bWrite)
 		{
@@ -456,28 +455,12 @@ namespace DeviceDriver
 				{
 					return cmd;
 				}
-				if (found == null && bInReply && (bWrite ? cmd.WriteVarIds != null : RequestIsConstant(cmd)))
+				if (found == null && bInReply && (!bWrite || cmd.WriteVarIds != null))
 				{
 					found = cmd;
 				}
 			}
 			return found;
-		}
-
-		/// <summary>
-		/// True when the command's request holds only constants, so sending it changes nothing.
-		/// </summary>
-		private bool RequestIsConstant(CCmd cmd)
-		{
-			foreach (short shTloId in cmd.WriteVarIds)
-			{
-				CAttrVarValue value = GetAttrVarValue(shTloId);
-				if (value == null || !value.Constant)
-				{
-					return false;
-				}
-			}
-			return true;
 		}
 
 		/// <summary>

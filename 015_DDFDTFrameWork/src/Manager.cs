@@ -11,7 +11,6 @@ using CWGenericBase;
 
 using DeviceDriverAccess;
 
-using OSTDObjectModelDefinitions;
 
 //Change the namespace for a custom dll
 namespace DDFDTFrameWork

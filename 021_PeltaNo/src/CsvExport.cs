@@ -51,7 +51,7 @@ namespace PeltaNo
 		}
 		#endregion
  
-		public void Append(object[] data) 
+		public void Append(params object[] data) 
 		{ 
 			//
 			// no error handling - just using the CSV-Format to pass to higher level components.

@@ -3,10 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ZenbeFen.GenericUI.Framework;
-using ZenbeFen.GenericUI.Framework.Collections;
-using ZenbeFen.GenericUI.Framework.Graphics;
 using ZenbeFen.GenericUI.Framework.Observation;
-using ZenbeFen.GenericUI.Framework.Resources;
 using ZenbeFen.Wgw.Pf.Serializable;
 using C1.Win.C1FlexGrid;
 

@@ -179,6 +179,7 @@ namespace PeltaNo
 		{
 			get { return (_iUserLevel >= _ciUserLevelWrite); }
 		}
+		protected bool UserLevelWrite { get { return UserLevelAllowsWriting; } }
 
 		protected bool DatasetModified
 		{

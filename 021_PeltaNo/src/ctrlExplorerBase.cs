@@ -12,10 +12,7 @@ using SDKTYPELIBLib;
 
 using ZenbeFen.GenericUI.Framework;
 using ZenbeFen.GenericUI.Framework.Observation;
-using ZenbeFen.GenericUI.ComManagement;
-using ZenbeFen.GenericUI.Framework.Display;
 using ZenbeFen.Wgw.Pf.Serializable;
-using DeviceDriver = WHAGWEIPEHV02DTM;   // Necessary to avoid a type load exception when the WHAGWEIPEHV02DTM project is not there!
 namespace PeltaNo
 {
 	/// <summary>
@@ -320,6 +317,8 @@ namespace PeltaNo
 			EnableDisableUserInterface();
 		}
 
+		public ctrlExplorerBase(bool expertbuttonflag) : this() { chkTreeMode.Visible = expertbuttonflag; RefreshButton.Visible = true; RefreshButton.Click += new EventHandler(btRefresh_Click); }
+		protected virtual void btRefresh_Click(object sender, EventArgs e) { }
 		#region Dispose
 		protected override void Dispose( bool disposing )
 		{

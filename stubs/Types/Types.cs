@@ -187,6 +187,19 @@ namespace Types
         int GetValue();
     }
 
+    /// <summary>
+    /// The items of a menu (a menu's items attribute): the TLO ids of its variables, menus and
+    /// methods in order, and which of them are hidden or may be edited.
+    /// </summary>
+    public interface IAttrValueMenuItems : IAttributeValueBase
+    {
+        short[] Items { get; }
+
+        bool IsHidden(short shTloId);
+
+        bool IsEditable(short shTloId);
+    }
+
     /// <summary>Called when an observed attribute changes.</summary>
     public delegate void tObserverCallBack(IAttributeValueBase pValue, tAttributeFlags enAttrflags, tParamFlags enParamflags, int Attr, eOnOfflineIdx enStatus);
 

@@ -1,14 +1,15 @@
 // Stand-in for the host SDK manager XPComponent.DDSDK1Manager.DDSDKManager (outside code, no
 // package is served): the host that runs the device driver inside the DTM. It hands the driver
 // its communication object, the device description information, message boxes and progress,
-// and the driver's requests to go online. The DTM host connects it to its own communication
-// (Communication) and answers the driver's messages (Answer, default: the default button).
+// and the driver's requests to go online. The DTM hosts it as its component "SDKManager"
+// (CWGenericBase.IComponent), connects it to its own communication (Communication) and answers
+// the driver's messages (Answer, default: the default button).
 using System;
 using SDKTYPELIBLib;
 
 namespace XPComponent.DDSDK1Manager
 {
-    public class DDSDKManager : ISDKManager, ISDKUserInteraction, ISDKOnlineRequest, ISDKDDInformation
+    public class DDSDKManager : ISDKManager, ISDKUserInteraction, ISDKOnlineRequest, ISDKDDInformation, CWGenericBase.IComponent
     {
         /// <summary>Transaction result when there is no communication to the device.</summary>
         public const int NoConnection = 1;

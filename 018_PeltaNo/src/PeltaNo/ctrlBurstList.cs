@@ -7,17 +7,9 @@ namespace PeltaNo
 
 	using C1.Win.C1FlexGrid;
 
+	using ZenbeFen.GenericUI.Framework;
 	using ZenbeFen.GenericUI.Framework.Observation;
-	using ZenbeFen.Wgw.Common;
-	using ZenbeFen.Wgw.Pf.Common;
 	using ZenbeFen.Wgw.Pf.Serializable;
-	using ZenbeFen.WgwClientUtilities.Framework;
-	using ZenbeFen.WgwClientUtilities.Templates;
-	using ZenbeFen.WgwClientUtilities.Templates.WgwEvents;
-	using ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer;
-	using ZenbeFen.Win.Common;
-	using ZenbeFen.Wgw.Common.Exceptions;
-	using GALBEVEL.Framework.UserInterface.FeatureCore.Channel;
 
 	/// <summary>
 	/// Explorer panel listing each device's burst commands and packet counts; a device with several
@@ -75,7 +67,7 @@ namespace PeltaNo
 
 			
 
-			HeadlineVariable = ZenbeFen.WgwClientUtilities.DeviceDriver.enumTLO.menu_parameter_wireless_communication_burstlist;
+			HeadlineVariable = DeviceDriver.enumTLO.menu_parameter_wireless_communication_burstlist;
 
             // Cached after all columns are added; expand and collapse rely on this index staying
             // fixed.
@@ -142,20 +134,20 @@ namespace PeltaNo
 		{
 			base.OnInitialized ();
 
-			AddObserver( ZenbeFen.WgwClientUtilities.DeviceDriver.CConsts.GetEnumDescription(ZenbeFen.WgwClientUtilities.DeviceDriver.enumTLO.var_device_burst_list) ,
+			AddObserver( DeviceDriver.CConsts.GetEnumDescription(DeviceDriver.enumTLO.var_device_burst_list) ,
 				SDKTYPELIBLib.enumSDKAccessType.enumSDKRead ,
 				SDKTYPELIBLib.enumSDKStdAttributeObserver.enumAttributeValueChanged,
 				new ObserverValueChangedEventHandler( OnDeviceListChanged ) ) ;
 
-			AddObserver( ZenbeFen.WgwClientUtilities.DeviceDriver.CConsts.GetEnumDescription(ZenbeFen.WgwClientUtilities.DeviceDriver.enumTLO.var_Observer_Status_BurstList),
+			AddObserver( DeviceDriver.CConsts.GetEnumDescription(DeviceDriver.enumTLO.var_Observer_Status_BurstList),
 					SDKTYPELIBLib.enumSDKAccessType.enumSDKWrite ,
 					SDKTYPELIBLib.enumSDKStdAttributeObserver.enumAttributeValueChanged ,
 					new ObserverValueChangedEventHandler( OnRefreshLivelist ) ) ;
 
-			AddObserver(ZenbeFen.WgwClientUtilities.DeviceDriver.enumTLO.label_burstcmd.ToString(),
+			AddObserver(DeviceDriver.enumTLO.label_burstcmd.ToString(),
 				SDKTYPELIBLib.enumSDKStdAttributeObserver.enumValue | SDKTYPELIBLib.enumSDKStdAttributeObserver.enumUpdateDefaultValue | SDKTYPELIBLib.enumSDKStdAttributeObserver.enumSetAccessTypeForReadOnly,
 				new ObserverValueChangedEventHandler(OnLabelChanged));
-			AddObserver(ZenbeFen.WgwClientUtilities.DeviceDriver.enumTLO.label_burstpackets.ToString(),
+			AddObserver(DeviceDriver.enumTLO.label_burstpackets.ToString(),
 				SDKTYPELIBLib.enumSDKStdAttributeObserver.enumValue | SDKTYPELIBLib.enumSDKStdAttributeObserver.enumUpdateDefaultValue | SDKTYPELIBLib.enumSDKStdAttributeObserver.enumSetAccessTypeForReadOnly,
 				new ObserverValueChangedEventHandler(OnLabelChanged));
 		}
@@ -166,11 +158,11 @@ namespace PeltaNo
 			// unchanged.
 			if (CCommonUsed.VarEquals(e.OldValue,e.NewValue)==false && e.NewValue is string)
 			{
-				if (e.DDIdentifier == ZenbeFen.WgwClientUtilities.DeviceDriver.enumTLO.label_burstcmd.ToString())
+				if (e.DDIdentifier == DeviceDriver.enumTLO.label_burstcmd.ToString())
 				{
 					treeData[0, CCOL_CMD] = (string) e.NewValue;
 				}
-				else if (e.DDIdentifier == ZenbeFen.WgwClientUtilities.DeviceDriver.enumTLO.label_burstpackets.ToString())
+				else if (e.DDIdentifier == DeviceDriver.enumTLO.label_burstpackets.ToString())
 				{
 					treeData[0, CCOL_PACKETS] = (string) e.NewValue;
 				}
@@ -227,7 +219,7 @@ namespace PeltaNo
 			base.btRefresh_Click (sender, e);
 			// Asks the gateway for a new list by writing the marker value to the observed status
 			// variable.
-			WriteValue(ZenbeFen.WgwClientUtilities.DeviceDriver.enumTLO.var_Observer_Status_BurstList.ToString(), "REFRESH");
+			WriteValue(DeviceDriver.enumTLO.var_Observer_Status_BurstList.ToString(), "REFRESH");
 		}
 		
 		private void OnRefreshLivelist(IObserver sender, CObserverValueChangedEventArgs e)

@@ -3,9 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System;
 using ZenbeFen.GenericUI.Framework;
-using ZenbeFen.GenericUI.Framework.Devices;
 using ZenbeFen.GenericUI.Framework.Observation;
-using ZenbeFen.GenericUI.Framework.Persistence;
 using DeviceDriver;
 using System.Collections;
 using SDKTYPELIBLib;
@@ -15,7 +13,7 @@ namespace PeltaNo
     /// <summary>
     /// Summary description for ctrlChannelBlacklist.
     /// </summary>
-    public class ctrlChannelBlacklist : ctrlCustomBase
+    public partial class ctrlChannelBlacklist : ctrlCustomBase
     {
         // private constants for readability
         private const int _ciMinChannelSelected = 5;

@@ -1,0 +1,130 @@
+// Stand-in for the user interface framework "ZenbeFen.GenericUI.Framework" (outside code, no
+// package is served): common helpers — value comparison of observed values, SDK message boxes,
+// SDK time values (TimeHelper), and the folder of the framework's user interface images.
+using System;
+using System.Collections;
+using System.Globalization;
+using System.IO;
+using SDKTYPELIBLib;
+
+namespace ZenbeFen.GenericUI.Framework
+{
+    /// <summary>Helpers shared by the framework's controls.</summary>
+    public static class CCommonUsed
+    {
+        /// <summary>
+        /// Whether two observed values are equal: both null, equal values, or arrays with equal
+        /// elements.
+        /// </summary>
+        public static bool VarEquals(object a, object b)
+        {
+            if (a == null || b == null)
+            {
+                return a == null && b == null;
+            }
+            IList la = a as IList;
+            IList lb = b as IList;
+            if (la != null && lb != null && a.GetType().IsArray && b.GetType().IsArray)
+            {
+                if (la.Count != lb.Count)
+                {
+                    return false;
+                }
+                for (int i = 0; i < la.Count; i++)
+                {
+                    if (!VarEquals(la[i], lb[i]))
+                    {
+                        return false;
+                    }
+                }
+                return true;
+            }
+            return a.Equals(b);
+        }
+
+        /// <summary>Shows an error message box through the SDK manager (when it offers user interaction).</summary>
+        public static void ShowSdkErrorMessageBox(ISDKManager sdkManager, string moduleId, string text)
+        {
+            ISDKUserInteraction ui = sdkManager as ISDKUserInteraction;
+            if (ui != null)
+            {
+                ui.MessageBox(moduleId, text, enumSDKMessageBoxTypes.enSDKMessageBoxError, enumSDKMessageBoxButtonGroup.enSDKMessageBoxButtonGroupOk, enumSDKMessageBoxButton.enSDKMessageBoxButtonOk);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A time value of the SDK. SDKTimeUTC counts 1/32 ms (32000 per second) from 1 January 1972,
+    /// 00:00 UTC; it is shown in local time.
+    /// </summary>
+    public class TimeHelper
+    {
+        private const long TicksPerUnit = TimeSpan.TicksPerSecond / 32000;
+        private static readonly DateTime Epoch = new DateTime(1972, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+
+        private readonly enumSDKVariableType _type;
+        private readonly long _value;
+        private readonly bool _valid;
+
+        /// <summary>No time (shown as an empty text).</summary>
+        public TimeHelper()
+        {
+        }
+
+        public TimeHelper(enumSDKVariableType type, long value)
+        {
+            _type = type;
+            _value = value;
+            _valid = true;
+        }
+
+        /// <summary>The time as UTC; DateTime.MinValue for no time.</summary>
+        public DateTime ToDateTimeUtc()
+        {
+            if (!_valid)
+            {
+                return DateTime.MinValue;
+            }
+            return Epoch.AddTicks(_value * TicksPerUnit);
+        }
+
+        /// <summary>
+        /// The time in local time as "date time" with the date and time patterns and the AM/PM
+        /// designators given; an empty text for no time.
+        /// </summary>
+        public string ToString(enumSDKVariableType type, string datePattern, string timePattern, string amDesignator, string pmDesignator)
+        {
+            if (!_valid)
+            {
+                return string.Empty;
+            }
+            DateTimeFormatInfo format = (DateTimeFormatInfo)CultureInfo.CurrentCulture.DateTimeFormat.Clone();
+            format.AMDesignator = amDesignator ?? string.Empty;
+            format.PMDesignator = pmDesignator ?? string.Empty;
+            DateTime local = ToDateTimeUtc().ToLocalTime();
+            return local.ToString(datePattern, format) + " " + local.ToString(timePattern, format);
+        }
+
+        public override string ToString()
+        {
+            return ToString(_type, CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern, CultureInfo.CurrentCulture.DateTimeFormat.LongTimePattern,
+                CultureInfo.CurrentCulture.DateTimeFormat.AMDesignator, CultureInfo.CurrentCulture.DateTimeFormat.PMDesignator);
+        }
+    }
+}
+
+namespace ZenbeFen.GenericUI.Framework.Configuration
+{
+    /// <summary>Where the framework's files are.</summary>
+    public static class CConfiguration
+    {
+        /// <summary>
+        /// The folder of the user interface images the framework ships (DeletePicture.gif,
+        /// Button.bmp, ButtonPressed.bmp, …): "UIConfiguration" beside the framework's assembly.
+        /// </summary>
+        public static string UIConfigurationPath
+        {
+            get { return Path.Combine(Path.GetDirectoryName(typeof(CConfiguration).Assembly.Location) ?? ".", "UIConfiguration"); }
+        }
+    }
+}
