@@ -58,6 +58,14 @@ namespace Tests
             return commands;
         }
 
+        private static bool Seen(List<string> commands, string command)
+        {
+            lock (commands)
+            {
+                return commands.Contains(command);
+            }
+        }
+
         private static void WaitUntil(Func<bool> condition)
         {
             DateTime end = DateTime.UtcNow.AddSeconds(20);
@@ -210,13 +218,13 @@ namespace Tests
             Assert.Contains("added (protocol index 2, addressing mode 2", frame.Execute("add 1"));
 
             Assert.Contains("connected through the gateway's channel", frame.Execute("child 1 connect"));
-            Assert.Contains("84", commands);
+            Assert.True(Seen(commands, "84"));
             Assert.Contains("expanded device type 0xE1A1", frame.Execute("child 1 cmd 0"));
             Assert.Contains("tag \"PT101\", descriptor \"PRESSURE\"", frame.Execute("child 1 cmd 13"));
             Assert.Contains("long tag \"PT-101 Pressure inlet\"", frame.Execute("child 1 cmd 20"));
-            Assert.Contains("77/0", commands);
-            Assert.Contains("77/13", commands);
-            Assert.Contains("77/20", commands);
+            Assert.True(Seen(commands, "77/0"));
+            Assert.True(Seen(commands, "77/13"));
+            Assert.True(Seen(commands, "77/20"));
 
             // A child whose long tag the gateway does not list is refused.
             ChildDtm stranger = new ChildDtm("WGW-1/XX-999", "XX-999 Not there");
@@ -272,7 +280,7 @@ namespace Tests
             Assert.Contains("open in a window", frame.Execute("open 34"));
             frame.SetValue("var_sub_device_write_address_data", "<Devices><Device tag=\"TT-102 Temperature outlet\" newTag=\"TT-102 NEW TAG\" channel=\"0\" iocard=\"2\" longaddress=\"E2B40B0017\"/></Devices>");
             WaitUntil(() => frame.Gateway.SubDevices[1].LongTag.TrimEnd() == "TT-102 NEW TAG");
-            Assert.Contains("77/22", commands);
+            WaitUntil(() => Seen(commands, "77/22"));
             frame.Execute("close 34");
         }
 
