@@ -1108,6 +1108,10 @@ namespace DeviceDriver
             _ = AddVariable(enumTLO.var_sub_device_read_scan_data, new CAttrVarValueAsciiString(string.Empty, 0));
             GetAttrVarValue(enumTLO.var_sub_device_read_scan_data).SetTemporary();
             GetAttrVarValue(enumTLO.var_sub_device_read_scan_data).Constant = false;
+            // The shadow list that method_read_shadowlist reads.
+            _ = AddVariable(enumTLO.var_shadowlist, new CAttrVarValueAsciiString(string.Empty, 0));
+            GetAttrVarValue(enumTLO.var_shadowlist).SetTemporary();
+            GetAttrVarValue(enumTLO.var_shadowlist).Constant = false;
 
             _ = AddVariable(enumTLO.var_read_device_variables, new CAttrVarValueAsciiString(string.Empty, 0));
             GetAttrVarValue(enumTLO.var_read_device_variables).SetTemporary();
@@ -1307,13 +1311,15 @@ namespace DeviceDriver
             _ = AddVariable(enumTLO.var_num_unreachable_motes, dynamicButLocalExecutionOnly, new CAttrVarValueAsciiString(string.Empty, 16));
             _ = AddVariable(enumTLO.var_num_allarms, dynamicButLocalExecutionOnly, new CAttrVarValueAsciiString(string.Empty, 16));
             _ = AddVariable(enumTLO.var_network_statistic, dynamicButLocalExecutionOnly, new CAttrVarValueAsciiString(string.Empty, 16));
+            AddMenu(enumTLO.menu_field_control_devicestatistics, new CAttrMenuStyle(CConsts.GetEnumDescription(enumTLO.menu_style_control_devicestatistics)));
             AddMenu(enumTLO.menu_device_statistics, new enumTLO[]
                 {
                     enumTLO.var_uptime,
                     enumTLO.var_num_live_motes,
                     enumTLO.var_num_unreachable_motes,
                     enumTLO.var_num_allarms,
-                    enumTLO.var_network_statistic
+                    enumTLO.var_network_statistic,
+                    enumTLO.menu_field_control_devicestatistics
                 });
             AddMenu(enumTLO.menu_field_control_customKPIs, new CAttrMenuStyle(CConsts.GetEnumDescription(enumTLO.menu_style_control_customKPIs)));
             AddMenu(enumTLO.menu_parameter_wireless_communication_kpilist, new enumTLO[]
@@ -1623,6 +1629,11 @@ namespace DeviceDriver
             _ = AddVariable(enumTLO.var_Observer_Status_KpiList, new CAttrVarValueKpiList());
             GetAttrVarValue(enumTLO.var_Observer_Status_KpiList).SetTemporary();
             GetAttrVarValue(enumTLO.var_Observer_Status_KpiList).Constant = false;
+            // Auto refresh of the list screens: on (non-zero) or off, and the cycle (0 30 s, 1 60 s, 2 120 s, 3 300 s, 4 600 s).
+            _ = AddVariable(enumTLO.var_auto_refresh_flags, new CAttrVarValueUInt1(0));
+            GetAttrVarValue(enumTLO.var_auto_refresh_flags).SetLocal();
+            _ = AddVariable(enumTLO.var_auto_refresh_cycle_time, new CAttrVarValueUInt1(0));
+            GetAttrVarValue(enumTLO.var_auto_refresh_cycle_time).SetLocal();
 
             _ = AddVariable(enumTLO.var_device_iocard, new CAttrVarValueUInt1(0));
             GetAttrVarValue(enumTLO.var_device_iocard).SetTemporary();

@@ -123,7 +123,7 @@ namespace DeviceDriver
 
 
 				case enumStateMachine.enMsWaitSubDeviceEntry:
-					if (!ComSuccess)		// modbus error
+					if (!ComSuccess && ResponseCode != 2)		// modbus error
 					{
 						RunNewState(enumStateMachine.enMsDeviceResetFin);
 					}

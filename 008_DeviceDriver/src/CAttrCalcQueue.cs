@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Diagnostics;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using SDKTYPELIBLib;
 
@@ -29,11 +30,37 @@ namespace DeviceDriver
 
 		[ThreadStatic]
 		private static bool _bOnQueueThread;
+
+		private static readonly ConditionalWeakTable<CDataBase, CAttrCalcQueue> _queues = new ConditionalWeakTable<CDataBase, CAttrCalcQueue>();
 		#endregion
 
 		public CAttrCalcQueue(CDataBase db)
 		{
 			_db = db;
+			if (db != null)
+			{
+				lock (_queues)
+				{
+					_queues.Remove(db);
+					_queues.Add(db, this);
+				}
+			}
+		}
+
+		/// <summary>
+		/// The calculation queue of a database; null if it has none.
+		/// </summary>
+		public static CAttrCalcQueue Of(CDataBase db)
+		{
+			CAttrCalcQueue queue = null;
+			if (db != null)
+			{
+				lock (_queues)
+				{
+					_queues.TryGetValue(db, out queue);
+				}
+			}
+			return queue;
 		}
 
 		/// <summary>

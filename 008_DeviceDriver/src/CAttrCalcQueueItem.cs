@@ -215,6 +215,26 @@ namespace DeviceDriver
 	}
 
 	/// <summary>
+	/// Tells the caller of a method how it ended.
+	/// </summary>
+	public class CAttrCalcQueueItemMethodEnd : CAttrCalcQueueItem
+	{
+		private readonly Types.tMethodExecCallBack _callBack;
+		private readonly Types.eMethodExecStatus _enStatus;
+
+		public CAttrCalcQueueItemMethodEnd(Types.tMethodExecCallBack callBack, Types.eMethodExecStatus status)
+		{
+			_callBack = callBack;
+			_enStatus = status;
+		}
+
+		public override void Execute()
+		{
+			_callBack(_enStatus);
+		}
+	}
+
+	/// <summary>
 	/// Entering a menu's scope online reads the menu's device values once; the callback comes
 	/// at once, and the observers are told as the replies come in.
 	/// </summary>
@@ -331,10 +351,40 @@ namespace DeviceDriver
 				value.CommunicationDone(bSucc, _cqi.HartProtocol.ErrorCode, _cqi.IsRead);
 			}
 			db.SetResponseDataAndFlags(_cqi, true, bSucc);
+			ShowResponseCodeMessage(db, cmd);
 
 			ArrayList alTold = new ArrayList();
 			NotifyObservers(db, cmd.ReadVarIds, alTold);
 			NotifyObservers(db, cmd.WriteVarIds, alTold);
+		}
+
+		/// <summary>
+		/// The SDK's own message of a method's transaction that the device refused: the text of
+		/// the response code, shown once the method has handled the reply (in its callback,
+		/// within SetResponseDataAndFlags) and unless the method suppressed it by clearing
+		/// CurrentResponseCodeMessage.
+		/// </summary>
+		private void ShowResponseCodeMessage(CDataBase db, CCmd cmd)
+		{
+			string sMessage = db.CurrentResponseCodeMessage;
+			if (!_cqi.IsMethodRequest || sMessage == null || _cqi.HartProtocol.CommError != 0
+				|| cmd.GetResponseAction(_cqi.HartProtocol.ErrorCode) != CResponseCode.enResponseAction.Error)
+			{
+				return;
+			}
+			db.CurrentResponseCodeMessage = null;
+			SDKTYPELIBLib.ISDKUserInteraction ui = db.SDKManager as SDKTYPELIBLib.ISDKUserInteraction;
+			if (ui != null)
+			{
+				try
+				{
+					ui.MessageBox(db.ModuleID, sMessage + " (response code " + _cqi.HartProtocol.ErrorCode + ")", SDKTYPELIBLib.enumSDKMessageBoxTypes.enSDKMessageBoxError,
+						SDKTYPELIBLib.enumSDKMessageBoxButtonGroup.enSDKMessageBoxButtonGroupOk, SDKTYPELIBLib.enumSDKMessageBoxButton.enSDKMessageBoxButtonOk);
+				}
+				catch (Exception)
+				{
+				}
+			}
 		}
 
 		private static void NotifyObservers(CDataBase db, short[] ashTloIds, ArrayList alTold)

@@ -20,8 +20,8 @@ namespace DeviceDriver
 		}
 
 		/// <summary>
-		/// Starts the method; callBack is told how it ended. Without a dataset, database or
-		/// dispatcher the method can't run and callBack is told Error at once.
+		/// Starts the method; callBack is told how it ended (after the values the method set). Without
+		/// a dataset, database or dispatcher the method can't run and callBack is told Error at once.
 		/// </summary>
 		public void Execute(Types.tMethodExecCallBack callBack)
 		{
@@ -34,7 +34,25 @@ namespace DeviceDriver
 				}
 				return;
 			}
-			db.Method.StartMethodExecution(this, callBack);
+			CAttrCalcQueue queue = CAttrCalcQueue.Of(db);
+			Types.tMethodExecCallBack told = callBack;
+			if (callBack != null && queue != null)
+			{
+				// The end is told through the calculation queue, behind the values the method set
+				// on its way (they are queued too): whoever is told can read the method's results.
+				told = status =>
+				{
+					if (status == Types.eMethodExecStatus.Running)
+					{
+						callBack(status);
+					}
+					else
+					{
+						queue.Add(new CAttrCalcQueueItemMethodEnd(callBack, status));
+					}
+				};
+			}
+			db.Method.StartMethodExecution(this, told);
 		}
 	}
 }

@@ -135,6 +135,7 @@ namespace DeviceDriver
 				AddResponse(item);
 				return;
 			}
+			item.IsMethodRequest = true;
 			short[] ashWrite = item.Cmd.WriteVarIds;
 			item.IsRead = !(item.AttrVarValue != null && ashWrite != null && Array.IndexOf(ashWrite, item.AttrVarValue.TloId) >= 0);
 			lock (_oLock)

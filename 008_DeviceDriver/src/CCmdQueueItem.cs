@@ -105,6 +105,7 @@ namespace DeviceDriver
 		private readonly Types.tSetValueCallBack _callBack;
 		private readonly CHartProtocol _hartProtocol = new CHartProtocol();
 		private bool _bRead = true;
+		private bool _bMethodRequest = false;
 		#endregion
 
 		/// <summary>
@@ -158,6 +159,15 @@ namespace DeviceDriver
 		{
 			get { return _bRead; }
 			internal set { _bRead = value; }
+		}
+
+		/// <summary>
+		/// True for a request of a running method (queued by AddMethodRequest).
+		/// </summary>
+		public bool IsMethodRequest
+		{
+			get { return _bMethodRequest; }
+			internal set { _bMethodRequest = value; }
 		}
 
 		/// <summary>

@@ -1641,8 +1641,11 @@ namespace C1.Win.C1FlexGrid
                         g.DrawLine(SystemPens.ControlText, box.X + 4, box.Y + 2, box.X + 4, box.Y + 6);
                     }
                 }
-                content.X += Tree.Indent;
-                content.Width -= Tree.Indent;
+                if (node != null)
+                {
+                    content.X += Tree.Indent;
+                    content.Width -= Tree.Indent;
+                }
             }
 
             CheckEnum check = isFixed ? CheckEnum.None : GetCellCheck(r, c);

@@ -52,7 +52,7 @@ namespace CWGUICONTAINER
         private readonly TreeView _tree = new TreeView();
         private readonly Panel _page = new Panel();
         private readonly Label _title = new Label();
-        private readonly SplitContainer _split = new SplitContainer();
+        private readonly Splitter _splitter = new Splitter();
         private readonly Dictionary<short, Control> _pages = new Dictionary<short, Control>();
         private readonly List<Control> _elements = new List<Control>();
         private readonly List<IDisposable> _observers = new List<IDisposable>();
@@ -83,16 +83,17 @@ namespace CWGUICONTAINER
             _title.Height = 24;
             _title.Font = new Font(Font.FontFamily, 10f, FontStyle.Bold);
             _title.TextAlign = ContentAlignment.MiddleLeft;
-            _tree.Dock = DockStyle.Fill;
+            _tree.Dock = DockStyle.Left;
+            _tree.Width = 240;
             _tree.HideSelection = false;
             _tree.AfterSelect += (s, e) => ShowPage(e.Node);
+            _splitter.Dock = DockStyle.Left;
             _page.Dock = DockStyle.Fill;
             _page.AutoScroll = true;
-            _split.Dock = DockStyle.Fill;
-            _split.Panel1.Controls.Add(_tree);
-            _split.Panel2.Controls.Add(_page);
-            _split.SplitterDistance = 200;
-            Controls.Add(_split);
+            // Docking order: the last added docks first (title, tree, splitter, then the page).
+            Controls.Add(_page);
+            Controls.Add(_splitter);
+            Controls.Add(_tree);
             Controls.Add(_title);
             Size = new Size(900, 600);
         }
@@ -135,7 +136,9 @@ namespace CWGUICONTAINER
             _rootMenu = init.TryGetValue("ROOTMENU", out value) ? value : null;
             _access = init.TryGetValue("ONLINEDATASET", out value) && string.Equals(value, "True", StringComparison.OrdinalIgnoreCase)
                 ? enumSDKAccessType.Online : enumSDKAccessType.Offline;
-            _split.Panel1Collapsed = init.TryGetValue("INITIALSHOWTREEVIEW", out value) && string.Equals(value, "Disabled", StringComparison.OrdinalIgnoreCase);
+            bool treeShown = !(init.TryGetValue("INITIALSHOWTREEVIEW", out value) && string.Equals(value, "Disabled", StringComparison.OrdinalIgnoreCase));
+            _tree.Visible = treeShown;
+            _splitter.Visible = treeShown;
             if (string.IsNullOrEmpty(_rootMenu) || _driver.GetTLOId(_rootMenu) == 0)
             {
                 return false;
@@ -410,9 +413,24 @@ namespace CWGUICONTAINER
             return DefaultUserLevel;
         }
 
+        /// <summary>Writes a variable and waits until the driver has it (5 s at most), so the screens start from it.</summary>
         private void WriteDirect(string name, eOnOfflineIdx dataSet, object value)
         {
-            _link.Execute(name, dataSet, value, new CSdkAsyncStatus());
+            using (System.Threading.ManualResetEvent done = new System.Threading.ManualResetEvent(false))
+            {
+                CSdkAsyncStatus status = new CSdkAsyncStatus((s, e) =>
+                {
+                    if (((CSdkAsyncStatus)s).Finished)
+                    {
+                        done.Set();
+                    }
+                });
+                _link.Execute(name, dataSet, value, status);
+                if (!status.Finished)
+                {
+                    done.WaitOne(5000);
+                }
+            }
         }
 
         #endregion
@@ -595,9 +613,18 @@ namespace CWGUICONTAINER
                     custom = CreateElement(item, info);
                 }
             }
+            if (custom != null && parameters.Controls.Count == 0)
+            {
+                // A custom control alone fills the page.
+                custom.Dock = DockStyle.Fill;
+                page.Controls.Add(custom);
+                return page;
+            }
+            // Parameters first, a custom control below them in its own size; the page scrolls.
+            page.AutoScroll = true;
             if (custom != null)
             {
-                custom.Dock = DockStyle.Fill;
+                custom.Dock = DockStyle.Top;
                 page.Controls.Add(custom);
             }
             if (parameters.Controls.Count > 0)

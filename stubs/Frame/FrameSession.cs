@@ -419,7 +419,7 @@ namespace Frame
             Define("new", "new", "releases the DTM and starts a new instance", false, args => args.Count == 0 && (Start() || true));
             Define("get", "get <variable> [online|offline]", "a variable of the DTM's device driver (offline data set by default)", true, GetVariable);
             Define("set", "set <variable> <value> [online|offline]", "sets a variable of the DTM's device driver (offline data set by default)", true, SetVariable);
-            Define("run", "run <method> [online|offline]", "runs a method of the DTM's device driver by name (online data set by default), e.g. method_read_instrument_list", true, RunMethod);
+            Define("run", "run <method> [online|offline] | run <functionId> [<method>]", "runs a method of the DTM's device driver by name (online data set by default), e.g. method_read_instrument_list; or the method of a function's menu (its screen's button), e.g. run 30 (reset), run 36 (self test)", true, RunMethod);
             Define("gateway", "gateway [list|unplug|plug|<value>|sub <n> [<value>]]", "the gateway stand-in: its values, sub-devices; unplug: it stops answering", false, GatewayCommand);
             Define("user", "user [<level>]", "the user level given to the DTM at its next start (new, load): Observer, Operator, Maintenance, PlanningEngineer, Administrator, OEMService", false, UserCommand);
             Define("release", "release", "releases the DTM", true, args => { ReleaseDtm(); return true; });
@@ -1016,6 +1016,11 @@ namespace Frame
         private bool RunMethod(List<string> args)
         {
             eOnOfflineIdx dataSet = eOnOfflineIdx.Online;
+            int functionId;
+            if (args.Count >= 1 && args.Count <= 2 && int.TryParse(args[0], NumberStyles.Integer, CultureInfo.InvariantCulture, out functionId))
+            {
+                return RunFunctionMethod(functionId, args.Count == 2 ? args[1] : null);
+            }
             if (args.Count < 1 || args.Count > 2 || (args.Count == 2 && !DataSet(args[1], out dataSet)))
             {
                 return false;
@@ -1029,6 +1034,101 @@ namespace Frame
         }
 
         /// <summary>
+        /// Runs a method of a function's menu as the button of its screen does: the methods of the
+        /// menu tree of the function's root menu (init string RootMenu=…), in the data set the
+        /// function names (OnlineDataSet=True: online). With one method in the menu it needs no
+        /// name; with several the method's name chooses (without one their labels are listed).
+        /// </summary>
+        private bool RunFunctionMethod(int functionId, string method)
+        {
+            CWGenericBase.FunctionEntry function = _dtm.FindFunction(functionId);
+            if (function == null)
+            {
+                Print("no function " + functionId + " (functions lists them)");
+                return true;
+            }
+            string rootMenu = null;
+            bool online = false;
+            foreach (string part in (function.InitString ?? "").Split('|'))
+            {
+                int eq = part.IndexOf('=');
+                string key = eq < 0 ? part.Trim() : part.Substring(0, eq).Trim();
+                string value = eq < 0 ? "" : part.Substring(eq + 1).Trim();
+                if (key.Equals("RootMenu", StringComparison.OrdinalIgnoreCase))
+                {
+                    rootMenu = value;
+                }
+                else if (key.Equals("OnlineDataSet", StringComparison.OrdinalIgnoreCase))
+                {
+                    online = value.Equals("True", StringComparison.OrdinalIgnoreCase);
+                }
+            }
+            IDeviceDriver driver = _dtm.DeviceDriver;
+            short root = driver == null || string.IsNullOrEmpty(rootMenu) ? (short)0 : driver.GetTLOId(rootMenu);
+            if (root == 0)
+            {
+                Print("function " + functionId + ": no menu of the device driver");
+                return true;
+            }
+            eOnOfflineIdx dataSet = online ? eOnOfflineIdx.Online : eOnOfflineIdx.Offline;
+            List<short> methods = new List<short>();
+            CollectMethods(driver, root, dataSet, methods, new HashSet<short>());
+            short chosen = method == null ? (short)0 : driver.GetTLOId(method);
+            if (methods.Count == 0 || (method == null && methods.Count > 1) || (method != null && !methods.Contains(chosen)))
+            {
+                Print("function " + functionId + " (" + rootMenu + "): " + (methods.Count == 0 ? "no methods" : "methods " + string.Join(", ", methods.Select(m => "\"" + Label(driver, m, dataSet) + "\""))
+                    + (method == null ? "" : "; " + method + " is not one of them")));
+                return true;
+            }
+            if (method == null)
+            {
+                chosen = methods[0];
+            }
+            eMethodExecStatus? status = RunMethod(driver.GetTLOAttributeId(chosen, 2), online);
+            Print("function " + functionId + ": method \"" + Label(driver, chosen, dataSet) + "\": " + (status.HasValue ? status.Value.ToString() : "no end reported in time"));
+            return true;
+        }
+
+        /// <summary>The label of a TLO (its attribute 0) in the data set; empty if none.</summary>
+        private static string Label(IDeviceDriver driver, short tlo, eOnOfflineIdx dataSet)
+        {
+            int attr = driver.GetTLOAttributeId(tlo, 0);
+            tAttributeFlags attrFlags;
+            tParamFlags paramFlags;
+            IAttributeValueBase value = attr == 0 ? null : driver.TriggerObserve(attr, dataSet, out attrFlags, out paramFlags);
+            return value == null ? "" : Describe(value).Trim('"');
+        }
+
+        /// <summary>The methods of a menu and its sub-menus (attribute 2, the menu items), in order, each once.</summary>
+        private static void CollectMethods(IDeviceDriver driver, short menu, eOnOfflineIdx dataSet, List<short> methods, HashSet<short> seen)
+        {
+            if (!seen.Add(menu))
+            {
+                return;
+            }
+            int attr = driver.GetTLOAttributeId(menu, 2);
+            tAttributeFlags attrFlags;
+            tParamFlags paramFlags;
+            IAttrValueMenuItems items = attr == 0 ? null : driver.TriggerObserve(attr, dataSet, out attrFlags, out paramFlags) as IAttrValueMenuItems;
+            foreach (short item in items == null ? new short[0] : items.Items)
+            {
+                if (items.IsHidden(item))
+                {
+                    continue;
+                }
+                eTLOKind kind = driver.GetTLOKind(item);
+                if (kind == eTLOKind.method && !methods.Contains(item))
+                {
+                    methods.Add(item);
+                }
+                else if (kind == eTLOKind.menu)
+                {
+                    CollectMethods(driver, item, dataSet, methods, seen);
+                }
+            }
+        }
+
+        /// <summary>
         /// Runs a method of the DTM's device driver by name and waits for its end; online (the
         /// default, as the DTM's online screens run them) the driver asks for the connection
         /// first. Null if it did not end in time (or there is no such method, reason printed).
@@ -1036,10 +1136,12 @@ namespace Frame
         public eMethodExecStatus? RunMethod(string method, bool online = true)
         {
             int attr = Attribute(method, eTLOKind.method, 2);
-            if (attr == 0)
-            {
-                return null;
-            }
+            return attr == 0 ? null : RunMethod(attr, online);
+        }
+
+        /// <summary>Runs the method of the attribute (its attribute 2) and waits for its end; null if it did not end in time.</summary>
+        private eMethodExecStatus? RunMethod(int attr, bool online)
+        {
             eMethodExecStatus? status = null;
             using (ManualResetEvent finished = new ManualResetEvent(false))
             {

@@ -59,7 +59,6 @@ namespace ZenbeFen.GenericUI.Framework
     /// </summary>
     public class TimeHelper
     {
-        private const long TicksPerUnit = TimeSpan.TicksPerSecond / 32000;
         private static readonly DateTime Epoch = new DateTime(1972, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
         private readonly enumSDKVariableType _type;
@@ -85,7 +84,8 @@ namespace ZenbeFen.GenericUI.Framework
             {
                 return DateTime.MinValue;
             }
-            return Epoch.AddTicks(_value * TicksPerUnit);
+            // 10,000,000 ticks a second over 32000 units a second: 312.5 ticks a unit.
+            return Epoch.AddTicks(_value * 625 / 2);
         }
 
         /// <summary>

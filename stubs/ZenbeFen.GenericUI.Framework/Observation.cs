@@ -91,7 +91,8 @@ namespace ZenbeFen.GenericUI.Framework.Observation
         /// An observer of the variable: it gives the handler the variable's value (aspect value or
         /// value text) or its label text (aspect text alone). A variable without a value (a text
         /// that only has a label), a menu or a method gives its label for the value too. An
-        /// unknown name gives an observer that never calls the handler.
+        /// unknown name gives an observer that never calls the handler. The first value is given at
+        /// once, unless the variable has none yet (an empty text).
         /// </summary>
         public IObserver GetObserver(enumSDKAccessType accessType, string ddIdentifier, enumSDKStdAttributeObserver observerType, ObserverValueChangedEventHandler handler)
         {
@@ -114,6 +115,7 @@ namespace ZenbeFen.GenericUI.Framework.Observation
         private object _value;
         private bool _disposed;
         private bool _pending;
+        private bool _delivered;
         private object _pendingValue;
 
         internal CObserver(CSdkDeviceDriverLink link, Control owner, enumSDKAccessType accessType, string ddIdentifier, enumSDKStdAttributeObserver observerType, ObserverValueChangedEventHandler handler)
@@ -221,10 +223,13 @@ namespace ZenbeFen.GenericUI.Framework.Observation
             object oldValue;
             lock (_sync)
             {
-                if (_disposed)
+                // A variable that has no value yet (none, or an empty text) is not reported until
+                // it gets one.
+                if (_disposed || (!_delivered && (newValue == null || (newValue is string && ((string)newValue).Length == 0))))
                 {
                     return;
                 }
+                _delivered = true;
                 oldValue = _value;
                 _value = newValue;
             }

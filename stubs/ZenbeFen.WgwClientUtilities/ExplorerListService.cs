@@ -8,7 +8,8 @@
 //   var_operating_modes_control      var_sub_device_status            InstrumentList (routing flag, fast pipe)
 //   var_Observer_Status_KpiList      var_device_kpi_list              KPIList (latency), joins, last join
 //   var_Observer_Status_BurstList    var_device_burst_list            BurstList (commands, packets)
-//   var_Observer_Status_Measurement  var_sub_device_read_device_data  DeviceVariables (loop current, PV..QV)
+// (A method's results are read through the driver's queue, after the values the method wrote.)
+//   var_Observer_Status_Measurement  var_sub_device_read_device_data  DeviceVariables (loop current, PV..QV, units)
 //
 // Every list starts from the gateway's instrument list (method_read_instrument_list); a device's
 // long address is its expanded device type (4 hex digits) and device id (6 hex digits). The
@@ -56,6 +57,7 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
         private readonly Dictionary<ListKind, string> _lastRequest = new Dictionary<ListKind, string>();
         private readonly object _sync = new object();
         private Thread _worker;
+        private byte[] _fastPipe;
         private bool _stopped;
         private int _users;
 
@@ -210,6 +212,7 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
                 {
                     Write("var_operating_modes_status", eOnOfflineIdx.Offline, "READS");
                 }
+                _fastPipe = null;
                 DeviceList list = new DeviceList { Device = new Device[0], Path = new PathType[0] };
                 InstrumentItemList instruments = ReadInstrumentList();
                 List<Device> devices = new List<Device>();
@@ -227,6 +230,15 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
                 }
                 list.Device = devices.ToArray();
                 Write(listVariable, eOnOfflineIdx.Online, Serialize(list));
+                // The observers are told also when the list is as before (the screens keep their
+                // selection then): the driver notifies them of the variable's value.
+                int attr = ValueAttr(listVariable);
+                if (attr != 0)
+                {
+                    tAttributeFlags attrFlags;
+                    tParamFlags paramFlags;
+                    _driver.TriggerObserve(attr, eOnOfflineIdx.Online, out attrFlags, out paramFlags);
+                }
             }
             if (kind == ListKind.Instrument)
             {
@@ -280,7 +292,7 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
             {
                 return null;
             }
-            string xml = _link.Read("var_instrument_item_list", eOnOfflineIdx.Online) as string;
+            string xml = ReadQueued("var_instrument_item_list", eOnOfflineIdx.Online) as string;
             return string.IsNullOrEmpty(xml) ? null : Deserialize<InstrumentItemList>(xml);
         }
 
@@ -327,18 +339,23 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
         {
             InstrumentListType modes = new InstrumentListType { RoutingDevice = 2, FastPipe = 0 };
             byte[] address = AddressBytes(LongAddressOf(item));
+            // Writing the request sends 843; its reply is in the response when the write is done.
             if (WriteAndWait("Var_request843", address))
             {
-                byte[] flags = ReadBytes("Var_response843");
+                byte[] flags = Bytes(_link.Read("Var_response843", eOnOfflineIdx.Online) as string);
                 if (flags != null && flags.Length >= 6)
                 {
                     modes.RoutingDevice = flags[5];
                 }
             }
-            byte[] pipe = ReadBytes("var_fast_pipe_response147");
-            if (pipe != null && pipe.Length >= 6 && SameAddress(pipe, address))
+            if (_fastPipe == null)
             {
-                modes.FastPipe = pipe[5];
+                // 147 names the one device that has the fast pipe; read once a list.
+                _fastPipe = ReadBytes("var_fast_pipe_response147") ?? new byte[0];
+            }
+            if (_fastPipe.Length >= 6 && SameAddress(_fastPipe, address))
+            {
+                modes.FastPipe = _fastPipe[5];
             }
             return modes;
         }
@@ -352,9 +369,9 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
             {
                 return new KPIListType { Reliability = string.Empty, AverageComLatency = string.Empty };
             }
-            device.NumberOfJoins = ToInt(_link.Read("var_device_number_of_joins_ascii", eOnOfflineIdx.Online));
+            device.NumberOfJoins = ToInt(ReadQueued("var_device_number_of_joins_ascii", eOnOfflineIdx.Online));
             DateTime joined;
-            string joinText = _link.Read("var_device_recent_join_date_ascii", eOnOfflineIdx.Online) as string;
+            string joinText = ReadQueued("var_device_recent_join_date_ascii", eOnOfflineIdx.Online) as string;
             if (TryParseJoin(joinText, out joined))
             {
                 // Seconds since 1970 (UTC) as 8 hex digits, as the gateway's lists give it.
@@ -363,11 +380,14 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
             return new KPIListType
             {
                 Reliability = string.Empty,
-                AverageComLatency = LatencyMilliseconds(_link.Read("var_device_communication_latency_ascii", eOnOfflineIdx.Online) as string),
+                AverageComLatency = LatencyMilliseconds(ReadQueued("var_device_communication_latency_ascii", eOnOfflineIdx.Online) as string),
             };
         }
 
-        /// <summary>The burst commands of a device (method_read_burst_list, command 835).</summary>
+        /// <summary>
+        /// The burst commands of a device (method_read_burst_list, command 835): the method's
+        /// document &lt;Cmds&gt;&lt;Cmd id="1" cmd="9" packets="…"/&gt;…&lt;/Cmds&gt;.
+        /// </summary>
         private BurstListType ReadBursts(Device device)
         {
             Write("var_device_longaddress_hex", eOnOfflineIdx.Online, device.LongAddress);
@@ -377,15 +397,30 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
             {
                 return bursts;
             }
-            int n = Math.Min(20, ToInt(_link.Read("var_device_burst_num_cmds", eOnOfflineIdx.Online)));
-            bursts.NumBurstCmd = n;
-            bursts.BurstCmd = new int[n];
-            bursts.BurstPackets = new int[n];
-            for (int i = 0; i < n; i++)
+            string xml = ReadQueued("var_device_burst_list", eOnOfflineIdx.Online) as string;
+            if (string.IsNullOrEmpty(xml))
             {
-                bursts.BurstCmd[i] = ToInt(_link.Read("var_device_burst_cmd" + (i + 1), eOnOfflineIdx.Online));
-                bursts.BurstPackets[i] = ToInt(_link.Read("var_device_burst_packets" + (i + 1), eOnOfflineIdx.Online));
+                return bursts;
             }
+            List<int> cmds = new List<int>();
+            List<int> packets = new List<int>();
+            try
+            {
+                XmlDocument doc = new XmlDocument { XmlResolver = null };
+                doc.LoadXml(xml);
+                foreach (XmlElement cmd in doc.SelectNodes("/Cmds/Cmd"))
+                {
+                    cmds.Add(ToInt(cmd.GetAttribute("cmd")));
+                    packets.Add(ToInt(cmd.GetAttribute("packets")));
+                }
+            }
+            catch (XmlException)
+            {
+                return bursts;
+            }
+            bursts.NumBurstCmd = cmds.Count;
+            bursts.BurstCmd = cmds.ToArray();
+            bursts.BurstPackets = packets.ToArray();
             return bursts;
         }
 
@@ -394,12 +429,23 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
         {
             Write("var_device_index", eOnOfflineIdx.Online, (ushort)item.Index);
             Write("var_device_iocard", eOnOfflineIdx.Online, (byte)item.IOCard);
+            // Cleared first: a device that does not answer leaves no values of the one before.
+            Write("var_read_device_variables", eOnOfflineIdx.Offline, string.Empty);
             if (!RunMethod("method_read_device_variables"))
             {
                 return null;
             }
-            string xml = _link.Read("var_read_device_variables", eOnOfflineIdx.Offline) as string;
-            return string.IsNullOrEmpty(xml) ? null : Deserialize<DeviceVariablesType>(xml);
+            string xml = ReadQueued("var_read_device_variables", eOnOfflineIdx.Offline) as string;
+            DeviceVariablesType values = string.IsNullOrEmpty(xml) ? null : Deserialize<DeviceVariablesType>(xml);
+            if (values != null)
+            {
+                // The method gives the values; their units come with the same command (144).
+                values.PVUnit = (uint)ToInt(_link.Read("var_device_pv_unit", eOnOfflineIdx.Online));
+                values.SVUnit = (uint)ToInt(_link.Read("var_device_sv_unit", eOnOfflineIdx.Online));
+                values.TVUnit = (uint)ToInt(_link.Read("var_device_tv_unit", eOnOfflineIdx.Online));
+                values.QVUnit = (uint)ToInt(_link.Read("var_device_qv_unit", eOnOfflineIdx.Online));
+            }
+            return values;
         }
 
         #endregion
@@ -479,9 +525,40 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
             }
         }
 
+        /// <summary>
+        /// A variable's value read through the driver's queue: after everything queued before
+        /// (the values a finished method wrote); for a device value, after reading it from the
+        /// device. Null when it does not come in time.
+        /// </summary>
+        private object ReadQueued(string name, eOnOfflineIdx dataSet)
+        {
+            int attr = ValueAttr(name);
+            if (attr == 0)
+            {
+                return null;
+            }
+            object result = null;
+            using (ManualResetEvent done = new ManualResetEvent(false))
+            {
+                tAttributeFlags attrFlags;
+                tParamFlags paramFlags;
+                _driver.TriggerObserve(attr, dataSet, (v, a, p, id, set) =>
+                {
+                    result = CSdkDeviceDriverLink.ToObject(v);
+                    done.Set();
+                }, out attrFlags, out paramFlags);
+                done.WaitOne(MethodTimeoutMs);
+            }
+            return result;
+        }
+
         private byte[] ReadBytes(string name)
         {
-            string text = _link.Read(name, eOnOfflineIdx.Online) as string;
+            return Bytes(ReadQueued(name, eOnOfflineIdx.Online) as string);
+        }
+
+        private static byte[] Bytes(string text)
+        {
             if (string.IsNullOrEmpty(text))
             {
                 return null;

@@ -20,9 +20,10 @@
 //   84, 142-148 lists by index; 141 reset actions (1 reset instrument list, 2 device reset,
 //       4 reform network, 5 start shadow list, 8 probe shadow list); 167-169 Modbus map;
 //       170/171/174/175/840 statistics and neighbours; 176/177 coordinates and topology image;
-//       226-233 module information; 814 device list; 816 delete; 835 burst list; 836 flush;
+//       226-233 module information; 814 device list; 816 delete; 835 burst list (20 slots); 836 flush;
 //       842/843 property flags; 146/147 fast pipe; 41 self test; 42 device reset; 106 accepted.
 //   Any other command: response code 64 (not implemented); a request too short: code 5.
+//   A command made to fail (FailCommand, for tests) answers with the code given and no data.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,6 +36,7 @@ namespace Frame.Gateway
         private const byte RcSuccess = HartDevice.RcSuccess, RcInvalid = HartDevice.RcInvalidSelection,
             RcWarning = HartDevice.RcWarning, RcNoMatch = HartDevice.RcNoMatch;
         private const int GatewayIoCard = 251;
+        private const int BurstSlots = 20;
         private static readonly byte[] Empty = new byte[0];
 
         private readonly object _lock = new object();
@@ -42,6 +44,7 @@ namespace Frame.Gateway
         private readonly List<SubDevice> _subDevices = new List<SubDevice>();
         private readonly List<SubDevice> _shadow = new List<SubDevice>();
         private readonly List<HartValues> _modules = new List<HartValues>();
+        private readonly Dictionary<int, byte> _failing = new Dictionary<int, byte>();
         private bool _shadowProbed;
         private TimeSpan _clockOffset = TimeSpan.Zero;
         private long _received, _returned, _forwarded, _answeredByIo;
@@ -92,6 +95,25 @@ namespace Frame.Gateway
             get { return _subDevices; }
         }
 
+        /// <summary>
+        /// Makes the gateway refuse a command: from now on it answers the command with this
+        /// response code and no data, changing nothing (a response code 0 lets it answer again).
+        /// </summary>
+        public void FailCommand(int command, byte responseCode)
+        {
+            lock (_lock)
+            {
+                if (responseCode == RcSuccess)
+                {
+                    _failing.Remove(command);
+                }
+                else
+                {
+                    _failing[command] = responseCode;
+                }
+            }
+        }
+
         /// <summary>One HART transaction to the gateway: returns the reply data; responseCode/deviceStatus as in a HART reply.</summary>
         public byte[] Transaction(int command, byte[] request, out byte responseCode, out byte deviceStatus)
         {
@@ -101,7 +123,7 @@ namespace Frame.Gateway
                 byte[] reply;
                 try
                 {
-                    reply = _gw.Answer(command, request, out responseCode);
+                    reply = _failing.TryGetValue(command, out responseCode) ? Empty : _gw.Answer(command, request, out responseCode);
                 }
                 catch (Exception ex) when (ex is ArgumentException || ex is IndexOutOfRangeException)
                 {
@@ -232,11 +254,15 @@ namespace Frame.Gateway
                     HartDevice pipe = Entries().FirstOrDefault(e => e.Number("fast_pipe") != 0);
                     return pipe == null ? new byte[6] : Concat(pipe.UniqueId, pipe.Bytes("fast_pipe"));
                 case 154: // force device identification
-                case 836: // flush the device's cached data
-                    if (Find(r, 0) == null)
+                case 836: // flush the device's cached data (counted in flush_count)
+                    if ((d = Find(r, 0)) == null)
                     {
                         rc = RcInvalid;
                         return Empty;
+                    }
+                    if (command == 836)
+                    {
+                        d.SetNumber("flush_count", d.Number("flush_count") + 1);
                     }
                     return r.Take(5).ToArray();
                 case 167:
@@ -302,14 +328,16 @@ namespace Frame.Gateway
                     _subDevices.Remove(gone);
                     _gw.ConfigurationChanged();
                     return r.Take(6).ToArray();
-                case 835: // burst messages: unique id, count, per message command and period
+                case 835: // burst messages: unique id, count, then 20 slots of command and packets sent (unused slots zero)
                     SubDevice b = Find(r, 0) as SubDevice;
                     if (b == null)
                     {
                         rc = RcInvalid;
                         return Empty;
                     }
-                    return Concat(b.UniqueId, new[] { (byte)b.BurstMessages.Count }, b.BurstMessages.SelectMany(m => m.Build(HartCommands.Burst)).ToArray());
+                    byte[] slots = new byte[BurstSlots * HartField.MinLength(HartCommands.Burst)];
+                    b.BurstMessages.Take(BurstSlots).SelectMany(m => m.Build(HartCommands.Burst)).ToArray().CopyTo(slots, 0);
+                    return Concat(b.UniqueId, new[] { (byte)Math.Min(b.BurstMessages.Count, BurstSlots) }, slots);
                 case 840:
                     if ((d = Find(r, 0)) == null)
                     {
@@ -518,11 +546,17 @@ namespace Frame.Gateway
             return r.Take(6).ToArray();
         }
 
-        /// <summary>167 map a register, 168 unmap (0 one register, 1 all of the register type; unique id 0 and no tag: all devices), 169 read a device's map from start index.</summary>
+        /// <summary>167 map a register, 168 unmap (0 one register, 1 all of the register type; unique id 0 and no tag: all devices), 169 read a device's map from start index (a device without a map, the gateway itself too: code 14).</summary>
         private byte[] Modbus(int command, byte[] r, ref byte rc)
         {
             bool everyDevice = command == 168 && r.Take(5).All(b => b == 0) && Tag(r, 5) == "";
-            SubDevice d = everyDevice ? null : Find(r, 0, 5) as SubDevice;
+            HartDevice found = everyDevice ? null : Find(r, 0, 5);
+            SubDevice d = found as SubDevice;
+            if (command == 169 && found == _gw)
+            {
+                rc = 14; // the gateway maps no registers of its own
+                return Empty;
+            }
             if (d == null && !everyDevice)
             {
                 rc = RcNoMatch; // no match within the command 145 list
@@ -560,7 +594,7 @@ namespace Frame.Gateway
                 default:
                     int total = d.ModbusMap.Count;
                     int start = (int)HartField.ToNumber(r, 38, 2);
-                    if (start > total)
+                    if (start > total || total == 0)
                     {
                         rc = 14; // index too large
                         return Empty;

@@ -136,7 +136,7 @@ namespace Frame.Gateway
         internal static readonly HartField[] TopologyImage = HartField.List("device_id_null:x37 topology_image_units_code:u1 topology_image_resolution:f4 topology_image_origin_horicontal:f4 topology_image_origin_vertical:f4 topology_image_origin_z:f4");
         internal static readonly HartField[] Network840 = HartField.List("unique_id:x5 number_of_graphs:u2 number_of_frames:u2 number_of_links:u2 number_of_neighbours:u1 communication_latency:time number_of_joins:u2 recent_join_date:date recent_join_time:time");
         internal static readonly HartField[] ModbusEntry = HartField.List("register_type:u1 register_number:u2 information_code:u1 mapping_code:u1 swap_option:u1");
-        internal static readonly HartField[] Burst = HartField.List("burst_command:u2 burst_period:time");
+        internal static readonly HartField[] Burst = HartField.List("burst_command:u2 burst_packets:u4");
         internal static readonly HartField[] Module = HartField.List("software_version:a16 serial_number:a16 ext_order_code:a20 order_code:a20 diagnostic_status:u1 present_highest_priority_diagnosis_number:u2");
 
         /// <summary>
@@ -145,9 +145,9 @@ namespace Frame.Gateway
         /// kept in channel bits 1-5 of the 142/145 lists: 0 ok, 2 no HART communication,
         /// 4 transient, 6 no communication), parent (long tag of the routing parent, empty for the
         /// gateway), rssi (of the link to the parent), the two parts of the command 0 byte 7,
-        /// property_flags (842/843) and fast_pipe (146/147).
+        /// property_flags (842/843), fast_pipe (146/147) and flush_count (the flushes of 836).
         /// </summary>
-        private const string Extra = "device_status:u1 status:u1 parent:a32 rssi:i1 hardware_revision:u1 physical_signaling_code:u1 property_flags:u1 fast_pipe:u1";
+        private const string Extra = "device_status:u1 status:u1 parent:a32 rssi:i1 hardware_revision:u1 physical_signaling_code:u1 property_flags:u1 fast_pipe:u1 flush_count:u2";
 
         internal static readonly Dictionary<int, HartCommand> Universal = Table(UniversalSpec);
         internal static readonly Dictionary<int, HartCommand> SubDevice = Table(UniversalSpec + SubDeviceSpec);

@@ -200,7 +200,7 @@ namespace Frame.Gateway
         /// <summary>The Modbus register mappings (values register_type, register_number, information_code, mapping_code, swap_option).</summary>
         public IList<HartValues> ModbusMap { get; } = new List<HartValues>();
 
-        /// <summary>The burst messages (values burst_command, burst_period).</summary>
+        /// <summary>The burst messages (values burst_command, burst_packets: the packets sent so far).</summary>
         public IList<HartValues> BurstMessages { get; } = new List<HartValues>();
     }
 }
