@@ -8,6 +8,7 @@ using CWGenericBase;
 using Frame;
 using Jigfdt.Fdt100;
 using Xunit;
+using XPComponent.DDSDK1Manager;
 
 namespace Tests
 {
@@ -203,6 +204,24 @@ namespace Tests
             Assert.Contains("* upload finished: ok", frame.Execute("upload"));
             Assert.Equal("\"GW DESC\"", frame.GetValue("var_descriptor"));
             Assert.Equal("\"GW-01 WirelessHART Fieldgate\"", frame.GetValue("var_long_tag"));
+        }
+
+        [Fact]
+        public void Job12_CancelUpload_EndsTheTransferWithoutAnEndReport()
+        {
+            FrameSession frame = Frame();
+            frame.Execute("online");
+            DDSDKManager sdk = (DDSDKManager)frame.Dtm.Components.GetComponent("SDKManager");
+            using (ManualResetEventSlim started = new ManualResetEventSlim())
+            {
+                sdk.ProgressShown += (text, percent) => started.Set();
+                long mark = frame.Mark();
+                frame.Execute("upload nowait");
+                Assert.True(started.Wait(20000));
+                Assert.Contains("cancel: the DTM cancelled it", frame.Execute("cancel"));
+                Assert.Contains("no upload or download running", frame.Execute("wait"));
+                Assert.Null(frame.WaitFor(mark, e => e.Kind == "upload", 2000));
+            }
         }
 
         [Fact]

@@ -613,10 +613,16 @@ namespace CWGenericBase
 
         #endregion
 
-        /// <summary>Cancels an upload or download (IDtmOnlineParameter.CancelAction); true if one was aborted.</summary>
+        /// <summary>
+        /// Cancels an upload or download (IDtmOnlineParameter.CancelAction); true if one was
+        /// aborted or is still running (a module that runs it itself cancels it there); a
+        /// cancelled transfer reports no end.
+        /// </summary>
         protected internal virtual bool HandleIDtmOnlineParameter_CancelAction(string invokeId)
         {
-            return TransactionManager.AbortBlocks(invokeId);
+            bool bCancelled = TransactionManager.AbortBlocks(invokeId) || DTMModule.TransferRunning(invokeId);
+            DTMModule.TransferEnded(invokeId);
+            return bCancelled;
         }
 
         /// <summary>

@@ -662,6 +662,10 @@ namespace CWGenericBase
             {
                 return false;
             }
+            lock (_transfers)
+            {
+                _transfers.Add(invokeId);
+            }
             comm.WhenConnected(connected =>
             {
                 if (!connected)
@@ -691,6 +695,27 @@ namespace CWGenericBase
                 }
             });
             return true;
+        }
+
+        /// <summary>The invoke ids of the uploads and downloads that have not ended.</summary>
+        private readonly HashSet<string> _transfers = new HashSet<string>();
+
+        /// <summary>True while the upload or download of the invoke id runs.</summary>
+        internal bool TransferRunning(string invokeId)
+        {
+            lock (_transfers)
+            {
+                return _transfers.Contains(invokeId);
+            }
+        }
+
+        /// <summary>An upload or download ended (finished or cancelled).</summary>
+        internal void TransferEnded(string invokeId)
+        {
+            lock (_transfers)
+            {
+                _transfers.Remove(invokeId);
+            }
         }
 
         private void Finished(string invokeId, bool upload, bool success)

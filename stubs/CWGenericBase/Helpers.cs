@@ -112,6 +112,7 @@ namespace CWGenericBase
         public void OnUploadFinished(string invokeId, bool success)
         {
             _dtm.Tracer.Trace(TRACE_MODULE.USER, TRACE_LEVEL.INFO, "Upload " + invokeId + " finished: " + success);
+            _dtm.TransferEnded(invokeId);
             IDtmEvents frame = Frame;
             if (frame != null)
             {
@@ -122,6 +123,7 @@ namespace CWGenericBase
         public void OnDownloadFinished(string invokeId, bool success)
         {
             _dtm.Tracer.Trace(TRACE_MODULE.USER, TRACE_LEVEL.INFO, "Download " + invokeId + " finished: " + success);
+            _dtm.TransferEnded(invokeId);
             IDtmEvents frame = Frame;
             if (frame != null)
             {

@@ -676,7 +676,16 @@ namespace Frame
                 Print("no upload or download running");
                 return true;
             }
-            Print("cancel: " + (((IDtmOnlineParameter)_dtm).CancelAction(_transferInvokeId) ? "the DTM cancelled it" : "the DTM reports nothing cancelled"));
+            if (((IDtmOnlineParameter)_dtm).CancelAction(_transferInvokeId))
+            {
+                // A cancelled transfer reports no end.
+                Print("cancel: the DTM cancelled it");
+                _transferInvokeId = null;
+            }
+            else
+            {
+                Print("cancel: the DTM reports nothing cancelled");
+            }
             return true;
         }
 
