@@ -493,7 +493,7 @@ namespace Tests
             Run(frame, "method_read_modbus_list");
             ModBusType[] map = Item(InstrumentList(frame, false), Pt101).ModBusList;
             Assert.Equal(new uint[] { 100, 150, 10 }, map.Select(m => m.RegisterNumber));
-            Assert.Equal(new byte[] { 3, 3, 1 }, map.Select(m => m.RegisterType));
+            Assert.Equal(new uint[] { 3, 3, 1 }, map.Select(m => m.RegisterType));
             Assert.Equal(200u, Item(InstrumentList(frame, false), Tt102).ModBusList.Single().RegisterNumber);
 
             Sub(frame, Tt102).ModbusMap[0]["register_number"] = "250";

@@ -1019,6 +1019,117 @@ namespace DeviceDriver
             AddMenu(enumTLO.menu_field_control_shadowlist_offline, new CAttrMenuStyle(CConsts.GetEnumDescription(enumTLO.menu_style_control_shadowlist)));
             AddMenu(enumTLO.root_menu_shadowlist_offline, new CAttrMenuValidity(GetVar(enumTLO.var_engineering_mode), enumValueComparison.enEqual, GetVar(enumTLO.en_engineering_mode_enabled)), enumTLO.menu_field_control_shadowlist_offline);
 
+            // White list (commands 178, 179), substitution values (180, 181) and downstream periods
+            // (182, 183), the gateway's own commands; their methods bring them into and out of the
+            // instrument item list that the three screens show. The request and reply fields are
+            // temporary: they hold one transaction's entry or device.
+            _ = AddVariable(enumTLO.var_white_list_index, new CAttrVarValueUInt2(0));
+            GetAttrVarValue(enumTLO.var_white_list_index).SetTemporary();
+            _ = AddVariable(enumTLO.var_white_list_size, new CAttrVarValueUInt2(0));
+            GetAttrVarValue(enumTLO.var_white_list_size).SetTemporary();
+            tmpAttrVarValue = new CAttrVarValueOctetString(new byte[5], 5);
+            tmpAttrVarValue.SetTemporary();
+            tmpAttrVarValue.Constant = false;
+            _ = AddVariable(enumTLO.var_white_list_unique_id, tmpAttrVarValue);
+            // Raised by whoever changes the white list outside the screen; the screen reads the
+            // list again when it changes.
+            _ = AddVariable(enumTLO.var_trigger_whitelist_refresh, new CAttrVarValueInt4(0));
+            GetAttrVarValue(enumTLO.var_trigger_whitelist_refresh).SetTemporary();
+            GetAttrVarValue(enumTLO.var_trigger_whitelist_refresh).SingleStorage = true;
+            // Loop current, PV, SV, TV, QV: each a code (0 keep last value, 1 NaN 1, 2 NaN 2,
+            // 3 user defined) and the user defined value, consecutive keys; then the age thresholds.
+            for (int i = 0; i < 5; i++)
+            {
+                _ = AddVariable(enumTLO.var_substitution_value_loop_current_code + 2 * i, new CAttrVarValueUInt1(0));
+                GetAttrVarValue(enumTLO.var_substitution_value_loop_current_code + 2 * i).SetTemporary();
+                _ = AddVariable(enumTLO.var_substitution_value_loop_current + 2 * i, new CAttrVarValueReal4(0f));
+                GetAttrVarValue(enumTLO.var_substitution_value_loop_current + 2 * i).SetTemporary();
+            }
+            _ = AddVariable(enumTLO.var_substitution_value_warning_threshold, new CAttrVarValueUInt2(0));
+            GetAttrVarValue(enumTLO.var_substitution_value_warning_threshold).SetTemporary();
+            _ = AddVariable(enumTLO.var_substitution_value_error_threshold, new CAttrVarValueUInt2(0));
+            GetAttrVarValue(enumTLO.var_substitution_value_error_threshold).SetTemporary();
+            // The publishing period is in 1/32 ms; 0 switches the downstream publishing off.
+            _ = AddVariable(enumTLO.var_downstream_message_number, new CAttrVarValueUInt1(0));
+            GetAttrVarValue(enumTLO.var_downstream_message_number).SetTemporary();
+            _ = AddVariable(enumTLO.var_downstream_publishing_period, new CAttrVarValueUInt4(0));
+            GetAttrVarValue(enumTLO.var_downstream_publishing_period).SetTemporary();
+            _ = AddVariable(enumTLO.var_downstream_first_variable_index, new CAttrVarValueUInt2(0));
+            GetAttrVarValue(enumTLO.var_downstream_first_variable_index).SetTemporary();
+            _ = AddVariable(enumTLO.var_downstream_number_of_variables, new CAttrVarValueUInt1(0));
+            GetAttrVarValue(enumTLO.var_downstream_number_of_variables).SetTemporary();
+
+            // The substitution value screen's settings for all its devices: local, they change the
+            // table, and the write method sends the table. The option codes are the screen's
+            // (0 keep last value .. 5 individual value); the thresholds start at the screen's
+            // defaults.
+            _ = AddVariable(enumTLO.var_substitution_values_global_substitution_value, dynamicOrConfiguration, new CAttrVarValueEnum1(0), CreateEnumItems(enumTLO.enum_substitutionValueType_Downscale, enumTLO.enum_substitutionValueType_Upscale));
+            GetAttrVarValue(enumTLO.var_substitution_values_global_substitution_value).SetLocal();
+            _ = AddVariable(enumTLO.var_substitution_values_global_user_defined_value, dynamicOrConfiguration, new CAttrVarValueReal4(0f));
+            GetAttrVarValue(enumTLO.var_substitution_values_global_user_defined_value).SetLocal();
+            _ = AddVariable(enumTLO.var_substitution_values_global_warning_threshold, dynamicOrConfiguration, new CAttrVarValueUInt2(150));
+            GetAttrVarValue(enumTLO.var_substitution_values_global_warning_threshold).SetLocal();
+            _ = AddVariable(enumTLO.var_substitution_values_global_error_threshold, dynamicOrConfiguration, new CAttrVarValueUInt2(300));
+            GetAttrVarValue(enumTLO.var_substitution_values_global_error_threshold).SetLocal();
+
+            AddVariable(enumTLO.label_white_list_column_manufacturer);
+            AddVariable(enumTLO.label_white_list_column_unique_id);
+            AddVariable(enumTLO.label_white_list_column_whitelisted);
+            AddVariable(enumTLO.label_white_list_column_delete);
+            AddVariable(enumTLO.label_age_warning_threshold);
+            AddVariable(enumTLO.label_age_error_threshold);
+            AddVariable(enumTLO.label_downstream_communication_column_upload_period);
+            AddVariable(enumTLO.label_downstream_communication_column_hart_index);
+            AddVariable(enumTLO.label_downstream_communication_column_number_of_variables);
+            AddVariable(enumTLO.label_downstream_communication_column_disable);
+
+            AddMethod(enumTLO.method_read_white_list);
+            AddMethod(enumTLO.method_delete_from_white_list);
+            AddMethod(enumTLO.method_read_substitution_values);
+            AddMethod(enumTLO.method_write_substitution_values);
+            AddMethod(enumTLO.method_read_downstream_periods);
+            AddMethod(enumTLO.method_write_downstream_periods);
+            AddMethod(enumTLO.method_write_modbus_list_coils);
+            AddMethod(enumTLO.method_write_modbus_list_holding_register);
+
+            AddMenu(enumTLO.menu_field_control_white_list, new CAttrMenuStyle(CConsts.GetEnumDescription(enumTLO.menu_style_control_white_list)));
+            AddMenu(enumTLO.root_menu_white_list, new enumTLO[]
+            {
+                enumTLO.menu_field_control_white_list
+            });
+            // The global settings are items of the screen's menu, where its parameter editors find
+            // them, hidden from the menu's page: the screen shows them itself.
+            AddMenu(enumTLO.menu_field_control_substitution_values, new CAttrMenuStyle(CConsts.GetEnumDescription(enumTLO.menu_style_control_substitution_values)));
+            AddMenu(enumTLO.root_menu_substitution_value, new enumTLO[]
+            {
+                enumTLO.menu_field_control_substitution_values,
+                enumTLO.var_substitution_values_global_substitution_value,
+                enumTLO.var_substitution_values_global_user_defined_value,
+                enumTLO.var_substitution_values_global_warning_threshold,
+                enumTLO.var_substitution_values_global_error_threshold
+            });
+            tmpMenuItems = GetTlo(enumTLO.root_menu_substitution_value).GetAttr(2) as CAttrMenuItems;
+            foreach (enumTLO eGlobal in new enumTLO[] { enumTLO.var_substitution_values_global_substitution_value, enumTLO.var_substitution_values_global_user_defined_value,
+                enumTLO.var_substitution_values_global_warning_threshold, enumTLO.var_substitution_values_global_error_threshold })
+            {
+                tmpMenuItems.SetMenuItemHandling(GetTLOId(eGlobal.ToString()), Types.eMenuItemQualifier.eMiqEditable | Types.eMenuItemQualifier.eMiqHidden);
+            }
+            AddMenu(enumTLO.menu_field_control_downstream_communication, new CAttrMenuStyle(CConsts.GetEnumDescription(enumTLO.menu_style_control_downstream_communication)));
+            AddMenu(enumTLO.root_menu_downstream_communication, new enumTLO[]
+            {
+                enumTLO.menu_field_control_downstream_communication
+            });
+            AddMenu(enumTLO.menu_field_control_custommodbus_coils, new CAttrMenuStyle(CConsts.GetEnumDescription(enumTLO.menu_style_control_custommodbuslist_coils)));
+            AddMenu(enumTLO.menu_parameter_coils, new enumTLO[]
+            {
+                enumTLO.menu_field_control_custommodbus_coils
+            });
+            AddMenu(enumTLO.menu_field_control_custommodbus_holdingregister, new CAttrMenuStyle(CConsts.GetEnumDescription(enumTLO.menu_style_control_custommodbuslist_holdingregister)));
+            AddMenu(enumTLO.menu_parameter_holding_register, new enumTLO[]
+            {
+                enumTLO.menu_field_control_custommodbus_holdingregister
+            });
+
             AddMenu(enumTLO.menu_field_control_custommodbus_inputregister, new CAttrMenuStyle(CConsts.GetEnumDescription(enumTLO.menu_style_control_custommodbuslist_inputregister)));
             AddMenu(enumTLO.menu_parameter_input_register, new enumTLO[]
             {
@@ -1039,12 +1150,16 @@ namespace DeviceDriver
             {
                 enumTLO.menu_parameter_modbus_settings,
                 enumTLO.menu_parameter_input_Status,
-                enumTLO.menu_parameter_input_register
+                enumTLO.menu_parameter_input_register,
+                enumTLO.menu_parameter_coils,
+                enumTLO.menu_parameter_holding_register
             });
             AddMenu(enumTLO.menu_parameter_modbuslist_offline, new CAttrMenuValidity(GetVar(enumTLO.var_engineering_mode), enumValueComparison.enEqual, GetVar(enumTLO.en_engineering_mode_enabled)),
                 enumTLO.menu_parameter_modbus_settings,
                 enumTLO.menu_parameter_input_Status,
-                enumTLO.menu_parameter_input_register);
+                enumTLO.menu_parameter_input_register,
+                enumTLO.menu_parameter_coils,
+                enumTLO.menu_parameter_holding_register);
             // var_engineering_mode is listed first so the user can enable it from the same menu
             // whose submenus depend on it.
             AddMenu(enumTLO.menu_parameter_engineering_offline, new enumTLO[]
@@ -1223,7 +1338,8 @@ namespace DeviceDriver
             AddMenu(enumTLO.menu_parameter_wireless_communication_online, new enumTLO[]
             {
                 enumTLO.menu_parameter_wireless_communication_setup_online,
-                enumTLO.menu_parameter_wireless_communication_instrumentlist
+                enumTLO.menu_parameter_wireless_communication_instrumentlist,
+                enumTLO.root_menu_white_list
             });
             // This menu lists menu_parameter_wireless_communication_instrumentlist_print, which
             // this method itself never creates.
@@ -1271,7 +1387,9 @@ namespace DeviceDriver
             {
                 enumTLO.root_menu_shadowlist,
                 enumTLO.menu_parameter_modbuslist,
-                enumTLO.menu_parameter_engineering_Topology_online
+                enumTLO.menu_parameter_engineering_Topology_online,
+                enumTLO.root_menu_substitution_value,
+                enumTLO.root_menu_downstream_communication
             });
 
             AddMenu(enumTLO.menu_field_diagnose_info_online, new enumTLO[]
@@ -1924,6 +2042,35 @@ namespace DeviceDriver
             AddCmd(840, GetVarArr(enumTLO.var_device_longaddress), GetVarArr(enumTLO.var_device_longaddress, enumTLO.var_device_number_of_graphs, enumTLO.var_device_number_of_frames, enumTLO.var_device_number_of_links, enumTLO.var_device_number_of_neighbours, enumTLO.var_device_communication_latency, enumTLO.var_device_number_of_joins, enumTLO.var_device_recent_join_date, enumTLO.var_device_recent_join_time), new CResponseCode[] { _crc0Succ, _crc6DevSpec, _crc32DrBusy });
             AddCmd(843, GetVarArr(enumTLO.Var_request843), GetVarArr(enumTLO.Var_response843), new CResponseCode[] { _crc0Succ, _crc2Invsel843, _crc5TooFewData });
             AddCmd(842, GetVarArr(enumTLO.Var_request842), GetVarArr(enumTLO.Var_response842), new CResponseCode[] { _crc0Succ, _crc2EndOfList, _crc5TooFewData, _crc8UnsupportedPropertyFlag, _crc9InvalidPropertyFlag, _crc65UnknownUniqueID });
+            // The gateway's white list, substitution values and downstream periods (numbers the
+            // gateway uses for nothing else):
+            //   178 read white list entry: index -> index, number of entries, unique id (code 2 past the end)
+            //   179 delete from white list: unique id -> unique id (code 2: not on the list)
+            //   180 read substitution values of a device: long address -> long address, per loop
+            //       current/PV/SV/TV/QV code and value, warning and error age thresholds
+            //   181 write them: the same fields in the request and the reply
+            //   182 read the downstream period of a device: long address -> long address, message
+            //       number, publishing period (1/32 ms), first discrete variable, number of variables
+            //       (code 2: the device publishes no discrete variables downstream)
+            //   183 write it: the same fields in the request and the reply
+            // A read is registered before its write, so a reply field reads with the read command.
+            enumTLO[] substitutionValues = new enumTLO[13];
+            substitutionValues[0] = enumTLO.var_device_longaddress;
+            for (int i = 0; i < 12; i++)
+            {
+                substitutionValues[1 + i] = enumTLO.var_substitution_value_loop_current_code + i;
+            }
+            enumTLO[] downstreamPeriod = new enumTLO[]
+            {
+                enumTLO.var_device_longaddress, enumTLO.var_downstream_message_number, enumTLO.var_downstream_publishing_period,
+                enumTLO.var_downstream_first_variable_index, enumTLO.var_downstream_number_of_variables
+            };
+            AddCmd(178, GetVarArr(enumTLO.var_white_list_index), GetVarArr(enumTLO.var_white_list_index, enumTLO.var_white_list_size, enumTLO.var_white_list_unique_id), new CResponseCode[] { _crc0Succ, _crc2EndOfList, _crc5TooFewData, _crc16AccRestr, _crc32DrBusy });
+            AddCmd(179, GetVarArr(enumTLO.var_white_list_unique_id), GetVarArr(enumTLO.var_white_list_unique_id), new CResponseCode[] { _crc0Succ, _crc2InvalidSelection, _crc5TooFewData, _crc7WriteProt, _crc16AccRestr, _crc32DrBusy });
+            AddCmd(180, GetVarArr(enumTLO.var_device_longaddress), GetVarArr(substitutionValues), new CResponseCode[] { _crc0Succ, _crc2InvSel, _crc5TooFewData, _crc16AccRestr, _crc32DrBusy });
+            AddCmd(181, GetVarArr(substitutionValues), GetVarArr(substitutionValues), new CResponseCode[] { _crc0Succ, _crc2InvSel, _crc5TooFewData, _crc7WriteProt, _crc16AccRestr, _crc32DrBusy });
+            AddCmd(182, GetVarArr(enumTLO.var_device_longaddress), GetVarArr(downstreamPeriod), new CResponseCode[] { _crc0Succ, _crc2InvSel, _crc5TooFewData, _crc16AccRestr, _crc32DrBusy });
+            AddCmd(183, GetVarArr(downstreamPeriod), GetVarArr(downstreamPeriod), new CResponseCode[] { _crc0Succ, _crc2InvSel, _crc5TooFewData, _crc7WriteProt, _crc16AccRestr, _crc32DrBusy });
         }
     }
 }

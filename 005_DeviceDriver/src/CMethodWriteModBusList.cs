@@ -96,7 +96,7 @@ namespace DeviceDriver
             }
             else
             {
-              _byRegisterType = _cbyRegisterTypeDiscreteInput;
+              _byRegisterType = ThisMethodIs(enumTLO.method_write_modbus_list_coils) ? (byte)0 : ThisMethodIs(enumTLO.method_write_modbus_list_holding_register) ? (byte)4 : _cbyRegisterTypeDiscreteInput; // coils 0, holding register 4 (as the Modbus list screen numbers them)
             }
 
             // Clear all mapped entries first then write from zero

@@ -145,8 +145,18 @@ namespace DeviceDriver
             AddMethod(_progress, _callback, enumTLO.method_write_modbus_list_input_register_download, typeof(CMethodWriteModBusList));
             AddMethod(_progress, _callback, enumTLO.method_write_modbus_list_input_status, typeof(CMethodWriteModBusList));
             AddMethod(_progress, _callback, enumTLO.method_write_modbus_list_input_status_download, typeof(CMethodWriteModBusList));
+            AddMethod(_progress, _callback, enumTLO.method_write_modbus_list_coils, typeof(CMethodWriteModBusList));
+            AddMethod(_progress, _callback, enumTLO.method_write_modbus_list_holding_register, typeof(CMethodWriteModBusList));
             AddMethod(_progress, _callback, enumTLO.method_read_device_variables, typeof(CMethodReadDeviceVariables));
             AddMethod(_progress, _callback, enumTLO.method_read_burst_list, typeof(CMethodReadBurstCmds));
+
+            // The white list, substitution value and downstream communication screens.
+            AddMethod(_progress, _callback, enumTLO.method_read_white_list, typeof(CMethodReadWhiteList));
+            AddMethod(_progress, _callback, enumTLO.method_delete_from_white_list, typeof(CMethodDeleteFromWhiteList));
+            AddMethod(_progress, _callback, enumTLO.method_read_substitution_values, typeof(CMethodReadSubstitutionValues));
+            AddMethod(_progress, _callback, enumTLO.method_write_substitution_values, typeof(CMethodWriteSubstitutionValues));
+            AddMethod(_progress, _callback, enumTLO.method_read_downstream_periods, typeof(CMethodReadDownstreamPeriods));
+            AddMethod(_progress, _callback, enumTLO.method_write_downstream_periods, typeof(CMethodWriteDownstreamPeriods));
 
             // The live list methods are one class that is told which list it reads.
             AddMethod(_progress, _callback, enumTLO.method_refresh_scan_list, typeof(CMethodRefreshLiveList), enumTLO.method_refresh_scan_list);

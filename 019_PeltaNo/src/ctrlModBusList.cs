@@ -15,7 +15,6 @@ using C1.Win.C1FlexGrid;
 using ZenbeFen.Wgw.Pf.Serializable;
 using ZenbeFen.GenericUI.Framework;
 using ZenbeFen.GenericUI.Framework.Configuration;
-using ZenbeFen.GenericUI.Framework.HART;
 
 using DeviceDriver;
 using ZenbeFen.GenericUI.Framework.SdkLayer;

@@ -215,6 +215,15 @@ namespace C1.Win.C1FlexGrid
 
         public event EventHandler RowColChange;
 
+        /// <summary>After the cursor moved to another cell.</summary>
+        public event EventHandler EnterCell;
+
+        /// <summary>When the list of a combo editor opens.</summary>
+        public event RowColEventHandler ComboDropDown;
+
+        /// <summary>Whether cells with equal texts are shown merged (kept, not drawn merged).</summary>
+        public AllowMergingEnum AllowMerging { get; set; }
+
         public event EventHandler SelChange;
 
         #endregion
@@ -1076,6 +1085,10 @@ namespace C1.Win.C1FlexGrid
                 Invalidate();
                 OnRowColChange(EventArgs.Empty);
                 OnSelChange(EventArgs.Empty);
+                if (EnterCell != null)
+                {
+                    EnterCell(this, EventArgs.Empty);
+                }
             }
             if (show && row >= Rows.Fixed && row < Rows.Count)
             {
@@ -1359,7 +1372,7 @@ namespace C1.Win.C1FlexGrid
             {
                 return false;
             }
-            Control editor = Cols[col].Editor ?? new TextBox { BorderStyle = System.Windows.Forms.BorderStyle.None };
+            Control editor = Rows[row].Editor ?? Cols[col].Editor ?? ComboEditor(row, col) ?? new TextBox { BorderStyle = System.Windows.Forms.BorderStyle.None };
             _editRow = row;
             _editCol = col;
             Editor = editor;
@@ -1379,6 +1392,51 @@ namespace C1.Win.C1FlexGrid
                 StartEdit(this, new RowColEventArgs(row, col));
             }
             return true;
+        }
+
+        /// <summary>A combo box with the column's ComboList choices; null when it has none.</summary>
+        private Control ComboEditor(int row, int col)
+        {
+            string list = Cols[col].ComboList;
+            if (string.IsNullOrEmpty(list) || list == "...")
+            {
+                return null;
+            }
+            bool free = list.StartsWith("|");
+            ComboBox combo = new ComboBox { DropDownStyle = free ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList };
+            foreach (string item in (free ? list.Substring(1) : list).Split('|'))
+            {
+                combo.Items.Add(item);
+            }
+            combo.DropDown += delegate
+            {
+                if (ComboDropDown != null)
+                {
+                    ComboDropDown(this, new RowColEventArgs(row, col));
+                }
+            };
+            string text = GetDataDisplay(row, col);
+            if (!free && !combo.Items.Contains(text))
+            {
+                combo.DropDownStyle = ComboBoxStyle.DropDown;
+            }
+            return combo;
+        }
+
+        /// <summary>Sets the widths of the columns c1..c2 to their widest text plus extra pixels.</summary>
+        public void AutoSizeCols(int c1, int c2, int extra)
+        {
+            for (int c = Math.Max(0, c1); c <= c2 && c < Cols.Count; c++)
+            {
+                int width = 0;
+                for (int r = 0; r < Rows.Count; r++)
+                {
+                    string text = r < Rows.Fixed && r == 0 && Cols[c].Caption != null ? Cols[c].Caption : GetDataDisplay(r, c);
+                    width = Math.Max(width, TextRenderer.MeasureText(text ?? string.Empty, Font).Width);
+                }
+                Cols[c].Width = width + extra;
+            }
+            Invalidate();
         }
 
         /// <summary>Commits the edit in progress; false when there was none or it was not valid.</summary>

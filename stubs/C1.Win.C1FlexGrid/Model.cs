@@ -72,6 +72,19 @@ namespace C1.Win.C1FlexGrid
         Dotted,
     }
 
+    /// <summary>Which cells with equal texts are shown merged (kept, not drawn merged here).</summary>
+    public enum AllowMergingEnum
+    {
+        None,
+        Free,
+        RestrictRows,
+        RestrictCols,
+        RestrictAll,
+        FixedOnly,
+        Spill,
+        Nodes,
+    }
+
     public enum AllowSortingEnum
     {
         None,
@@ -502,6 +515,15 @@ namespace C1.Win.C1FlexGrid
 
         public object UserData { get; set; }
 
+        /// <summary>Whether equal neighbouring cells of this row or column may merge (see AllowMerging of the grid).</summary>
+        public bool AllowMerging { get; set; }
+
+        /// <summary>
+        /// The choices of the cells' editor, separated by '|' (a leading '|' lets the user type
+        /// other texts too); empty: a text box.
+        /// </summary>
+        public string ComboList { get; set; }
+
         public CellStyle Style { get; set; }
 
         /// <summary>A style of its own for this row or column, created at the first use.</summary>
@@ -521,6 +543,9 @@ namespace C1.Win.C1FlexGrid
     /// <summary>One row of the grid.</summary>
     public class Row : RowCol
     {
+        /// <summary>The control that edits the cells of this row (before the column's).</summary>
+        public Control Editor { get; set; }
+
         private bool _isNode;
         private Node _node;
         private int _height = -1;

@@ -95,6 +95,26 @@ namespace ZenbeFen.GenericUI.Framework.Controls
             AutoScroll = true;
         }
 
+        /// <summary>The height the visible editors take, stacked as OnLayout lays them out.</summary>
+        public int VisibleParametersHeight
+        {
+            get
+            {
+                int height = 0;
+                foreach (Control c in Controls)
+                {
+                    if (c.Visible)
+                    {
+                        height += c.Height + 2;
+                    }
+                }
+                return height;
+            }
+        }
+
+        /// <summary>The widest an editor is laid out; -1: as wide as the panel.</summary>
+        public int MaximumWidth { get; set; } = -1;
+
         protected override void OnControlAdded(ControlEventArgs e)
         {
             base.OnControlAdded(e);
@@ -111,7 +131,7 @@ namespace ZenbeFen.GenericUI.Framework.Controls
                 {
                     continue;
                 }
-                c.SetBounds(0, y, ClientSize.Width, c.Height);
+                c.SetBounds(0, y, MaximumWidth > 0 ? Math.Min(MaximumWidth, ClientSize.Width) : ClientSize.Width, c.Height);
                 y += c.Height + 2;
             }
         }

@@ -16,7 +16,7 @@ namespace ZenbeFen.GenericUI.Framework
         /// Whether two observed values are equal: both null, equal values, or arrays with equal
         /// elements.
         /// </summary>
-        public static bool VarEquals(object a, object b)
+        public static bool VarEquals(this object a, object b)
         {
             if (a == null || b == null)
             {

@@ -56,11 +56,11 @@ namespace ZenbeFen.Wgw.Pf.Serializable
     /// <summary>One Modbus register mapping of an instrument.</summary>
     public class ModBusType
     {
-        public byte RegisterType;
+        public uint RegisterType;
         public uint RegisterNumber;
-        public byte InformationCode;
-        public byte MappingCode;
-        public byte SwapOption;
+        public uint InformationCode;
+        public uint MappingCode;
+        public uint SwapOption;
     }
 
     /// <summary>The substitution values of an instrument's variables.</summary>

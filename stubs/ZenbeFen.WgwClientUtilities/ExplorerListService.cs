@@ -46,7 +46,7 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
         private const short AttrMethodExecute = 2;
         private const short AttrValue = 7;
         private const int GatewayIoCard = 251;
-        private const int MethodTimeoutMs = 60000;
+        private const int MethodTimeoutMs = 20000;
 
         private static readonly Dictionary<CSdkDeviceDriverLink, CExplorerListService> _services = new Dictionary<CSdkDeviceDriverLink, CExplorerListService>();
 

@@ -649,6 +649,7 @@ namespace DeviceDriver
 		en_info_mapping_code_stability,
 		en_info_mapping_code_latency,
 		en_info_mapping_code_lost_upstream_packets,
+		en_info_mapping_code_device_variable_status,
 		/// <summary>
 		/// Values for choosing how a list is sorted or grouped, and the byte order, that are not
 		/// tied to one device variable.
@@ -658,6 +659,10 @@ namespace DeviceDriver
 		en_alphabetical_sub_device,
 		en_iocard_channel_index,
 		en_iocard_channel_sub_device,
+		/// <summary>
+		/// The last generation order choice, which ends the Modbus screen's range of them.
+		/// </summary>
+		en_number_observed_variables_of_response = en_iocard_channel_sub_device,
 		en_big_endian,
 		en_little_endian,
 		var_device_name,
@@ -1506,6 +1511,44 @@ namespace DeviceDriver
 		var_substitution_values_global_warning_threshold,
 		var_trigger_whitelist_refresh,
 		method_refresh_device_list,
+		/// <summary>
+		/// The white list (commands 178, 179), the substitution values (180, 181) and the downstream
+		/// periods (182, 183) of a device, their screens' menus, and the Modbus coils and holding
+		/// register menus.
+		/// </summary>
+		var_white_list_index,
+		var_white_list_size,
+		var_white_list_unique_id,
+		var_substitution_value_loop_current_code,
+		var_substitution_value_loop_current,
+		var_substitution_value_pv_code,
+		var_substitution_value_pv,
+		var_substitution_value_sv_code,
+		var_substitution_value_sv,
+		var_substitution_value_tv_code,
+		var_substitution_value_tv,
+		var_substitution_value_qv_code,
+		var_substitution_value_qv,
+		var_substitution_value_warning_threshold,
+		var_substitution_value_error_threshold,
+		var_downstream_message_number,
+		var_downstream_publishing_period,
+		var_downstream_first_variable_index,
+		var_downstream_number_of_variables,
+		menu_field_control_white_list,
+		menu_style_control_white_list,
+		root_menu_white_list,
+		menu_field_control_substitution_values,
+		menu_style_control_substitution_values,
+		menu_field_control_downstream_communication,
+		menu_style_control_downstream_communication,
+		root_menu_downstream_communication,
+		menu_parameter_coils,
+		menu_field_control_custommodbus_coils,
+		menu_style_control_custommodbuslist_coils,
+		menu_parameter_holding_register,
+		menu_field_control_custommodbus_holdingregister,
+		menu_style_control_custommodbuslist_holdingregister,
 		/// <summary>
 		/// Attribute slots of menu and method TLOs (CTLOmenu, CTLOmethod): each one is the index of
 		/// its attribute in the TLO, so they take these fixed values (shared with the first keys) and

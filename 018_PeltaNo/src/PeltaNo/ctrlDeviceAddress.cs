@@ -6,13 +6,10 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using SDKTYPELIBLib;
 
-using ZenbeFen.MRL.WGW;
 using ZenbeFen.Wgw.Pf.Serializable;
-using GALBEVEL_UI_Framework;
 using ZenbeFen.GenericUI.Framework;
 using C1.Win.C1FlexGrid.Util;
 using ZenbeFen.GenericUI.Framework.Observation;
-using ZenbeFen.GenericUI.Framework.DeviceData;
 using ZenbeFen.GenericUI.Framework.SdkLayer;
 using System.Xml;
 

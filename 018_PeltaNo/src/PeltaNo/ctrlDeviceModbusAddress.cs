@@ -6,7 +6,6 @@ using SDKTYPELIBLib;
 
 using ZenbeFen.GenericUI.Framework;
 using ZenbeFen.GenericUI.Framework.Observation;
-using ZenbeFen.Wgw.Pf.Local;
 using ZenbeFen.Wgw.Pf.Serializable;
 
 using WHAGWDD;

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using ZenbeFen.GenericUI.Framework;
 using System.Xml;
-using CctrAttributeDescription ;
 using ZenbeFen.GenericUI.Framework.Observation;
 using DeviceDriver;
 using SDKTYPELIBLib;

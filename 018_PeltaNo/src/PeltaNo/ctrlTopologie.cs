@@ -12,7 +12,7 @@ using ZenbeFen.GenericUI.Framework;
 using ZenbeFen.GenericUI.Framework.Configuration;
 using ZenbeFen.GenericUI.Framework.Controls;
 using ZenbeFen.GenericUI.Framework.Observation;
-using ZenbeFen.Wgw.Pf;
+using Serializable = ZenbeFen.Wgw.Pf.Serializable;
 using DeviceDriver;
 
 namespace PeltaNo

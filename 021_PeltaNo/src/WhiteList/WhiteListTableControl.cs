@@ -13,20 +13,9 @@ using C1.Win.C1FlexGrid;
 using ZenbeFen.GenericUI.Framework;
 using ZenbeFen.GenericUI.Framework.Observation;
 using ZenbeFen.GenericUI.Framework.Configuration;
-using ZenbeFen.GenericUI.Framework.Dialogs;
 
-using ZenbeFen.Wgw.BkConfiguration;
-using ZenbeFen.Wgw.BkConfiguration.Reader;
-using ZenbeFen.Wgw.SyraNia.Configuration.Hart.LowLevel;
-using ZenbeFen.Wgw.Hart.Configuration.Text;
-using ZenbeFen.Wgw.HART.Pf.HartLib;
 
-using ZenbeFen.Wgw.Pf.Channel.V02;
-using ZenbeFen.Wgw.Pf.Helper.V02;
-using ZenbeFen.Wgw.Pf.Configuration.V02;
 using ZenbeFen.Wgw.Pf.Serializable;
-using ZenbeFen.Wgw.Pf.Tools;
-using ZenbeFen.Wgw.Pf.WirelessHART;
 
 using PeltaNo.Common;
 using PeltaNo.Common.Workflows;

@@ -9,7 +9,8 @@
 // adapter on the adapter's card, channel 1), each with its values, Modbus mappings and burst
 // messages. The instrument list (84, 144, 145, 148) has the gateway itself at index 0 (I/O card
 // 251) and the sub-devices from index 1; past its end the reply is response code 2 without data.
-// The shadow list (142/143, activated by 141) is a separate list from index 1.
+// The shadow list (142/143, activated by 141) is a separate list from index 1. The white list
+// is a list of unique ids (devices admitted to the network, present or not).
 //
 // Command families (tables and the generic read/write handling in HartCommands.cs):
 //   0, 12-22, 38, 48, 74, 88-94, 133-140, 150-166, 512/513, 768-822: values of the gateway.
@@ -20,6 +21,9 @@
 //   84, 142-148 lists by index; 141 reset actions (1 reset instrument list, 2 device reset,
 //       4 reform network, 5 start shadow list, 8 probe shadow list); 167-169 Modbus map;
 //       170/171/174/175/840 statistics and neighbours; 176/177 coordinates and topology image;
+//       178 white list entry by index (code 2 past the end), 179 delete from the white list (code 2:
+//       not on it); 180/181 read/write a sub-device's substitution values, 182/183 its downstream
+//       period (code 2: the device takes no discrete variables downstream, downstream_support 0);
 //       226-233 module information; 814 device list; 816 delete; 835 burst list (20 slots); 836 flush;
 //       842/843 property flags; 146/147 fast pipe; 41 self test; 42 device reset; 106 accepted.
 //   Any other command: response code 64 (not implemented); a request too short: code 5.
@@ -44,6 +48,7 @@ namespace Frame.Gateway
         private readonly List<SubDevice> _subDevices = new List<SubDevice>();
         private readonly List<SubDevice> _shadow = new List<SubDevice>();
         private readonly List<HartValues> _modules = new List<HartValues>();
+        private readonly List<HartValues> _whiteList = new List<HartValues>();
         private readonly Dictionary<int, byte> _failing = new Dictionary<int, byte>();
         private bool _shadowProbed;
         private TimeSpan _clockOffset = TimeSpan.Zero;
@@ -65,6 +70,10 @@ namespace Frame.Gateway
                 if (e.Name == "Module")
                 {
                     _modules.Add(ValuesOf(e));
+                }
+                else if (e.Name == "WhiteList")
+                {
+                    _whiteList.Add(ValuesOf(e));
                 }
                 else if (e.Name == "SubDevice")
                 {
@@ -93,6 +102,12 @@ namespace Frame.Gateway
         public IList<SubDevice> SubDevices
         {
             get { return _subDevices; }
+        }
+
+        /// <summary>The white list: its entries' unique_id (the 5 bytes of expanded device type and device id).</summary>
+        public IList<HartValues> WhiteList
+        {
+            get { return _whiteList; }
         }
 
         /// <summary>
@@ -303,6 +318,29 @@ namespace Frame.Gateway
                 case 176:
                 case 177:
                     return Coordinates(command, r, ref rc);
+                case 178: // white list entry: index, number of entries, unique id
+                    int entry = (int)HartField.ToNumber(r, 0, 2);
+                    if (entry >= _whiteList.Count)
+                    {
+                        rc = RcInvalid; // end of list
+                        return Empty;
+                    }
+                    return Concat(r.Take(2).ToArray(), HartField.Number(_whiteList.Count, 2), _whiteList[entry].Bytes("unique_id"));
+                case 179: // delete from the white list
+                    HartValues listed = _whiteList.FirstOrDefault(w => SameDevice(w.Bytes("unique_id"), r));
+                    if (listed == null)
+                    {
+                        rc = RcInvalid; // not on the list
+                        return Empty;
+                    }
+                    _whiteList.Remove(listed);
+                    _gw.ConfigurationChanged();
+                    return r.Take(5).ToArray();
+                case 180:
+                case 181:
+                case 182:
+                case 183:
+                    return DeviceSettings(command, r, ref rc);
                 case 226:
                 case 227:
                 case 228:
@@ -607,6 +645,30 @@ namespace Frame.Gateway
                     return Concat(d.UniqueId, HartField.Ascii(d.LongTag, 32), new[] { (byte)n }, HartField.Number(start, 2), HartField.Number(total, 2),
                         new[] { (byte)HartField.MinLength(HartCommands.ModbusEntry) }, d.ModbusMap.Skip(start).Take(n).SelectMany(m => m.Build(HartCommands.ModbusEntry)).ToArray());
             }
+        }
+
+        /// <summary>True when the unique id names the device of the request's first 5 bytes (master and burst bits aside).</summary>
+        private static bool SameDevice(byte[] id, byte[] r)
+        {
+            return (id[0] & 0x3F) == (r[0] & 0x3F) && id.Skip(1).SequenceEqual(r.Skip(1).Take(4));
+        }
+
+        /// <summary>180 read, 181 write a sub-device's substitution values; 182 read, 183 write its downstream period (only a device with downstream_support).</summary>
+        private byte[] DeviceSettings(int command, byte[] r, ref byte rc)
+        {
+            SubDevice d = Find(r, 0) as SubDevice;
+            bool downstream = command >= 182;
+            if (d == null || (downstream && d.Number("downstream_support") == 0))
+            {
+                rc = RcInvalid;
+                return Empty;
+            }
+            HartField[] fields = downstream ? HartCommands.DownstreamPeriod : HartCommands.SubstitutionValues;
+            if ((command == 181 || command == 183) && d.Store(fields, r.Skip(5).Take(HartField.MinLength(fields)).ToArray()))
+            {
+                _gw.ConfigurationChanged();
+            }
+            return Concat(d.UniqueId, d.Build(fields));
         }
 
         private static int Remove(IList<HartValues> list, Func<HartValues, bool> match)

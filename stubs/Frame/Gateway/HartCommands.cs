@@ -93,6 +93,12 @@ namespace Frame.Gateway
 175 | unique_id:x5 | *
 176 | unique_id:x5 long_tag:a32 | *
 177 | unique_id:x5 long_tag:a32 units_code:u1 range:f4 x:f4 y:f4 z:f4 | *
+178 | white_list_index:u2 | *
+179 | unique_id:x5 | *
+180 | unique_id:x5 | *
+181 | unique_id:x5 substitution_loop_current_code:u1 substitution_loop_current:f4 substitution_pv_code:u1 substitution_pv:f4 substitution_sv_code:u1 substitution_sv:f4 substitution_tv_code:u1 substitution_tv:f4 substitution_qv_code:u1 substitution_qv:f4 substitution_warning_threshold:u2 substitution_error_threshold:u2 | *
+182 | unique_id:x5 | *
+183 | unique_id:x5 downstream_message_number:u1 downstream_publishing_period:u4 downstream_first_variable_index:u2 downstream_number_of_variables:u1 | *
 226 | module_index:u1 | *
 227 | module_index:u1 | *
 228 | module_index:u1 | *
@@ -138,6 +144,10 @@ namespace Frame.Gateway
         internal static readonly HartField[] ModbusEntry = HartField.List("register_type:u1 register_number:u2 information_code:u1 mapping_code:u1 swap_option:u1");
         internal static readonly HartField[] Burst = HartField.List("burst_command:u2 burst_packets:u4");
         internal static readonly HartField[] Module = HartField.List("software_version:a16 serial_number:a16 ext_order_code:a20 order_code:a20 diagnostic_status:u1 present_highest_priority_diagnosis_number:u2");
+        /// <summary>A device's substitution values (180/181): code (0 keep last value, 1 NaN 1, 2 NaN 2, 3 user defined) and user defined value of loop current, PV, SV, TV, QV; age warning and error thresholds.</summary>
+        internal static readonly HartField[] SubstitutionValues = HartField.List("substitution_loop_current_code:u1 substitution_loop_current:f4 substitution_pv_code:u1 substitution_pv:f4 substitution_sv_code:u1 substitution_sv:f4 substitution_tv_code:u1 substitution_tv:f4 substitution_qv_code:u1 substitution_qv:f4 substitution_warning_threshold:u2 substitution_error_threshold:u2");
+        /// <summary>A device's downstream period (182/183): message number, publishing period in 1/32 ms (0: off), first discrete variable, number of variables.</summary>
+        internal static readonly HartField[] DownstreamPeriod = HartField.List("downstream_message_number:u1 downstream_publishing_period:u4 downstream_first_variable_index:u2 downstream_number_of_variables:u1");
 
         /// <summary>
         /// Values that no reply carries as such but the settings give or the logic uses:
@@ -145,9 +155,10 @@ namespace Frame.Gateway
         /// kept in channel bits 1-5 of the 142/145 lists: 0 ok, 2 no HART communication,
         /// 4 transient, 6 no communication), parent (long tag of the routing parent, empty for the
         /// gateway), rssi (of the link to the parent), the two parts of the command 0 byte 7,
-        /// property_flags (842/843), fast_pipe (146/147) and flush_count (the flushes of 836).
+        /// property_flags (842/843), fast_pipe (146/147), flush_count (the flushes of 836) and
+        /// downstream_support (1: the device takes discrete variables downstream, 182/183).
         /// </summary>
-        private const string Extra = "device_status:u1 status:u1 parent:a32 rssi:i1 hardware_revision:u1 physical_signaling_code:u1 property_flags:u1 fast_pipe:u1 flush_count:u2";
+        private const string Extra = "device_status:u1 status:u1 parent:a32 rssi:i1 hardware_revision:u1 physical_signaling_code:u1 property_flags:u1 fast_pipe:u1 flush_count:u2 downstream_support:u1";
 
         internal static readonly Dictionary<int, HartCommand> Universal = Table(UniversalSpec);
         internal static readonly Dictionary<int, HartCommand> SubDevice = Table(UniversalSpec + SubDeviceSpec);
@@ -184,7 +195,7 @@ namespace Frame.Gateway
             List<HartField[]> lists = new List<HartField[]>
             {
                 Status48, Entry84, Entry142, Entry145, Entry148, Values144, Statistics, Coordinate176, Coordinate177,
-                TopologyImage, Network840, ModbusEntry, Burst, Module, HartField.List(Extra),
+                TopologyImage, Network840, ModbusEntry, Burst, Module, SubstitutionValues, DownstreamPeriod, HartField.List(Extra),
             };
             foreach (Dictionary<int, HartCommand> table in new[] { SubDevice, Gateway })
             {
