@@ -884,9 +884,9 @@ namespace C1.Win.C1FlexGrid
                 CellStyle style = Styles.Add(entry.Substring(0, open).Trim());
                 style.Parse(entry.Substring(open + 1, close - open - 1));
             }
-            if (Styles.Normal.Font != null)
+            if (Styles.Normal.FontValue != null)
             {
-                Font = Styles.Normal.Font;
+                Font = Styles.Normal.FontValue;
             }
         }
 
@@ -1617,7 +1617,7 @@ namespace C1.Win.C1FlexGrid
             CellStyle colStyle = isFixed ? (Cols[c].StyleFixed) : (Cols[c].HasStyle ? Cols[c].Style : null);
             back = FirstColor(b => b.BackColor, cellStyle, rowStyle, colStyle, baseStyle);
             fore = FirstColor(s => s.ForeColor, cellStyle, rowStyle, colStyle, baseStyle);
-            font = (cellStyle != null ? cellStyle.Font : null) ?? (rowStyle != null ? rowStyle.Font : null) ?? baseStyle.Font ?? Font;
+            font = (cellStyle != null ? cellStyle.FontValue : null) ?? (rowStyle != null ? rowStyle.FontValue : null) ?? baseStyle.FontValue ?? Font;
             return cellStyle ?? rowStyle;
         }
 

@@ -257,7 +257,15 @@ namespace C1.Win.C1FlexGrid
 
         public Color ForeColor { get; set; }
 
-        public Font Font { get; set; }
+        /// <summary>The style's font: its own, else (as a style based on Normal) the default font; never null.</summary>
+        public Font Font
+        {
+            get { return FontValue ?? Control.DefaultFont; }
+            set { FontValue = value; }
+        }
+
+        /// <summary>The font set on this style (null: taken from the style below it).</summary>
+        internal Font FontValue { get; private set; }
 
         public TextAlignEnum? TextAlignValue { get; private set; }
 
@@ -1089,7 +1097,7 @@ namespace C1.Win.C1FlexGrid
                 {
                     style.BackColor = first.BackColor;
                     style.ForeColor = first.ForeColor;
-                    style.Font = first.Font;
+                    style.Font = first.FontValue;
                 }
                 Style = style;
                 return style;

@@ -39,6 +39,24 @@ namespace ZenbeFen.GenericUI.Framework.Controls
             get { return _released; }
         }
 
+        /// <summary>Whether Initialize has given the control its view container.</summary>
+        public virtual bool IsInitialized
+        {
+            get { return _viewContainer != null; }
+        }
+
+        /// <summary>The observer manager of the view container (null before Initialize).</summary>
+        public ZenbeFen.GenericUI.Framework.Observation.CObserverManager ObserverManager
+        {
+            get { return _viewContainer != null ? _viewContainer.ObserverManager : null; }
+        }
+
+        /// <summary>A text listing the control's observers (for diagnosis).</summary>
+        public virtual string GetObserversInfo()
+        {
+            return string.Empty;
+        }
+
         public virtual void Initialize(IViewContainer viewContainer)
         {
             _viewContainer = viewContainer;
@@ -141,11 +159,12 @@ namespace ZenbeFen.GenericUI.Framework.Controls
     public static class CControlFactory
     {
         /// <summary>The class of the framework's parameter editor (a module of its own).</summary>
-        public const string MenuElementParameterClass = "ZenbeFen.GenericUI.MenuElementParameter.CParamTextBox";
+        public const string MenuElementParameterClass = "ZenbeFen.GenericUI.MenuElementParameter.Editors.CParamTextBox";
 
         /// <summary>
         /// A new parameter editor (an IMenuElement control): the class MenuElementParameterClass
-        /// from the loaded assemblies; null when none of them has it.
+        /// from the loaded assemblies; null when none of them has it. A value editor of that class
+        /// (IDeviceParameterValueEditor) is given hosted in a CDeviceParameter.
         /// </summary>
         public static object CreateMenuElementParameter()
         {
@@ -158,7 +177,9 @@ namespace ZenbeFen.GenericUI.Framework.Controls
                 Type type = assembly.GetType(MenuElementParameterClass, false);
                 if (type != null && type.GetConstructor(Type.EmptyTypes) != null)
                 {
-                    return Activator.CreateInstance(type);
+                    object created = Activator.CreateInstance(type);
+                    IDeviceParameterValueEditor editor = created as IDeviceParameterValueEditor;
+                    return editor != null && !(created is IMenuElement) ? new CDeviceParameter(editor) : created;
                 }
             }
             return null;

@@ -42,6 +42,93 @@ namespace ZenbeFen.GenericUI.Framework
             return a.Equals(b);
         }
 
+        /// <summary>The content alignment (middle row) of a horizontal alignment.</summary>
+        public static System.Drawing.ContentAlignment ConvertAlignmentHorizontalToContent(System.Windows.Forms.HorizontalAlignment alignment)
+        {
+            switch (alignment)
+            {
+                case System.Windows.Forms.HorizontalAlignment.Right: return System.Drawing.ContentAlignment.MiddleRight;
+                case System.Windows.Forms.HorizontalAlignment.Center: return System.Drawing.ContentAlignment.MiddleCenter;
+                default: return System.Drawing.ContentAlignment.MiddleLeft;
+            }
+        }
+
+        /// <summary>
+        /// The value formatted by one printf conversion ("%[flags][width][.precision]type", types
+        /// d i u x X o f e E g G s c); the text before and after it is kept. No format (or none
+        /// found): the value's text.
+        /// </summary>
+        public static string SinglePrintf(string format, object value)
+        {
+            if (value == null)
+            {
+                return string.Empty;
+            }
+            System.Text.RegularExpressions.Match m = string.IsNullOrEmpty(format) ? null
+                : System.Text.RegularExpressions.Regex.Match(format, @"%([-+ 0#]*)(\d*)(?:\.(\d+))?(?:hh|h|ll|l|L)?([diuxXofeEgGsc])");
+            if (m == null || !m.Success)
+            {
+                return Convert.ToString(value, CultureInfo.CurrentCulture);
+            }
+            string flags = m.Groups[1].Value;
+            int width = m.Groups[2].Value.Length > 0 ? int.Parse(m.Groups[2].Value) : 0;
+            int precision = m.Groups[3].Value.Length > 0 ? int.Parse(m.Groups[3].Value) : -1;
+            char type = m.Groups[4].Value[0];
+            string text;
+            try
+            {
+                switch (type)
+                {
+                    case 'd': case 'i': case 'u':
+                        text = Convert.ToInt64(value).ToString(precision > 0 ? "D" + precision : "D", CultureInfo.CurrentCulture); break;
+                    case 'x': text = Convert.ToInt64(value).ToString("x"); break;
+                    case 'X': text = Convert.ToInt64(value).ToString("X"); break;
+                    case 'o': text = Convert.ToString(Convert.ToInt64(value), 8); break;
+                    case 'f': text = Convert.ToDouble(value).ToString("F" + (precision < 0 ? 6 : precision), CultureInfo.CurrentCulture); break;
+                    case 'e': case 'E': text = Convert.ToDouble(value).ToString(type + (precision < 0 ? 6 : precision).ToString("000"), CultureInfo.CurrentCulture); break;
+                    case 'g': case 'G': text = Convert.ToDouble(value).ToString("G" + (precision < 0 ? "" : precision.ToString()), CultureInfo.CurrentCulture); break;
+                    default: text = Convert.ToString(value, CultureInfo.CurrentCulture); break;
+                }
+            }
+            catch (FormatException)
+            {
+                text = Convert.ToString(value, CultureInfo.CurrentCulture);
+            }
+            catch (InvalidCastException)
+            {
+                text = Convert.ToString(value, CultureInfo.CurrentCulture);
+            }
+            if (flags.IndexOf('+') >= 0 && !text.StartsWith("-") && (type == 'd' || type == 'i' || type == 'f' || type == 'e' || type == 'E' || type == 'g' || type == 'G'))
+            {
+                text = "+" + text;
+            }
+            if (text.Length < width)
+            {
+                text = flags.IndexOf('-') >= 0 ? text.PadRight(width) : text.PadLeft(width, flags.IndexOf('0') >= 0 && type != 's' ? '0' : ' ');
+            }
+            return format.Substring(0, m.Index) + text + format.Substring(m.Index + m.Length);
+        }
+
+        /// <summary>The array's elements as "[a, b, …]", at most maxItems of them.</summary>
+        public static string ConvertArrayToString(Array array, int maxItems)
+        {
+            if (array == null)
+            {
+                return string.Empty;
+            }
+            System.Text.StringBuilder sb = new System.Text.StringBuilder("[");
+            int n = Math.Min(array.Length, maxItems);
+            for (int i = 0; i < n; i++)
+            {
+                sb.Append(i > 0 ? ", " : string.Empty).Append(array.GetValue(i));
+            }
+            if (array.Length > n)
+            {
+                sb.Append(", …");
+            }
+            return sb.Append(']').ToString();
+        }
+
         /// <summary>Shows an error message box through the SDK manager (when it offers user interaction).</summary>
         public static void ShowSdkErrorMessageBox(ISDKManager sdkManager, string moduleId, string text)
         {

@@ -25,6 +25,18 @@ namespace ZenbeFen.GenericUI.Framework.Observation
 
         /// <summary>The last value given to the handler (null before the first).</summary>
         object Value { get; }
+
+        /// <summary>Raised with each value, like the handler (subscribing starts the observation).</summary>
+        event ObserverValueChangedEventHandler ValueCnanged;
+
+        /// <summary>While false, values are kept (Value) but not given to the handlers.</summary>
+        bool Enabled { get; set; }
+
+        /// <summary>How many values were given to the handlers.</summary>
+        int CallbackCont { get; }
+
+        /// <summary>Gives the variable's current value to the handlers again.</summary>
+        void Reset();
     }
 
     public delegate void ObserverValueChangedEventHandler(IObserver sender, CObserverValueChangedEventArgs e);
@@ -68,6 +80,22 @@ namespace ZenbeFen.GenericUI.Framework.Observation
         {
             List.Remove(observer);
         }
+
+        /// <summary>The observer of the variable and aspect; null when there is none.</summary>
+        public IObserver this[string ddIdentifier, enumSDKStdAttributeObserver observerType]
+        {
+            get
+            {
+                foreach (IObserver observer in List)
+                {
+                    if (observer.DDIdentifier == ddIdentifier && observer.ObserverType == observerType)
+                    {
+                        return observer;
+                    }
+                }
+                return null;
+            }
+        }
     }
 
     /// <summary>
@@ -100,6 +128,15 @@ namespace ZenbeFen.GenericUI.Framework.Observation
             observer.Start();
             return observer;
         }
+
+        /// <summary>
+        /// An observer of the variable (see above) whose values go to its ValueCnanged event; it
+        /// starts when the first handler subscribes.
+        /// </summary>
+        public IObserver GetObserver(enumSDKAccessType accessType, string ddIdentifier, enumSDKStdAttributeObserver observerType)
+        {
+            return new CObserver(_link, _owner, accessType, ddIdentifier, observerType, null);
+        }
     }
 
     /// <summary>The observer the manager makes.</summary>
@@ -117,6 +154,51 @@ namespace ZenbeFen.GenericUI.Framework.Observation
         private bool _pending;
         private bool _delivered;
         private object _pendingValue;
+        private bool _started;
+        private bool _enabled = true;
+        private int _callbacks;
+        private ObserverValueChangedEventHandler _event;
+
+        public event ObserverValueChangedEventHandler ValueCnanged
+        {
+            add
+            {
+                _event += value;
+                if (!_started)
+                {
+                    Start();
+                }
+            }
+            remove { _event -= value; }
+        }
+
+        public bool Enabled
+        {
+            get { return _enabled; }
+            set { _enabled = value; }
+        }
+
+        public int CallbackCont
+        {
+            get { return _callbacks; }
+        }
+
+        public void Reset()
+        {
+            if (_link == null || _attrId == 0 || _disposed)
+            {
+                return;
+            }
+            lock (_sync)
+            {
+                _delivered = false;
+                _value = null;
+            }
+            Types.tAttributeFlags attrFlags;
+            Types.tParamFlags paramFlags;
+            OnValue(CSdkDeviceDriverLink.ToObject(_link.Driver.TriggerObserve(_attrId, _dataSet, out attrFlags, out paramFlags)));
+        }
+
 
         internal CObserver(CSdkDeviceDriverLink link, Control owner, enumSDKAccessType accessType, string ddIdentifier, enumSDKStdAttributeObserver observerType, ObserverValueChangedEventHandler handler)
         {
@@ -148,6 +230,7 @@ namespace ZenbeFen.GenericUI.Framework.Observation
 
         internal void Start()
         {
+            _started = true;
             if (_link == null)
             {
                 return;
@@ -232,12 +315,18 @@ namespace ZenbeFen.GenericUI.Framework.Observation
                 _delivered = true;
                 oldValue = _value;
                 _value = newValue;
+                if (!_enabled)
+                {
+                    return;
+                }
+                _callbacks++;
             }
-            if (_handler != null)
+            ObserverValueChangedEventHandler handlers = _handler + _event;
+            if (handlers != null)
             {
                 try
                 {
-                    _handler(this, new CObserverValueChangedEventArgs(DDIdentifier, oldValue, newValue));
+                    handlers(this, new CObserverValueChangedEventArgs(DDIdentifier, oldValue, newValue));
                 }
                 catch (Exception e)
                 {

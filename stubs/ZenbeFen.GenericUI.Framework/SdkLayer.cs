@@ -243,6 +243,16 @@ namespace ZenbeFen.GenericUI.Framework.SdkLayer
             {
                 return ((IAttrValueStringId)value).GetValueString();
             }
+            // A range attribute of the driver: its bounds (Min, Max) as a pair.
+            if (value != null)
+            {
+                System.Reflection.PropertyInfo min = value.GetType().GetProperty("Min", typeof(double));
+                System.Reflection.PropertyInfo max = value.GetType().GetProperty("Max", typeof(double));
+                if (min != null && max != null)
+                {
+                    return new double[] { (double)min.GetValue(value, null), (double)max.GetValue(value, null) };
+                }
+            }
             return null;
         }
 
@@ -263,6 +273,15 @@ namespace ZenbeFen.GenericUI.Framework.SdkLayer
             if (tlo == 0)
             {
                 return 0;
+            }
+            // The ranges, display format and edit format of a variable: their own attributes
+            // (none for a variable without them).
+            int own = aspect == enumSDKStdAttributeObserver.OBSERVE_VARIABLE_RANGES ? 4
+                : aspect == enumSDKStdAttributeObserver.OBSERVE_FORMAT_STRING ? 9
+                : aspect == enumSDKStdAttributeObserver.OBSERVE_EDIT_FORMAT_STRING ? 10 : -1;
+            if (own >= 0)
+            {
+                return _driver.GetTLOKind(tlo) == eTLOKind.variable ? _driver.GetTLOAttributeId(tlo, (short)own) : 0;
             }
             const int valueAspects = (int)(enumSDKStdAttributeObserver.enumSDKStdAttributeObserver_Value | enumSDKStdAttributeObserver.enumSDKStdAttributeObserver_ValueString);
             bool wantsValue = ((int)aspect & valueAspects) != 0 || ((int)aspect & (int)enumSDKStdAttributeObserver.esAll) == 0;

@@ -5,8 +5,6 @@ using System.Windows.Forms;
 
 using BrinoLin.Infrastructure.Logging;
 
-using EDDL = BrinoLin.GenericUI.DDL;
-using BrinoLin.GenericUI.DDL;
 using ZenbeFen.GenericUI.Framework;
 using ZenbeFen.GenericUI.Framework.Controls;
 using ZenbeFen.GenericUI.Framework.Controls.Style;

@@ -11,8 +11,6 @@ using System.Threading;
 
 using BrinoLin.Infrastructure.Logging;
 
-using EDDL = BrinoLin.GenericUI.DDL;
-using BrinoLin.GenericUI.DDL;
 using ZenbeFen.GenericUI.Framework;
 using ZenbeFen.GenericUI.Framework.Controls;
 using ZenbeFen.GenericUI.Framework.Controls.Style;
