@@ -283,6 +283,7 @@ namespace Tests
 
             // DTM addresses: the children are listed; a new tag and address reach the child DTM.
             Assert.Contains("open in a window", frame.Execute("open 33"));
+            WaitUntil(() => frame.GetValue("var_sub_dtm_read_address_data", true).Contains("TT-102"));
             string children = frame.GetValue("var_sub_dtm_read_address_data", true);
             Assert.Contains("systemtag=\"WGW-1/PT-101 Pressure inlet\"", children);
             Assert.Contains("tag=\"TT-102 Temperature outlet\"", children);
