@@ -1,4 +1,3 @@
-using System;
 using System.Globalization;
 
 namespace DeviceDriver
@@ -8,74 +7,41 @@ namespace DeviceDriver
     /// long address the white list screen wrote into var_device_longaddress_hex before starting
     /// the method: ten hex digits, the expanded device type (4) and the device id (6).
     /// </summary>
-    internal class CMethodDeleteFromWhiteList : CMethodBase
+    internal class CMethodDeleteFromWhiteList : CMethodDeviceListBase
     {
-        private enum enumMethodState
-        {
-            Idle,
-            Start,
-            WaitDeleted,
-            Final
-        }
-
-        private enumMethodState _enState = enumMethodState.Idle;
-
         public CMethodDeleteFromWhiteList(int attrid, CDataBase db, CProgress progress, Types.tMethodExecCallBack callBack)
             : base(attrid, db, progress, callBack)
         {
         }
 
-        protected override void Handle_Start()
+        #region States
+        protected override void Handle_StartState()
         {
-            RunNewState(enumMethodState.Start);
-        }
-
-        protected override bool Handle_ExecuteState()
-        {
-            bool bRetVal = true;
-
-            switch (_enState)
+            byte[] abUniqueId = ParseLongAddress(GetValueString(TOnOfflineIndex, enumTLO.var_device_longaddress_hex, string.Empty));
+            if (abUniqueId == null)
             {
-                case enumMethodState.Idle:
-                    bRetVal = false;
-                    break;
-
-                case enumMethodState.Start:
-                    byte[] abUniqueId = ParseLongAddress(GetValueString(TOnOfflineIndex, enumTLO.var_device_longaddress_hex, string.Empty));
-                    if (abUniqueId == null)
-                    {
-                        UserMessage("No device selected to delete from the white list.|jp|ホワイトリストから削除するデバイスが選択されていません。");
-                        MethodExecStatus = Types.eMethodExecStatus.Error;
-                        RunNewState(enumMethodState.Final);
-                        break;
-                    }
-                    Progress.Start("Deleting device from white list. Please wait...|jp|ホワイトリストからデバイスを削除しています。 お待ちください…。");
-                    ChangeState(enumMethodState.WaitDeleted);
-                    AddMethodTransaction(CConsts.GetEnumDescription(enumTLO.var_white_list_unique_id), abUniqueId, true);
-                    break;
-
-                case enumMethodState.WaitDeleted:
-                    if (!ComSuccess)
-                    {
-                        UserMessage(MergeLangs("Deleting the device from the white list failed:|jp|ホワイトリストからのデバイス削除は失敗しました：", ComErrorText()));
-                        MethodExecStatus = Types.eMethodExecStatus.Error;
-                    }
-                    RunNewState(enumMethodState.Final);
-                    break;
-
-                case enumMethodState.Final:
-                    Progress.Stop();
-                    MethodExecutionFinished();
-                    ChangeState(enumMethodState.Idle);
-                    break;
-
-                default:
-                    bRetVal = false;
-                    break;
+                UserMessage("No device selected to delete from the white list.|jp|ホワイトリストから削除するデバイスが選択されていません。");
+                MethodExecStatus = Types.eMethodExecStatus.Error;
+                RunNewState(enumMethodState.Final);
+                return;
             }
-            return bRetVal;
+            Progress.Start("Deleting device from white list. Please wait...|jp|ホワイトリストからデバイスを削除しています。 お待ちください…。");
+            ChangeState(enumMethodState.WaitResponse);
+            AddMethodTransaction(CConsts.GetEnumDescription(enumTLO.var_white_list_unique_id), abUniqueId, true);
         }
 
+        protected override void Handle_ResponseState()
+        {
+            if (!ComSuccess)
+            {
+                UserMessage(MergeLangs("Deleting the device from the white list failed:|jp|ホワイトリストからのデバイス削除は失敗しました：", ComErrorText()));
+                MethodExecStatus = Types.eMethodExecStatus.Error;
+            }
+            RunNewState(enumMethodState.Final);
+        }
+        #endregion
+
+        #region Long address
         /// <summary>
         /// The 5 bytes of ten hex digits, for example "E1A10A0001" gives E1 A1 0A 00 01; null for
         /// anything else.
@@ -97,44 +63,6 @@ namespace DeviceDriver
             }
             return abAddress;
         }
-
-        private void RunNewState(enumMethodState newState)
-        {
-            bool bSuccess = ChangeState(newState);
-            if (bSuccess)
-            {
-                bSuccess = ExecuteState();
-            }
-            if (!bSuccess)
-            {
-                MethodExecStatus = Types.eMethodExecStatus.Error;
-                MethodExecutionFinished();
-            }
-        }
-
-        /// <summary>
-        /// Any move not listed forces Final and returns false.
-        /// </summary>
-        private bool ChangeState(enumMethodState newState)
-        {
-            bool bValid = false;
-            switch (_enState)
-            {
-                case enumMethodState.Idle:
-                    bValid = newState == enumMethodState.Start || newState == enumMethodState.Final;
-                    break;
-                case enumMethodState.Start:
-                    bValid = newState == enumMethodState.WaitDeleted || newState == enumMethodState.Final;
-                    break;
-                case enumMethodState.WaitDeleted:
-                    bValid = newState == enumMethodState.Final;
-                    break;
-                case enumMethodState.Final:
-                    bValid = newState == enumMethodState.Idle;
-                    break;
-            }
-            _enState = bValid ? newState : enumMethodState.Final;
-            return bValid;
-        }
+        #endregion
     }
 }

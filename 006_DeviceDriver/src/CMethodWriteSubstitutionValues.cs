@@ -1,7 +1,3 @@
-using System;
-using System.IO;
-using System.Xml;
-using System.Xml.Serialization;
 using ZenbeFen.Wgw.Pf.Serializable;
 
 namespace DeviceDriver
@@ -12,108 +8,39 @@ namespace DeviceDriver
     /// transaction (command 181). Devices without values and the gateway's own entry (I/O card
     /// 251) are skipped; a device the gateway refuses ends the method with an error.
     /// </summary>
-    internal class CMethodWriteSubstitutionValues : CMethodBase
+    internal class CMethodWriteSubstitutionValues : CMethodDeviceListBase
     {
-        private enum enumMethodState
-        {
-            Idle,
-            Start,
-            WaitDeviceWritten,
-            Final
-        }
-
-        private const int _ciGatewayIoCard = 251;
-
-        private enumMethodState _enState = enumMethodState.Idle;
-        private InstrumentItemList _InstrumentList = null;
-        private int _iCurrentDeviceIndex = 0;
-
         public CMethodWriteSubstitutionValues(int attrid, CDataBase db, CProgress progress, Types.tMethodExecCallBack callBack)
             : base(attrid, db, progress, callBack)
         {
         }
 
-        protected override void Handle_Start()
+        #region States
+        protected override void Handle_StartState()
         {
-            RunNewState(enumMethodState.Start);
+            StartDeviceWalk("Writing substitution values. Please wait...|jp|代替値の書き込み中です。 お待ちください…。",
+                "Writing the substitution values of {0} failed:|jp|{0} の代替値の書き込みは失敗しました：", enumTLO.var_substitution_value_pv, true);
         }
 
-        protected override bool Handle_ExecuteState()
+        protected override void Handle_ResponseState()
         {
-            bool bRetVal = true;
-
-            switch (_enState)
-            {
-                case enumMethodState.Idle:
-                    bRetVal = false;
-                    break;
-
-                case enumMethodState.Start:
-                    if (!ReadInstrumentList())
-                    {
-                        RunNewState(enumMethodState.Final);
-                        break;
-                    }
-                    Progress.Start("Writing substitution values. Please wait...|jp|代替値の書き込み中です。 お待ちください…。");
-                    Progress.RangeStart(0, 100, _InstrumentList.InstrumentItems.Length);
-                    ChangeState(enumMethodState.WaitDeviceWritten);
-                    _iCurrentDeviceIndex = -1;
-                    RequestNextDevice();
-                    break;
-
-                case enumMethodState.WaitDeviceWritten:
-                    if (!ComSuccess)
-                    {
-                        UserMessage(MergeLangs("Writing the substitution values of " + _InstrumentList.InstrumentItems[_iCurrentDeviceIndex].LongTag + " failed:|jp|" +
-                            _InstrumentList.InstrumentItems[_iCurrentDeviceIndex].LongTag + " の代替値の書き込みは失敗しました：", ComErrorText()));
-                        MethodExecStatus = Types.eMethodExecStatus.Error;
-                        RunNewState(enumMethodState.Final);
-                        break;
-                    }
-                    Progress.RangeStep();
-                    RequestNextDevice();
-                    break;
-
-                case enumMethodState.Final:
-                    Progress.Stop();
-                    MethodExecutionFinished();
-                    ChangeState(enumMethodState.Idle);
-                    break;
-
-                default:
-                    bRetVal = false;
-                    break;
-            }
-            return bRetVal;
+            HandleDeviceResponse();
         }
+        #endregion
 
-        /// <summary>
-        /// Sends the values of the next device after the current one that has values; after the
-        /// last device the method ends.
-        /// </summary>
-        private void RequestNextDevice()
+        #region Values
+        protected override bool IsDeviceToWrite(InstrumentItemType item)
         {
-            while (++_iCurrentDeviceIndex < _InstrumentList.InstrumentItems.Length)
-            {
-                InstrumentItemType item = _InstrumentList.InstrumentItems[_iCurrentDeviceIndex];
-                if (item.IOCard != _ciGatewayIoCard && item.SubstitutionValues != null)
-                {
-                    SetValue(TOnOfflineIndex, enumTLO.var_device_longaddress, UniqueId(item));
-                    SetDeviceValues(item.SubstitutionValues);
-                    AddMethodTransaction(CConsts.GetEnumDescription(enumTLO.var_substitution_value_pv), null, true);
-                    return;
-                }
-                Progress.RangeStep();
-            }
-            RunNewState(enumMethodState.Final);
+            return item.SubstitutionValues != null;
         }
 
         /// <summary>
         /// Code and value of loop current, PV, SV, TV, QV (consecutive keys; a value the list
         /// doesn't hold is sent as keep last value) and the thresholds.
         /// </summary>
-        private void SetDeviceValues(DeviceSubstitutionValuesType values)
+        protected override void SetDeviceValues(InstrumentItemType item)
         {
+            DeviceSubstitutionValuesType values = item.SubstitutionValues;
             SubstitutionValueType[] aValues = new SubstitutionValueType[] { values.LoopCurrent, values.PV, values.SV, values.TV, values.QV };
             for (int i = 0; i < aValues.Length; i++)
             {
@@ -123,69 +50,6 @@ namespace DeviceDriver
             SetValue(TOnOfflineIndex, enumTLO.var_substitution_value_warning_threshold, values.WarningStaleThreshold);
             SetValue(TOnOfflineIndex, enumTLO.var_substitution_value_error_threshold, values.ErrorStaleThreshold);
         }
-
-        private static byte[] UniqueId(InstrumentItemType item)
-        {
-            byte[] abUniqueId = new byte[5];
-            CAttrVarValue.ConvertIntToByteArray((UInt64)item.ExpandedDeviceTypeCode, 2).CopyTo(abUniqueId, 0);
-            CAttrVarValue.ConvertIntToByteArray((UInt64)item.DeviceId, 3).CopyTo(abUniqueId, 2);
-            return abUniqueId;
-        }
-
-        private bool ReadInstrumentList()
-        {
-            string strList = GetValueString(TOnOfflineIndex, enumTLO.var_instrument_item_list, null);
-            _InstrumentList = null;
-            if (!string.IsNullOrEmpty(strList))
-            {
-                XmlSerializer serializer = new XmlSerializer(typeof(InstrumentItemList));
-                StringReader stringReader = new StringReader(strList);
-                XmlTextReader xmlReader = new XmlTextReader(stringReader);
-                xmlReader.DtdProcessing = DtdProcessing.Prohibit;
-                _InstrumentList = (InstrumentItemList)serializer.Deserialize(xmlReader);
-                xmlReader.Close();
-                stringReader.Close();
-            }
-            return _InstrumentList != null && _InstrumentList.InstrumentItems != null && _InstrumentList.InstrumentItems.Length > 0;
-        }
-
-        private void RunNewState(enumMethodState newState)
-        {
-            bool bSuccess = ChangeState(newState);
-            if (bSuccess)
-            {
-                bSuccess = ExecuteState();
-            }
-            if (!bSuccess)
-            {
-                MethodExecStatus = Types.eMethodExecStatus.Error;
-                MethodExecutionFinished();
-            }
-        }
-
-        /// <summary>
-        /// Any move not listed forces Final and returns false.
-        /// </summary>
-        private bool ChangeState(enumMethodState newState)
-        {
-            bool bValid = false;
-            switch (_enState)
-            {
-                case enumMethodState.Idle:
-                    bValid = newState == enumMethodState.Start || newState == enumMethodState.Final;
-                    break;
-                case enumMethodState.Start:
-                    bValid = newState == enumMethodState.WaitDeviceWritten || newState == enumMethodState.Final;
-                    break;
-                case enumMethodState.WaitDeviceWritten:
-                    bValid = newState == enumMethodState.Final;
-                    break;
-                case enumMethodState.Final:
-                    bValid = newState == enumMethodState.Idle;
-                    break;
-            }
-            _enState = bValid ? newState : enumMethodState.Final;
-            return bValid;
-        }
+        #endregion
     }
 }
