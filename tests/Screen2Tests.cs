@@ -1,8 +1,15 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
+using CWGUICONTAINER;
+using Frame;
+using Frame.Gateway;
 using PeltaNo;
 using PeltaNo.SubstitutionValues;
 using ZenbeFen.Wgw.Pf.Serializable;
@@ -14,8 +21,159 @@ namespace Tests
     /// Screens, part 2 (issue 7): the substitution value CSV rules, the format letters of the
     /// CSV columns, the substitution table's column names, and the grid members the screens use.
     /// </summary>
-    public class Screen2Tests
+    public class Screen2Tests : IDisposable
     {
+        private readonly List<FrameSession> _sessions = new List<FrameSession>();
+        private readonly List<Form> _forms = new List<Form>();
+
+        public void Dispose()
+        {
+            Pump(() => false, 300); // the screens' last answers (sent to the window thread) arrive first
+            foreach (Form form in _forms)
+            {
+                foreach (EHSWG70GUIContainer c in form.Controls.OfType<EHSWG70GUIContainer>())
+                {
+                    c.PrepareToRelease();
+                }
+                form.Dispose();
+            }
+            foreach (FrameSession session in _sessions)
+            {
+                session.Dispose();
+            }
+        }
+
+        #region Screen helpers (as in ScreenTests: the container creates the screen for an online frame)
+
+        private FrameSession OnlineFrame()
+        {
+            FrameSession session = new FrameSession { TimeoutMs = 20000 };
+            _sessions.Add(session);
+            Assert.True(session.Start());
+            Assert.Contains("connect: ok", session.Execute("online"));
+            return session;
+        }
+
+        /// <summary>The screen of the class in the function's menu tree, as the container creates it.</summary>
+        private T Screen<T>(FrameSession frame, int functionId, string menu = null) where T : Control
+        {
+            Form form = new Form { Width = 1100, Height = 700 };
+            _forms.Add(form);
+            EHSWG70GUIContainer container = new EHSWG70GUIContainer { Dock = DockStyle.Fill };
+            form.Controls.Add(container);
+            form.Show();
+            Assert.True(container.Init(frame.Dtm, "screen2-test", FrameSession.FunctionCall(functionId)));
+            Pump(() => true);
+            if (menu != null)
+            {
+                Assert.True(container.ShowMenu(menu), menu);
+                Pump(() => true);
+                return (T)container.MenuElements.Last(e => e is T);
+            }
+            T screen = (T)container.ShowMenuElement(typeof(T).Name);
+            Assert.NotNull(screen);
+            return screen;
+        }
+
+        private static bool Pump(Func<bool> condition, int timeoutMs = 20000)
+        {
+            DateTime end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
+            do
+            {
+                Application.DoEvents();
+                if (condition())
+                {
+                    Application.DoEvents();
+                    return true;
+                }
+                Thread.Sleep(10);
+            }
+            while (DateTime.UtcNow < end);
+            return condition();
+        }
+
+        private static T Field<T>(object control, string name)
+        {
+            for (Type t = control.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null)
+                {
+                    return (T)f.GetValue(control);
+                }
+            }
+            throw new ArgumentException(name);
+        }
+
+        private static object Call(object target, string method, params object[] args)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
+                if (m != null)
+                {
+                    return m.Invoke(target, args);
+                }
+            }
+            throw new ArgumentException(method);
+        }
+
+        private static int RowOf(C1FlexGrid grid, string column, string text)
+        {
+            for (int r = 1; r < grid.Rows.Count; r++)
+            {
+                if (Convert.ToString(grid[r, column]) == text)
+                {
+                    return r;
+                }
+            }
+            return -1;
+        }
+
+        private static string Texts(C1FlexGrid grid, string column)
+        {
+            List<string> texts = new List<string>();
+            for (int r = 1; r < grid.Rows.Count; r++)
+            {
+                texts.Add(Convert.ToString(grid[r, column]));
+            }
+            return string.Join("|", texts);
+        }
+
+        /// <summary>A left mouse-down on the centre of a cell, given to the grid's MouseDown handler of the control.</summary>
+        private static void MouseDownOn(object control, string handler, C1FlexGrid grid, int row, string column)
+        {
+            grid.ShowCell(row, grid.Cols[column].Index);
+            Application.DoEvents();
+            System.Drawing.Rectangle rect = grid.GetCellRect(row, grid.Cols[column].Index);
+            Call(control, handler, grid, new MouseEventArgs(MouseButtons.Left, 1, rect.X + rect.Width / 2, rect.Y + rect.Height / 2, 0));
+        }
+
+        #endregion
+
+        [Fact]
+        public void Job18_WhiteList_ShowsTheGatewaysListAndDeletesADevice()
+        {
+            FrameSession frame = OnlineFrame();
+            PeltaNo.WhiteList.WhiteListTableControl screen = Screen<PeltaNo.WhiteList.WhiteListTableControl>(frame, 2);
+            C1FlexGrid grid = Field<C1FlexGrid>(screen, "treeData");
+            Assert.True(Pump(() => RowOf(grid, "ExtendendId", "E2B40B0017") > 0), Texts(grid, "ExtendendId"));
+            Assert.True(Pump(() => true.Equals(grid[RowOf(grid, "ExtendendId", "E2B40B0017"), "Whitelisted"])), Texts(grid, "ExtendendId") + " / " + Texts(grid, "Whitelisted"));
+            int tt = RowOf(grid, "ExtendendId", "E2B40B0017");
+            Assert.Equal(4, frame.Gateway.WhiteList.Count);
+
+            // A click on the delete icon removes the device from the gateway's list; the table is read again.
+            Assert.True(Pump(() => Field<Button>(screen, "RefreshButton").Enabled), "buttons enabled");
+            MouseDownOn(screen, "treeData_MouseDown", grid, tt, "Delete");
+            Assert.True(Pump(() => frame.Gateway.WhiteList.Count == 3), "gateway list " + frame.Gateway.WhiteList.Count);
+            Assert.DoesNotContain(frame.Gateway.WhiteList, w => w["unique_id"].Replace("-", "").ToUpperInvariant() == "E2B40B0017");
+
+            // Refresh: the row of the deleted device is no longer white listed.
+            Field<Button>(screen, "RefreshButton").PerformClick();
+            Assert.True(Pump(() => RowOf(grid, "ExtendendId", "E2B40B0017") > 0 && !true.Equals(grid[RowOf(grid, "ExtendendId", "E2B40B0017"), "Whitelisted"])), Texts(grid, "Whitelisted"));
+            Assert.Equal(true, grid[RowOf(grid, "ExtendendId", "E1A10A0001"), "Whitelisted"]);
+        }
         private static readonly string[] Options = { "Keep", "NaN1", "NaN2", "Up", "Down", "Individual" };
 
         private static InstrumentItemType Device(string tag, int ioCard, int deviceId)
@@ -65,6 +223,97 @@ namespace Tests
                 WarningStaleThreshold = warning,
                 ErrorStaleThreshold = error,
             };
+        }
+
+        private static SubDevice Device(FrameSession frame, string tag)
+        {
+            return frame.Gateway.SubDevices.Single(d => d["long_tag"] == tag);
+        }
+
+        private static int RowOfDevice(C1FlexGrid grid, string tag)
+        {
+            for (int r = 1; r < grid.Rows.Count; r++)
+            {
+                InstrumentItemType item = grid.Rows[r].UserData as InstrumentItemType;
+                if (item != null && item.LongTag == tag)
+                {
+                    return r;
+                }
+            }
+            return -1;
+        }
+
+        /// <summary>Edits a cell as the user does (start, type, finish: the grid's AfterEdit follows).</summary>
+        private static void Edit(C1FlexGrid grid, int row, string column, string text)
+        {
+            Assert.True(grid.StartEditing(row, grid.Cols[column].Index), column);
+            grid.Editor.Text = text;
+            Assert.True(grid.FinishEditing(), column);
+        }
+
+        /// <summary>The CSV text with one field of the line of a long tag replaced.</summary>
+        private static string ReplaceField(string csv, string tag, int field, string value)
+        {
+            string[] lines = csv.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            for (int i = 1; i < lines.Length; i++)
+            {
+                string[] fields = lines[i].Split(';');
+                if (fields.Length > field && lines[i].Contains(tag))
+                {
+                    fields[field] = value;
+                    lines[i] = string.Join(";", fields);
+                }
+            }
+            return string.Join(Environment.NewLine, lines);
+        }
+
+        [Fact]
+        public void Job18_SubstitutionValues_EditApplyExportImport_ReachTheGateway()
+        {
+            FrameSession frame = OnlineFrame();
+            SubstitutionValueTableControl screen = Screen<SubstitutionValueTableControl>(frame, 2);
+            C1FlexGrid grid = Field<C1FlexGrid>(screen, "treeData");
+            Func<string, SubstitutionValueContainer> pv = tag => RowOfDevice(grid, tag) > 0 ? grid.GetUserData(RowOfDevice(grid, tag), "PV") as SubstitutionValueContainer : null;
+            Assert.True(Pump(() => pv("TT-102 Temperature outlet") != null && pv("TT-102 Temperature outlet").Value != null), "the gateway's substitution values");
+            Assert.Equal(-40f, pv("TT-102 Temperature outlet").Value.UserDefined);
+            Assert.Equal("240", Convert.ToString(grid[RowOfDevice(grid, "TT-102 Temperature outlet"), "AgeThresholdError"]));
+            Button apply = Field<Button>(screen, "ApplyButton");
+            Assert.True(Pump(() => Field<Button>(screen, "RefreshButton").Enabled), "ready");
+
+            // Edit the warning threshold of TT-102 (the first device row is not editable), apply: command 181 stores it.
+            Edit(grid, RowOfDevice(grid, "TT-102 Temperature outlet"), "AgeThresholdWarning", "500");
+            Assert.True(apply.Enabled, "apply after an edit");
+            Call(screen, "ApplyButtonClicked", apply, EventArgs.Empty);
+            Assert.True(Pump(() => Device(frame, "TT-102 Temperature outlet")["substitution_warning_threshold"] == "500"), Device(frame, "TT-102 Temperature outlet")["substitution_warning_threshold"]);
+            Assert.True(Pump(() => !apply.Enabled), "applied");
+
+            // Export (the CSV text the export button writes), change TT-102's error threshold in the file, import it, apply.
+            string file = Path.Combine(Path.GetTempPath(), "s2b-substitution-" + Guid.NewGuid().ToString("N") + ".csv");
+            try
+            {
+                string csv = SubstitutionValueExporter.CreateCsvData(grid);
+                Assert.Contains(";TT-102 Temperature outlet;", csv);
+                Assert.Contains(";500;240", csv);
+                File.WriteAllText(file, ReplaceField(csv, "TT-102 Temperature outlet", 16, "999"));
+                Hashtable imported;
+                int dropped;
+                using (StreamReader reader = new StreamReader(file, System.Text.Encoding.UTF8))
+                {
+                    imported = SubstitutionValueImporter.ParseCSVDataStream(reader, out dropped);
+                }
+                Assert.Equal(0, dropped);
+                Call(screen, "ApplyMatchedImportedInstrumentItems", imported);
+                Assert.Equal("999", Convert.ToString(grid[RowOfDevice(grid, "TT-102 Temperature outlet"), "AgeThresholdError"]));
+                Assert.True(apply.Enabled, "apply after an import");
+                Call(screen, "ApplyButtonClicked", apply, EventArgs.Empty);
+                Assert.True(Pump(() => Device(frame, "TT-102 Temperature outlet")["substitution_error_threshold"] == "999"), Device(frame, "TT-102 Temperature outlet")["substitution_error_threshold"]);
+                Assert.Equal("500", Device(frame, "TT-102 Temperature outlet")["substitution_warning_threshold"]);
+                Assert.True(Pump(() => !apply.Enabled && Field<Button>(screen, "RefreshButton").Enabled), "applied from the file");
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
 
         [Fact]
