@@ -316,6 +316,138 @@ namespace Tests
             }
         }
 
+        private static string[] GatewayRegisters(SubDevice device, int registerType)
+        {
+            return device.ModbusMap.Where(m => m["register_type"] == registerType.ToString()).Select(m => m["register_number"]).ToArray();
+        }
+
+        [Fact]
+        public void Job15_ModbusInputRegister_ShowsTheMapImportsAndWritesToTheGateway()
+        {
+            FrameSession frame = OnlineFrame();
+            ctrlModBusList screen = Screen<ctrlModBusList>(frame, 2, "Input Register");
+            C1FlexGrid grid = Field<C1FlexGrid>(screen, "_modBusTable");
+            SubDevice pt = Device(frame, "PT-101 Pressure inlet");
+            string[] before = GatewayRegisters(pt, 3);
+            Assert.NotEmpty(before);
+            // The grid shows the gateway's input registers in GUI numbering (device register + 1).
+            string firstGui = (int.Parse(before[0]) + 1).ToString();
+            Assert.True(Pump(() => Enumerable.Range(1, grid.Rows.Count - 1).Any(r => Convert.ToString(grid[r, "LONGTAG"]) == "PT-101 Pressure inlet" && Convert.ToString(grid[r, "REGISTER"]) == firstGui)),
+                Texts(grid, "LONGTAG") + " / " + Texts(grid, "REGISTER"));
+            HartValues entry = pt.ModbusMap.First(m => m["register_type"] == "3");
+
+            // Import (the routine the import button calls) a file that moves PT-101's input registers to 301, then apply.
+            string file = Path.Combine(Path.GetTempPath(), "s2c-modbus-" + Guid.NewGuid().ToString("N") + ".csv");
+            try
+            {
+                File.WriteAllText(file, "ExpandedDeviceTypeCode;DeviceId;IO-Card;Channel;LongTag;Register;RegisterType;InformationCode;MappingCode" + Environment.NewLine
+                    + "0000;000000;1;0;PT-101 Pressure inlet;301;3;" + entry["information_code"] + ";" + entry["mapping_code"] + Environment.NewLine);
+                using (StreamReader reader = new StreamReader(file, System.Text.Encoding.UTF8))
+                {
+                    Call(screen, "LoadModBusList", reader);
+                }
+                Assert.True(RowOf(grid, "REGISTER", "301") > 0, Texts(grid, "REGISTER"));
+                Assert.Equal("PT-101 Pressure inlet", Convert.ToString(grid[RowOf(grid, "REGISTER", "301"), "LONGTAG"]));
+                Call(screen, "btnapply_Click", null, EventArgs.Empty);
+                Assert.True(Pump(() => GatewayRegisters(Device(frame, "PT-101 Pressure inlet"), 3).SequenceEqual(new[] { "300" })),
+                    string.Join(",", GatewayRegisters(Device(frame, "PT-101 Pressure inlet"), 3)));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void Job18_DownstreamCommunication_EditDisableImport_ReachTheGateway()
+        {
+            FrameSession frame = OnlineFrame();
+            PeltaNo.DownstreamCommunication.DownstreamCommunicationTableControl screen = Screen<PeltaNo.DownstreamCommunication.DownstreamCommunicationTableControl>(frame, 2);
+            C1FlexGrid grid = Field<C1FlexGrid>(screen, "treeData");
+            const string wa = "WA-103 Adapter", pt = "PT-101 Pressure inlet";
+            Func<string, PeltaNo.DownstreamCommunication.UploadPeriodContainer> period = tag => RowOfDevice(grid, tag) > 0
+                ? grid.GetUserData(RowOfDevice(grid, tag), "Upload Period") as PeltaNo.DownstreamCommunication.UploadPeriodContainer : null;
+            Assert.True(Pump(() => period(wa) != null && period(wa).Value == TimeSpan.FromSeconds(5)), "the gateway's period of WA-103 (160000/32 ms)");
+            Assert.True(Pump(() => Field<Button>(screen, "RefreshButton").Enabled), "ready");
+            Button apply = Field<Button>(screen, "ApplyButton");
+
+            // Edit WA-103's upload period to 2 s, apply: command 183 stores 64000 (1/32 ms).
+            Edit(grid, RowOfDevice(grid, wa), "Upload Period", "00:00:02");
+            Assert.True(apply.Enabled, "apply after an edit");
+            Call(screen, "ApplyButtonClicked", apply, EventArgs.Empty);
+            Assert.True(Pump(() => Device(frame, wa)["downstream_publishing_period"] == "64000"), Device(frame, wa)["downstream_publishing_period"]);
+            Assert.True(Pump(() => !apply.Enabled && Field<Button>(screen, "RefreshButton").Enabled), "applied");
+
+            // A click in the Disable column switches WA-103's downstream communication off.
+            MouseDownOn(screen, "treeData_MouseDown", grid, RowOfDevice(grid, wa), "Disable");
+            Assert.Equal(TimeSpan.Zero, period(wa).Value);
+            Call(screen, "ApplyButtonClicked", apply, EventArgs.Empty);
+            Assert.True(Pump(() => Device(frame, wa)["downstream_publishing_period"] == "0"), Device(frame, wa)["downstream_publishing_period"]);
+            Assert.True(Pump(() => !apply.Enabled && Field<Button>(screen, "RefreshButton").Enabled), "disabled");
+
+            // Import (the routine the import workflow reads the chosen file with): PT-101 at 3 s, HART index 1, 2 variables.
+            string file = Path.Combine(Path.GetTempPath(), "s2c-downstream-" + Guid.NewGuid().ToString("N") + ".csv");
+            try
+            {
+                File.WriteAllText(file, "ExpandedDeviceTypeCode;DeviceId;IO-Card;Channel;LongTag;DownstreamMessageNumber;DownstreamPublishingPeriod;IndexOfFirstDiscreteVariable;NumberOfDiscreteVariables" + Environment.NewLine
+                    + "0000;000000;1;0;" + pt + ";0;96000;1;2" + Environment.NewLine);
+                Hashtable imported;
+                using (StreamReader reader = new StreamReader(file, System.Text.Encoding.UTF8))
+                {
+                    imported = (Hashtable)typeof(PeltaNo.DownstreamCommunication.Workflows.DownstreamCommunicationImportWorkflow)
+                        .GetMethod("ParseCSVDataStream", BindingFlags.Static | BindingFlags.NonPublic)
+                        .Invoke(null, new object[] { reader, Call(screen, "get_ViewContainer"), Field<object>(screen, "_labels") });
+                }
+                Assert.Single(imported.Keys.Cast<object>());
+                PeltaNo.DownstreamCommunication.DownstreamCommunicationDataController.ApplyMatchedImportedInstrumentItems(grid, imported, b => Call(screen, "OnSetDatasetModifiedState", b));
+                Assert.Equal(TimeSpan.FromSeconds(3), period(pt).Value);
+                Call(screen, "ApplyButtonClicked", apply, EventArgs.Empty);
+                Assert.True(Pump(() => Device(frame, pt)["downstream_publishing_period"] == "96000"), Device(frame, pt)["downstream_publishing_period"]);
+                Assert.Equal("1", Device(frame, pt)["downstream_first_variable_index"]);
+                Assert.Equal("2", Device(frame, pt)["downstream_number_of_variables"]);
+                Assert.True(Pump(() => !apply.Enabled && Field<Button>(screen, "RefreshButton").Enabled), "applied from the file");
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void Job17_DeviceAddress_TheScreenWritesTheChangedDevice()
+        {
+            FrameSession frame = OnlineFrame();
+            ctrlDeviceAddress screen = Screen<ctrlDeviceAddress>(frame, 34);
+            C1FlexGrid grid = Field<C1FlexGrid>(screen, "gridData");
+            Assert.True(Pump(() => RowOf(grid, "LONGTAG", "TT-102 Temperature outlet") > 0), Texts(grid, "LONGTAG"));
+            grid[RowOf(grid, "LONGTAG", "TT-102 Temperature outlet"), "LONGTAG"] = "TT-102 NEW TAG";
+            Call(screen, "btDownload_Click", null, EventArgs.Empty);
+            // The screen writes the changed device as a serialized instrument list. Note: the frame's
+            // handler of this variable (DDFDTFrameWorkMain.OnDeviceAddressDataUpdate) reads
+            // <Device tag= newTag= .../> elements, so the rename does not reach the gateway (reported).
+            string written = null;
+            Assert.True(Pump(() => (written = frame.GetValue("var_sub_device_write_address_data")) != null && written.Contains("TT-102 NEW TAG")), written);
+            Assert.Contains("<InstrumentItem", written);
+            Assert.DoesNotContain("PT-101", written); // only the changed device is sent
+        }
+
+        [Fact]
+        public void Job17_DtmAddress_TheScreensWriteRenamesTheChildDtm()
+        {
+            FrameSession frame = new FrameSession { TimeoutMs = 20000 };
+            _sessions.Add(frame);
+            Assert.True(frame.Start());
+            frame.Execute("scan");
+            frame.Execute("add 1 2");
+            ctrlDtmAddress screen = Screen<ctrlDtmAddress>(frame, 33);
+            C1FlexGrid grid = Field<C1FlexGrid>(screen, "gridData");
+            Assert.True(Pump(() => RowOf(grid, "LONGTAG", "PT-101 Pressure inlet") > 0), Texts(grid, "LONGTAG"));
+            grid[RowOf(grid, "LONGTAG", "PT-101 Pressure inlet"), "LONGTAG"] = "PT-101 RENAMED";
+            Call(screen, "btDownload_Click", null, EventArgs.Empty);
+            Assert.True(Pump(() => frame.Children[0].Tag == "PT-101 RENAMED"), frame.Children[0].Tag);
+            Assert.Equal("PT-101 RENAMED", frame.Children[0].LongTag);
+        }
+
         [Fact]
         public void CsvFormatLettersAreTheOnesCsvSupportReads()
         {
