@@ -449,6 +449,20 @@ namespace Tests
         }
 
         [Fact]
+        public void Job13_Topology_ZoomSliderChangesTheZoom()
+        {
+            FrameSession frame = OnlineFrame();
+            ctrlTopologie screen = Screen<ctrlTopologie>(frame, 2, "Topology View");
+            PictureBox slider = Field<PictureBox>(screen, "_PictureBoxZoomSlider");
+            Assert.Equal(1.0, Field<double>(screen, "_ZoomFactor"));
+
+            Call(screen, "ZoomSlider_MouseDown", slider, new MouseEventArgs(MouseButtons.Left, 1, 5, 0, 0));
+            Call(screen, "ZoomSlider_MouseMove", slider, new MouseEventArgs(MouseButtons.Left, 1, 5, -60, 0));
+            Call(screen, "ZoomSlider_MouseUp", slider, new MouseEventArgs(MouseButtons.Left, 1, 5, -60, 0));
+            Assert.True(Field<double>(screen, "_ZoomFactor") > 1.0);
+        }
+
+        [Fact]
         public void CsvFormatLettersAreTheOnesCsvSupportReads()
         {
             Assert.Equal("x4", CsvFormatSpecifier.HexByte + "4");

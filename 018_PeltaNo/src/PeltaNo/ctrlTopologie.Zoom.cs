@@ -10,6 +10,16 @@ namespace PeltaNo
     /// </summary>
     public partial class ctrlTopologie
     {
+        /// <summary>
+        /// The device info box is made here; the designer code doesn't make it.
+        /// </summary>
+        public ctrlTopologie()
+        {
+            InitializeComponent();
+            _pictureBoxDeviceinfo = new PictureBox();
+            _pictureBoxDeviceinfo.Visible = false;
+        }
+
         #region View area functions
         /// <summary>
         /// The view area is the background map widened to every wireless device's coordinate;
