@@ -3,7 +3,6 @@
 // document made from it (CWBaseDTM.CreateDocumentation).
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Text;
 using DeviceDriverAccess;
 using Types;
@@ -85,25 +84,17 @@ namespace CWGenericBase
         /// <summary>The visible items of a menu, in order.</summary>
         private IEnumerable<short> MenuItems(short tlo)
         {
-            object value = Value(tlo, _ciAttrMenuItems);
-            if (value == null)
+            IAttrValueMenuItems menu = Value(tlo, _ciAttrMenuItems) as IAttrValueMenuItems;
+            if (menu == null || menu.Items == null)
             {
                 yield break;
             }
-            PropertyInfo itemsProperty = value.GetType().GetProperty("Items", BindingFlags.Public | BindingFlags.Instance);
-            MethodInfo isHidden = value.GetType().GetMethod("IsHidden", BindingFlags.Public | BindingFlags.Instance, null, new[] { typeof(short) }, null);
-            short[] items = itemsProperty == null ? null : itemsProperty.GetValue(value, null) as short[];
-            if (items == null)
+            foreach (short item in menu.Items)
             {
-                yield break;
-            }
-            foreach (short item in items)
-            {
-                if (isHidden != null && (bool)isHidden.Invoke(value, new object[] { item }))
+                if (!menu.IsHidden(item))
                 {
-                    continue;
+                    yield return item;
                 }
-                yield return item;
             }
         }
 
