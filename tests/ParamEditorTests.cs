@@ -6,6 +6,7 @@ using CWGUICONTAINER;
 using Frame;
 using PeltaNo;
 using Xunit;
+using static Tests.UiHelpers;
 using ZenbeFen.GenericUI.Framework.Controls;
 using ZenbeFen.GenericUI.Framework.SdkLayer;
 
@@ -29,22 +30,6 @@ namespace Tests
             }
             _form.Dispose();
             _frame.Dispose();
-        }
-
-        private static bool Pump(Func<bool> condition, int timeoutMs = 20000)
-        {
-            DateTime end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
-            do
-            {
-                Application.DoEvents();
-                if (condition())
-                {
-                    return true;
-                }
-                Thread.Sleep(10);
-            }
-            while (DateTime.UtcNow < end);
-            return condition();
         }
 
         [Fact]

@@ -14,6 +14,7 @@ using PeltaNo;
 using PeltaNo.SubstitutionValues;
 using ZenbeFen.Wgw.Pf.Serializable;
 using Xunit;
+using static Tests.UiHelpers;
 
 namespace Tests
 {
@@ -73,36 +74,6 @@ namespace Tests
             T screen = (T)container.ShowMenuElement(typeof(T).Name);
             Assert.NotNull(screen);
             return screen;
-        }
-
-        private static bool Pump(Func<bool> condition, int timeoutMs = 20000)
-        {
-            DateTime end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
-            do
-            {
-                Application.DoEvents();
-                if (condition())
-                {
-                    Application.DoEvents();
-                    return true;
-                }
-                Thread.Sleep(10);
-            }
-            while (DateTime.UtcNow < end);
-            return condition();
-        }
-
-        private static T Field<T>(object control, string name)
-        {
-            for (Type t = control.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (f != null)
-                {
-                    return (T)f.GetValue(control);
-                }
-            }
-            throw new ArgumentException(name);
         }
 
         private static object Call(object target, string method, params object[] args)

@@ -10,6 +10,7 @@ using CWGUICONTAINER;
 using Frame;
 using PeltaNo;
 using Xunit;
+using static Tests.UiHelpers;
 
 namespace Tests
 {
@@ -69,37 +70,6 @@ namespace Tests
             Assert.True(container.Init(frame.Dtm, "screen-test", FrameSession.FunctionCall(functionId)));
             Pump(() => true);
             return container;
-        }
-
-        /// <summary>Runs the window messages until the condition holds (20 s at most).</summary>
-        private static bool Pump(Func<bool> condition, int timeoutMs = 20000)
-        {
-            DateTime end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
-            do
-            {
-                Application.DoEvents();
-                if (condition())
-                {
-                    Application.DoEvents();
-                    return true;
-                }
-                Thread.Sleep(10);
-            }
-            while (DateTime.UtcNow < end);
-            return condition();
-        }
-
-        private static T Field<T>(object control, string name)
-        {
-            for (Type t = control.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (f != null)
-                {
-                    return (T)f.GetValue(control);
-                }
-            }
-            throw new ArgumentException(name);
         }
 
         private static C1FlexGrid Grid(Control control, string name = "treeData")

@@ -1,0 +1,44 @@
+using System;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Tests
+{
+    /// <summary>
+    /// What the screen tests share: running the window messages and reading a control's fields.
+    /// </summary>
+    internal static class UiHelpers
+    {
+        /// <summary>Runs the window messages until the condition holds (20 s at most).</summary>
+        internal static bool Pump(Func<bool> condition, int timeoutMs = 20000)
+        {
+            DateTime end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
+            do
+            {
+                Application.DoEvents();
+                if (condition())
+                {
+                    Application.DoEvents();
+                    return true;
+                }
+                Thread.Sleep(10);
+            }
+            while (DateTime.UtcNow < end);
+            return condition();
+        }
+
+        internal static T Field<T>(object control, string name)
+        {
+            for (Type t = control.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null)
+                {
+                    return (T)f.GetValue(control);
+                }
+            }
+            throw new ArgumentException(name);
+        }
+    }
+}
