@@ -385,7 +385,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job17_DeviceAddress_TheScreenWritesTheChangedDevice()
+        public void Job17_DeviceAddress_TheScreenRenamesTheChangedDevice()
         {
             FrameSession frame = OnlineFrame();
             ctrlDeviceAddress screen = Screen<ctrlDeviceAddress>(frame, 34);
@@ -393,13 +393,9 @@ namespace Tests
             Assert.True(Pump(() => RowOf(grid, "LONGTAG", "TT-102 Temperature outlet") > 0), Texts(grid, "LONGTAG"));
             grid[RowOf(grid, "LONGTAG", "TT-102 Temperature outlet"), "LONGTAG"] = "TT-102 NEW TAG";
             Call(screen, "btDownload_Click", null, EventArgs.Empty);
-            // The screen writes the changed device as a serialized instrument list. Note: the frame's
-            // handler of this variable (DDFDTFrameWorkMain.OnDeviceAddressDataUpdate) reads
-            // <Device tag= newTag= .../> elements, so the rename does not reach the gateway (reported).
-            string written = null;
-            Assert.True(Pump(() => (written = frame.GetValue("var_sub_device_write_address_data")) != null && written.Contains("TT-102 NEW TAG")), written);
-            Assert.Contains("<InstrumentItem", written);
-            Assert.DoesNotContain("PT-101", written); // only the changed device is sent
+            // Only the changed device is sent; the DTM writes its new tag to the sub-device (22 in 77).
+            Assert.True(Pump(() => frame.Gateway.SubDevices.Any(d => d["long_tag"].TrimEnd() == "TT-102 NEW TAG")), frame.GetValue("var_sub_device_write_address_data"));
+            Assert.DoesNotContain("PT-101", frame.GetValue("var_sub_device_write_address_data"));
         }
 
         [Fact]

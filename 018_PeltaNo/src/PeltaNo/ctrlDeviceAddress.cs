@@ -43,6 +43,10 @@ namespace PeltaNo
 		private const string _cstrELEMENT_DEVICES = "Devices";
         private const string _cstrELEMENT_DEVICE = "Device";
         private const string _cstrATTR_NEWTAG = "newTag";
+        private const string _cstrATTR_TAG = "tag";
+        private const string _cstrATTR_CHANNEL = "channel";
+        private const string _cstrATTR_IOCARD = "iocard";
+        private const string _cstrATTR_LONGADDRESS = "longaddress";
 
         public ctrlDeviceAddress()
 		{
@@ -397,6 +401,15 @@ namespace PeltaNo
                 devitem = gridData.Rows[hRow].UserData as InstrumentItemType;
                 if(devitem != null && devitem.LongTag != gridData[hRow,CCOL_LONGTAG].ToString())
                 {
+                    // The DTM sends a device's new tag from a Device element with its old tag,
+                    // channel, I/O card and long address (expanded device type and device id).
+                    XmlElement xmlDevice = xmlDoc.CreateElement(_cstrELEMENT_DEVICE);
+                    xmlDevice.SetAttribute(_cstrATTR_TAG, devitem.LongTag);
+                    xmlDevice.SetAttribute(_cstrATTR_NEWTAG, gridData[hRow,CCOL_LONGTAG].ToString());
+                    xmlDevice.SetAttribute(_cstrATTR_CHANNEL, devitem.Channel.ToString());
+                    xmlDevice.SetAttribute(_cstrATTR_IOCARD, devitem.IOCard.ToString());
+                    xmlDevice.SetAttribute(_cstrATTR_LONGADDRESS, devitem.ExpandedDeviceTypeCode.ToString("X4") + devitem.DeviceId.ToString("X6"));
+                    xmlDevices.AppendChild(xmlDevice);
                     devitem.LongTag = gridData[hRow,CCOL_LONGTAG].ToString();
                     addressList.AddDevice(devitem);
                 }
@@ -407,13 +420,7 @@ namespace PeltaNo
             // flag is still cleared below.
             if (addressList._List.InstrumentItems.Length>0)
             {
-                System.Xml.Serialization.XmlSerializer instrumentListSerializer = new System.Xml.Serialization.XmlSerializer(typeof (InstrumentItemList));
-                System.IO.StringWriter instrumentListWriter    = new System.IO.StringWriter();
-                System.Xml.XmlWriter xmlListWriter = new System.Xml.XmlTextWriter(instrumentListWriter); 
-
-                instrumentListSerializer.Serialize(xmlListWriter, addressList._List);
-                string s = instrumentListWriter.ToString();
-                this.WriteValue(DeviceDriver.enumTLO.var_sub_device_write_address_data.ToString(), s);
+                this.WriteValue(DeviceDriver.enumTLO.var_sub_device_write_address_data.ToString(), xmlDoc.InnerXml);
             }
 
             // Bereich von Col=1 ... Cols-1
