@@ -76,20 +76,6 @@ namespace Tests
             return screen;
         }
 
-        private static object Call(object target, string method, params object[] args)
-        {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly)
-                    .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
-                if (m != null)
-                {
-                    return m.Invoke(target, args);
-                }
-            }
-            throw new ArgumentException(method);
-        }
-
         private static int RowOf(C1FlexGrid grid, string column, string text)
         {
             for (int r = 1; r < grid.Rows.Count; r++)
@@ -280,6 +266,13 @@ namespace Tests
                 Assert.True(Pump(() => Device(frame, "TT-102 Temperature outlet")["substitution_error_threshold"] == "999"), Device(frame, "TT-102 Temperature outlet")["substitution_error_threshold"]);
                 Assert.Equal("500", Device(frame, "TT-102 Temperature outlet")["substitution_warning_threshold"]);
                 Assert.True(Pump(() => !apply.Enabled && Field<Button>(screen, "RefreshButton").Enabled), "applied from the file");
+
+                // Export writes the applied values in the import's format.
+                File.Delete(file);
+                AnswerFileDialog(file);
+                Call(screen, "ExportButtonClicked", null, EventArgs.Empty);
+                Assert.Contains("TT-102 Temperature outlet", File.ReadAllText(file));
+                Assert.Contains(";999", File.ReadAllText(file));
             }
             finally
             {
@@ -330,6 +323,47 @@ namespace Tests
         }
 
         [Fact]
+        public void Job15_ModbusGenerate_AlphabeticalFromTheStartRegister_ExportedInRegisterOrder()
+        {
+            FrameSession frame = OnlineFrame();
+            ctrlModBusList screen = Screen<ctrlModBusList>(frame, 2, "Input Register");
+            C1FlexGrid grid = Field<C1FlexGrid>(screen, "_modBusTable");
+            Assert.True(Pump(() => RowOf(grid, "LONGTAG", "TT-102 Temperature outlet") > 0), Texts(grid, "LONGTAG"));
+
+            // Default values (start register 13), alphabetical order: each device's block follows the previous one.
+            Call(screen, "btngeneratedefault_Click", null, EventArgs.Empty);
+            Field<ComboBox>(screen, "comboBoxGenerationOrder").SelectedIndex = 1;
+            Call(screen, "btngenerate_Click", null, EventArgs.Empty);
+            List<KeyValuePair<string, int>> rows = Enumerable.Range(1, grid.Rows.Count - 1)
+                .Where(r => grid.Rows[r].UserData is InstrumentItemType && Convert.ToString(grid[r, "REGISTER"]) != string.Empty)
+                .Select(r => new KeyValuePair<string, int>(Convert.ToString(grid[r, "LONGTAG"]), int.Parse(Convert.ToString(grid[r, "REGISTER"])))).ToList();
+            Assert.Equal(13, rows.Min(r => r.Value));
+            List<string> byFirstRegister = rows.Where(r => !r.Key.StartsWith("GW")).GroupBy(r => r.Key).OrderBy(g => g.Min(r => r.Value)).Select(g => g.Key).ToList();
+            Assert.Equal(byFirstRegister.OrderBy(t => t, StringComparer.Ordinal), byFirstRegister);
+            Assert.Equal(rows.Select(r => r.Value).OrderBy(v => v), rows.Select(r => r.Value)); // the grid is sorted by register
+
+            string file = Path.Combine(Path.GetTempPath(), "s2c-modbus-export-" + Guid.NewGuid().ToString("N") + ".csv");
+            try
+            {
+                AnswerFileDialog(file);
+                Call(screen, "btnExport_Click", null, EventArgs.Empty);
+                string[] lines = File.ReadAllLines(file);
+                Assert.Equal("ExpandedDeviceTypeCode;DeviceId;IO-Card;Channel;LongTag;Register;RegisterType;InformationCode;MappingCode", lines[0]);
+                List<int> exported = lines.Skip(1).Select(l => int.Parse(l.Split(';')[5])).ToList();
+                Assert.Equal(rows.Count, exported.Count);
+                Assert.Equal(exported.OrderBy(v => v), exported);
+                Assert.Equal(13, exported[0]);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+            Call(screen, "btnapply_Click", null, EventArgs.Empty);
+            Assert.True(Pump(() => GatewayRegisters(Device(frame, byFirstRegister[0]), 3).Contains("12")),
+                string.Join(",", GatewayRegisters(Device(frame, byFirstRegister[0]), 3)));
+        }
+
+        [Fact]
         public void Job18_DownstreamCommunication_EditDisableImport_ReachTheGateway()
         {
             FrameSession frame = OnlineFrame();
@@ -377,6 +411,18 @@ namespace Tests
                 Assert.Equal("1", Device(frame, pt)["downstream_first_variable_index"]);
                 Assert.Equal("2", Device(frame, pt)["downstream_number_of_variables"]);
                 Assert.True(Pump(() => !apply.Enabled && Field<Button>(screen, "RefreshButton").Enabled), "applied from the file");
+
+                // Export writes the rows in the import's format (period in 1/32 ms).
+                File.Delete(file);
+                AnswerFileDialog(file);
+                Call(screen, "ExportButtonClicked", null, EventArgs.Empty);
+                Assert.Contains(";" + pt + ";0;96000;1;2", File.ReadAllText(file));
+
+                // Export writes the rows in the import's format (period in 1/32 ms).
+                File.Delete(file);
+                AnswerFileDialog(file);
+                Call(screen, "ExportButtonClicked", null, EventArgs.Empty);
+                Assert.Contains(";" + pt + ";0;96000;1;2", File.ReadAllText(file));
             }
             finally
             {
@@ -427,6 +473,75 @@ namespace Tests
             Call(screen, "ZoomSlider_MouseMove", slider, new MouseEventArgs(MouseButtons.Left, 1, 5, -60, 0));
             Call(screen, "ZoomSlider_MouseUp", slider, new MouseEventArgs(MouseButtons.Left, 1, 5, -60, 0));
             Assert.True(Field<double>(screen, "_ZoomFactor") > 1.0);
+        }
+
+        [Fact]
+        public void Job13_Topology_OnlineShowsThePositions_AMovedDeviceIsWrittenToTheGateway()
+        {
+            FrameSession frame = OnlineFrame();
+            ctrlTopologie screen = Screen<ctrlTopologie>(frame, 2, "Topology View");
+            SubDevice tt = Device(frame, "TT-102 Temperature outlet");
+            Device shown = null;
+            Assert.True(Pump(() => (shown = Shown(screen, tt["long_tag"])) != null));
+            Assert.Equal(30f, shown.Xcoordinate);
+            Assert.Equal(45f, shown.Range);
+            DragRight(screen, shown);
+            Assert.True(shown.Xcoordinate > 30f, shown.Xcoordinate.ToString());
+            Call(screen, "buttonStoreToDevice_Click", null, EventArgs.Empty);
+            Assert.True(Pump(() => tt["x"] == shown.Xcoordinate.ToString(System.Globalization.CultureInfo.InvariantCulture)), tt["x"]);
+            Assert.Equal("42", tt["y"]);
+            Assert.Equal("45", tt["range"]);
+        }
+
+        [Fact]
+        public void Job13_Topology_TheRefreshConfigurationOnlyShows()
+        {
+            FrameSession frame = OnlineFrame();
+            ctrlTopologie screen = Screen<ctrlTopologie>(frame, 9);
+            Assert.True(Pump(() => Shown(screen, "TT-102 Temperature outlet") != null));
+            Assert.False(Field<Button>(screen, "buttonStoreToDevice").Visible);
+            Assert.False(Field<Button>(screen, "buttonCSVImport").Visible);
+            Assert.True(Field<bool>(screen, "_isdiagnosis")); // markers cannot be dragged
+        }
+
+        [Fact]
+        public void Job13_Topology_OfflineShowsTheUploadedList_AMovedDeviceIsKeptInIt()
+        {
+            FrameSession frame = OnlineFrame();
+            Assert.Contains(": Success", frame.Execute("run method_read_instrument_list_upload"));
+            Assert.Contains(": Success", frame.Execute("run method_read_topology_upload"));
+            Assert.True(frame.SetValue("var_engineering_mode", "1", false));
+            ctrlTopologie screen = Screen<ctrlTopologie>(frame, 4);
+            Device shown = null;
+            Assert.True(Pump(() => (shown = Shown(screen, "TT-102 Temperature outlet")) != null));
+            Assert.Equal(30f, shown.Xcoordinate);
+            DragRight(screen, shown);
+            Assert.True(shown.Xcoordinate > 30f, shown.Xcoordinate.ToString());
+            Func<float> stored = () =>
+            {
+                string xml = frame.GetValue("var_instrument_item_list", false);
+                InstrumentItemList list = (InstrumentItemList)new System.Xml.Serialization.XmlSerializer(typeof(InstrumentItemList))
+                    .Deserialize(new StringReader(xml.Substring(xml.IndexOf('<'), xml.LastIndexOf('>') - xml.IndexOf('<') + 1)));
+                return list.InstrumentItems.Single(i => i.LongTag.TrimEnd() == "TT-102 Temperature outlet").Xcoordinate;
+            };
+            Assert.True(Pump(() => stored() == shown.Xcoordinate), stored().ToString());
+        }
+
+        private static Device Shown(ctrlTopologie screen, string tag)
+        {
+            DeviceListExtend list = Field<DeviceListExtend>(screen, "_DeviceList");
+            return list == null || list._DeviceList.Device == null ? null : list._DeviceList.Device.FirstOrDefault(d => (d.LongTag ?? string.Empty).TrimEnd() == tag);
+        }
+
+        /// <summary>Drags the device's marker 40 pixels to the right, as the user does with the mouse.</summary>
+        private static void DragRight(ctrlTopologie screen, Device device)
+        {
+            PictureBox marker = null;
+            Assert.True(Pump(() => (marker = Field<PictureBox>(screen, "_pictureBoxView").Controls.OfType<PictureBox>()
+                .FirstOrDefault(p => p.TabIndex >= 0 && Field<DeviceListExtend>(screen, "_DeviceList")._DeviceList.Device[p.TabIndex] == device)) != null));
+            Call(screen, "PictureBoxDD_MouseDown", marker, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            Call(screen, "PictureBoxDD_MouseMove", marker, new MouseEventArgs(MouseButtons.Left, 1, 40, 0, 0));
+            Call(screen, "PictureBoxDD_MouseUp", marker, new MouseEventArgs(MouseButtons.Left, 1, 40, 0, 0));
         }
 
         [Fact]

@@ -289,6 +289,22 @@ namespace Tests
         }
 
         [Fact]
+        public void Job17_DeviceModbusAddress_ShowsTheSelectedDevicesRegisters()
+        {
+            FrameSession frame = Frame(true);
+            EHSWG70GUIContainer c = Open(frame, 2);
+            ctrlDeviceModbusAddress addresses = (ctrlDeviceModbusAddress)c.ShowMenuElement("ctrlDeviceModbusAddress");
+            Assert.NotNull(addresses); // in the online Modbus settings
+            C1FlexGrid grid = Grid(addresses);
+            Assert.True(Pump(() => RowOf(grid, "LONGTAG", "TT-102 Temperature outlet") > 0));
+            // The selected device is reported with the next list.
+            Click(grid, RowOf(grid, "LONGTAG", "TT-102 Temperature outlet"), "LONGTAG");
+            Field<Button>(addresses, "RefreshButton").PerformClick();
+            Assert.True(Pump(() => Field<TextBox>(addresses, "txtPV").Text == "2"), "[" + Field<TextBox>(addresses, "txtPV").Text + "]");
+            Assert.Equal("11", Field<TextBox>(addresses, "txtDeviceStatus").Text);
+        }
+
+        [Fact]
         public void Job16_ChannelBlacklist_ShowsTheGatewaysMaskAndWritesTheNewOne()
         {
             FrameSession frame = Frame(true);

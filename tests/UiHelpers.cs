@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -6,7 +7,7 @@ using System.Windows.Forms;
 namespace Tests
 {
     /// <summary>
-    /// What the screen tests share: running the window messages and reading a control's fields.
+    /// What the screen tests share: running the window messages, calling a control's handlers and reading its fields.
     /// </summary>
     internal static class UiHelpers
     {
@@ -26,6 +27,43 @@ namespace Tests
             }
             while (DateTime.UtcNow < end);
             return condition();
+        }
+
+        /// <summary>
+        /// Answers the next file dialog that opens with the path, as a user types it and presses
+        /// the dialog's Save/Open button.
+        /// </summary>
+        internal static void AnswerFileDialog(string path)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                // The file name box: the editable combo box of the dialog (the type box is a drop-down list).
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.AcceptButton != null);
+                ComboBox name = dialog == null ? null : dialog.Controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle != ComboBoxStyle.DropDownList);
+                if (name != null)
+                {
+                    timer.Dispose();
+                    name.Text = path;
+                    ((Button)dialog.AcceptButton).PerformClick();
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>Calls a method of the control (or a base class) by name, as its event would.</summary>
+        internal static object Call(object target, string method, params object[] args)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
+                if (m != null)
+                {
+                    return m.Invoke(target, args);
+                }
+            }
+            throw new ArgumentException(method);
         }
 
         internal static T Field<T>(object control, string name)

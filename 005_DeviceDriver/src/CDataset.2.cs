@@ -1362,7 +1362,8 @@ namespace DeviceDriver
                 enumTLO.var_modbus_parity,
                 enumTLO.var_modbus_stopbits,
                 enumTLO.menu_field_control_headline_hart_ethernet,
-                enumTLO.var_modbus_udp_port
+                enumTLO.var_modbus_udp_port,
+                enumTLO.menu_field_control_modbusaddress
             });
 
             AddMenu(enumTLO.menu_parameter_wired_protocols_online, new enumTLO[]

@@ -10,6 +10,7 @@
 //   var_Observer_Status_BurstList    var_device_burst_list            BurstList (commands, packets)
 // (A method's results are read through the driver's queue, after the values the method wrote.)
 //   var_Observer_Status_Measurement  var_sub_device_read_device_data  DeviceVariables (loop current, PV..QV, units)
+//   var_Observer_Status_Topology     var_device_Topology              KPIList; position (176), every device
 //
 // Every list starts from the gateway's instrument list (method_read_instrument_list); a device's
 // long address is its expanded device type (4 hex digits) and device id (6 hex digits). The
@@ -41,6 +42,7 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
             Kpi,
             Burst,
             Measurement,
+            Topology,
         }
 
         private const short AttrMethodExecute = 2;
@@ -106,6 +108,7 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
             Observe("var_Observer_Status_KpiList", ListKind.Kpi);
             Observe("var_Observer_Status_BurstList", ListKind.Burst);
             Observe("var_Observer_Status_Measurement", ListKind.Measurement);
+            Observe("var_Observer_Status_Topology", ListKind.Topology);
             _worker = new Thread(Work) { IsBackground = true, Name = "Explorer lists" };
             _worker.Start();
         }
@@ -221,7 +224,11 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
                     foreach (InstrumentItemType item in instruments.InstrumentItems)
                     {
                         Device device = DeviceOf(item);
-                        if (item.IOCard != GatewayIoCard && (item.CommunicationStatus & 2) == 0)
+                        if (kind == ListKind.Topology)
+                        {
+                            device.Item = ReadPosition(item, device);
+                        }
+                        else if (item.IOCard != GatewayIoCard && (item.CommunicationStatus & 2) == 0)
                         {
                             device.Item = ReadItem(kind, item, device);
                         }
@@ -266,6 +273,8 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
                     return "var_device_burst_list";
                 case ListKind.Measurement:
                     return "var_sub_device_read_device_data";
+                case ListKind.Topology:
+                    return "var_device_Topology";
                 default:
                     return "var_sub_device_status";
             }
@@ -281,6 +290,8 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
                     return "var_Observer_Status_BurstList";
                 case ListKind.Measurement:
                     return "var_Observer_Status_Measurement";
+                case ListKind.Topology:
+                    return "var_Observer_Status_Topology";
                 default:
                     return "var_operating_modes_control";
             }
@@ -422,6 +433,32 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
             bursts.BurstCmd = cmds.ToArray();
             bursts.BurstPackets = packets.ToArray();
             return bursts;
+        }
+
+        /// <summary>
+        /// The position of a device (command 176, addressed by 0xFF..FF and its long tag): units,
+        /// range and X, Y, Z, with the long tag as hex, as the topology screen writes them back (177).
+        /// </summary>
+        private KPIListType ReadPosition(InstrumentItemType item, Device device)
+        {
+            byte[] request = new byte[37];
+            byte[] tag = System.Text.Encoding.GetEncoding(1252).GetBytes((item.LongTag ?? string.Empty).PadRight(32));
+            for (int i = 0; i < request.Length; i++)
+            {
+                request[i] = i < 5 ? (byte)0xFF : tag[i - 5];
+            }
+            device.LongTagHex = BitConverter.ToString(request, 5, 32).Replace("-", string.Empty);
+            // Writing the request sends 176; its reply is in the response when the write is done.
+            byte[] reply = WriteAndWait("var_request_cmd176", request) ? Bytes(_link.Read("var_coordinate_value", eOnOfflineIdx.Online) as string) : null;
+            if (reply != null && reply.Length >= 54)
+            {
+                device.Unitscode = reply[37];
+                device.Range = Float(reply, 38);
+                device.Xcoordinate = Float(reply, 42);
+                device.Ycoordinate = Float(reply, 46);
+                device.Zcoordinate = Float(reply, 50);
+            }
+            return new KPIListType { Reliability = string.Empty, AverageComLatency = string.Empty };
         }
 
         /// <summary>Loop current and dynamic variables of a device (method_read_device_variables, command 144).</summary>
@@ -594,6 +631,13 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
                 }
             }
             return true;
+        }
+
+        /// <summary>A HART float (IEEE 754, most significant byte first).</summary>
+        private static float Float(byte[] b, int index)
+        {
+            byte[] value = { b[index + 3], b[index + 2], b[index + 1], b[index] };
+            return BitConverter.ToSingle(value, 0);
         }
 
         private static int ToInt(object value)

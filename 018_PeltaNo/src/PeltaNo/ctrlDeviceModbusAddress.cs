@@ -303,6 +303,9 @@ namespace PeltaNo
             // The base initialisation runs first, before the observers for this panel are
             // registered.
             base.OnInitialized();
+            // The devices come with the instrument list, which a refresh request reads.
+            AddObserver(DeviceDriver.CConsts.GetEnumDescription(DeviceDriver.enumTLO.var_sub_device_status), enumSDKAccessType.SDK_write, enumSDKStdAttributeObserver.SDK_value, new ObserverValueChangedEventHandler(OnDeviceListChanged));
+            RefreshButtonClicked(null, null);
 
             // Each observer watches one device description text and is notified on both
             // synchronous reads and synchronous writes. All of them report to OnLabelChanged,
@@ -335,6 +338,9 @@ namespace PeltaNo
                 (enumSDKStdAttributeObserver)(enumObservation.ocSdkSynchroRead) | (enumSDKStdAttributeObserver)(enumObservation.ocSdkSynchroWrite),
                 new ObserverValueChangedEventHandler(OnLabelChanged));
         }
+
+        protected override void RefreshButtonClicked(object sender, EventArgs e) { WriteValue(DeviceDriver.enumTLO.var_operating_modes_control.ToString(), "REFRESH" + Guid.NewGuid()); }
+        protected override void AddTreeEntry(Device cdesc) { treeData.Rows.Add(); base.AddTreeEntry(cdesc); }
 
         /// <summary>
         /// Method is called, for renaming the user control panel labels with respect to the device labels

@@ -617,6 +617,7 @@ namespace PeltaNo
 			// imgLstState
 			// 
 			this.imgLstState.ImageSize = new System.Drawing.Size(16, 16);
+			this.imgLstState.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imgLstState.ImageStream")));
 			this.imgLstState.TransparentColor = System.Drawing.Color.Transparent;
 			// 
 			// _imageSlider
