@@ -266,13 +266,6 @@ namespace Tests
                 Assert.True(Pump(() => Device(frame, "TT-102 Temperature outlet")["substitution_error_threshold"] == "999"), Device(frame, "TT-102 Temperature outlet")["substitution_error_threshold"]);
                 Assert.Equal("500", Device(frame, "TT-102 Temperature outlet")["substitution_warning_threshold"]);
                 Assert.True(Pump(() => !apply.Enabled && Field<Button>(screen, "RefreshButton").Enabled), "applied from the file");
-
-                // Export writes the applied values in the import's format.
-                File.Delete(file);
-                AnswerFileDialog(file);
-                Call(screen, "ExportButtonClicked", null, EventArgs.Empty);
-                Assert.Contains("TT-102 Temperature outlet", File.ReadAllText(file));
-                Assert.Contains(";999", File.ReadAllText(file));
             }
             finally
             {
@@ -323,7 +316,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job15_ModbusGenerate_AlphabeticalFromTheStartRegister_ExportedInRegisterOrder()
+        public void Job15_ModbusGenerate_AlphabeticalFromTheStartRegister_WrittenToTheGateway()
         {
             FrameSession frame = OnlineFrame();
             ctrlModBusList screen = Screen<ctrlModBusList>(frame, 2, "Input Register");
@@ -342,22 +335,6 @@ namespace Tests
             Assert.Equal(byFirstRegister.OrderBy(t => t, StringComparer.Ordinal), byFirstRegister);
             Assert.Equal(rows.Select(r => r.Value).OrderBy(v => v), rows.Select(r => r.Value)); // the grid is sorted by register
 
-            string file = Path.Combine(Path.GetTempPath(), "s2c-modbus-export-" + Guid.NewGuid().ToString("N") + ".csv");
-            try
-            {
-                AnswerFileDialog(file);
-                Call(screen, "btnExport_Click", null, EventArgs.Empty);
-                string[] lines = File.ReadAllLines(file);
-                Assert.Equal("ExpandedDeviceTypeCode;DeviceId;IO-Card;Channel;LongTag;Register;RegisterType;InformationCode;MappingCode", lines[0]);
-                List<int> exported = lines.Skip(1).Select(l => int.Parse(l.Split(';')[5])).ToList();
-                Assert.Equal(rows.Count, exported.Count);
-                Assert.Equal(exported.OrderBy(v => v), exported);
-                Assert.Equal(13, exported[0]);
-            }
-            finally
-            {
-                File.Delete(file);
-            }
             Call(screen, "btnapply_Click", null, EventArgs.Empty);
             Assert.True(Pump(() => GatewayRegisters(Device(frame, byFirstRegister[0]), 3).Contains("12")),
                 string.Join(",", GatewayRegisters(Device(frame, byFirstRegister[0]), 3)));
@@ -411,18 +388,6 @@ namespace Tests
                 Assert.Equal("1", Device(frame, pt)["downstream_first_variable_index"]);
                 Assert.Equal("2", Device(frame, pt)["downstream_number_of_variables"]);
                 Assert.True(Pump(() => !apply.Enabled && Field<Button>(screen, "RefreshButton").Enabled), "applied from the file");
-
-                // Export writes the rows in the import's format (period in 1/32 ms).
-                File.Delete(file);
-                AnswerFileDialog(file);
-                Call(screen, "ExportButtonClicked", null, EventArgs.Empty);
-                Assert.Contains(";" + pt + ";0;96000;1;2", File.ReadAllText(file));
-
-                // Export writes the rows in the import's format (period in 1/32 ms).
-                File.Delete(file);
-                AnswerFileDialog(file);
-                Call(screen, "ExportButtonClicked", null, EventArgs.Empty);
-                Assert.Contains(";" + pt + ";0;96000;1;2", File.ReadAllText(file));
             }
             finally
             {

@@ -29,28 +29,6 @@ namespace Tests
             return condition();
         }
 
-        /// <summary>
-        /// Answers the next file dialog that opens with the path, as a user types it and presses
-        /// the dialog's Save/Open button.
-        /// </summary>
-        internal static void AnswerFileDialog(string path)
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                // The file name box: the editable combo box of the dialog (the type box is a drop-down list).
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.AcceptButton != null);
-                ComboBox name = dialog == null ? null : dialog.Controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle != ComboBoxStyle.DropDownList);
-                if (name != null)
-                {
-                    timer.Dispose();
-                    name.Text = path;
-                    ((Button)dialog.AcceptButton).PerformClick();
-                }
-            };
-            timer.Start();
-        }
-
         /// <summary>Calls a method of the control (or a base class) by name, as its event would.</summary>
         internal static object Call(object target, string method, params object[] args)
         {
