@@ -76,18 +76,6 @@ namespace Tests
             return screen;
         }
 
-        private static int RowOf(C1FlexGrid grid, string column, string text)
-        {
-            for (int r = 1; r < grid.Rows.Count; r++)
-            {
-                if (Convert.ToString(grid[r, column]) == text)
-                {
-                    return r;
-                }
-            }
-            return -1;
-        }
-
         private static string Texts(C1FlexGrid grid, string column)
         {
             List<string> texts = new List<string>();

@@ -88,18 +88,6 @@ namespace Tests
             return texts;
         }
 
-        private static int RowOf(C1FlexGrid grid, string column, string text)
-        {
-            for (int r = 1; r < grid.Rows.Count; r++)
-            {
-                if (Convert.ToString(grid[r, column]) == text)
-                {
-                    return r;
-                }
-            }
-            return -1;
-        }
-
         /// <summary>A left click on a cell as the user makes it (move, down, up, click).</summary>
         private static void Click(C1FlexGrid grid, int row, string column)
         {

@@ -44,6 +44,19 @@ namespace Tests
             throw new ArgumentException(method);
         }
 
+        /// <summary>The first data row (row 0 is the header) whose cell in the column shows the text; -1 if none.</summary>
+        internal static int RowOf(C1.Win.C1FlexGrid.C1FlexGrid grid, string column, string text)
+        {
+            for (int r = 1; r < grid.Rows.Count; r++)
+            {
+                if (Convert.ToString(grid[r, column]) == text)
+                {
+                    return r;
+                }
+            }
+            return -1;
+        }
+
         internal static T Field<T>(object control, string name)
         {
             for (Type t = control.GetType(); t != null; t = t.BaseType)
