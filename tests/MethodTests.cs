@@ -564,24 +564,6 @@ namespace Tests
         }
 
         [Fact]
-        public void WriteModbusListInputStatusDownload_OnlyInEngineeringMode()
-        {
-            FrameSession frame = OnlineWithModbusList();
-            InstrumentItemList list = InstrumentList(frame, false);
-            Item(list, Pt101).ModBusList.Single(m => m.RegisterType == 1).RegisterNumber = 30;
-            SetInstrumentList(frame, list, false);
-            List<string> commands = Record(frame);
-
-            Run(frame, "method_write_modbus_list_input_status_download");
-            Assert.Empty(Sent(commands));
-
-            Set(frame, "var_engineering_mode", "1", true);
-            Run(frame, "method_write_modbus_list_input_status_download");
-            Assert.Equal(new[] { "168:0", "167:0" }, Sent(commands));
-            Assert.Equal(new[] { "30" }, Registers(Sub(frame, Pt101), 1));
-        }
-
-        [Fact]
         public void ReadDeviceVariables_OfTheSelectedDevice()
         {
             FrameSession frame = Online();

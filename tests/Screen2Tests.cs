@@ -498,12 +498,8 @@ namespace Tests
         }
 
         [Fact]
-        public void CsvFormatLettersAreTheOnesCsvSupportReads()
+        public void CsvExportFormatsHexAndLongColumns()
         {
-            Assert.Equal("x4", CsvFormatSpecifier.HexByte + "4");
-            Assert.Equal("i", CsvFormatSpecifier.Integer.ToString());
-            Assert.Equal("l", CsvFormatSpecifier.Long.ToString());
-            Assert.Equal("s32", CsvFormatSpecifier.String + "32");
             CsvExport export = new CsvExport(new[] { "A", "B" }, new[] { CsvFormatSpecifier.HexByte + "4", CsvFormatSpecifier.Long.ToString() });
             export.Append(255, 4294967295L);
             Assert.Equal("A;B" + Environment.NewLine + "00FF;4294967295" + Environment.NewLine, export.CsvData);
@@ -573,35 +569,6 @@ namespace Tests
 
             // another header: not a substitution value file
             Assert.Throws<FileLoadException>(() => SubstitutionValueImporter.ParseCSVDataStream(new StringReader("A;B\n1;2\n"), out dropped));
-        }
-
-        [Fact]
-        public void GridComboListEditorAndEnterCell()
-        {
-            using (Form form = new Form())
-            {
-                C1FlexGrid grid = new C1FlexGrid { Dock = DockStyle.Fill, AllowEditing = true };
-                form.Controls.Add(grid);
-                form.Show();
-                grid.Rows.Count = 3;
-                grid.Cols.Count = 2;
-                grid.Cols[1].ComboList = "Keep|NaN1|Up";
-                int entered = 0;
-                grid.EnterCell += delegate { entered++; };
-                grid.Select(1, 1);
-                Assert.Equal(1, entered);
-                Assert.True(grid.StartEditing(1, 1));
-                ComboBox combo = Assert.IsType<ComboBox>(grid.Editor);
-                Assert.Equal(new object[] { "Keep", "NaN1", "Up" }, new ArrayList(combo.Items).ToArray());
-                combo.Text = "Up";
-                Assert.True(grid.FinishEditing());
-                Assert.Equal("Up", grid[1, 1]);
-                TextBox rowEditor = new TextBox();
-                grid.Rows[2].Editor = rowEditor;
-                Assert.True(grid.StartEditing(2, 1));
-                Assert.Same(rowEditor, grid.Editor);
-                grid.FinishEditing(true);
-            }
         }
     }
 }

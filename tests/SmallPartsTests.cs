@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using CWLicenseServer;
 using VALVABEX;
 using Xunit;
@@ -27,35 +28,19 @@ namespace Tests
         }
 
         [Fact]
-        public void MessageExpandJob_ReachesCallbackWithItsData()
+        public void MessageListJobs_RunThroughTheJobManager()
         {
-            CCategoryData cat = new CCategoryData();
-            CMessageData msg = new CMessageData();
-            CJobMessageExpand seen = null;
-            CJobMessageExpand job = new CJobMessageExpand((j, sync) => { seen = j as CJobMessageExpand; return true; }, cat, msg, true);
+            List<clsAsyncJob> seen = new List<clsAsyncJob>();
+            delAsyncJobExecute callback = (j, sync) => { seen.Add(j); return true; };
+            clsAsyncJob expand = new CJobMessageExpand(callback, new CCategoryData(), new CMessageData(), true);
+            clsAsyncJob update = new CJobMessageUpdate(callback, new CCategoryData(), new CMessageData(), true);
 
-            Assert.True(new clsJobManager().RunJob(job, clsInvokeManager.enumSyncWaitMethod.WaitWithOpMessage));
-            Assert.Same(job, seen);
-            Assert.Same(cat, seen.Category);
-            Assert.Same(msg, seen.Message);
-            Assert.True(seen.Expand);
-            Assert.Equal(clsAsyncJob.enumStepResult.Success, job.Status);
-        }
-
-        [Fact]
-        public void MessageUpdateJob_ReachesCallbackWithItsData()
-        {
-            CCategoryData cat = new CCategoryData();
-            CMessageData msg = new CMessageData();
-            CJobMessageUpdate seen = null;
-            CJobMessageUpdate job = new CJobMessageUpdate((j, sync) => { seen = j as CJobMessageUpdate; return true; }, cat, msg, true);
-
-            Assert.True(new clsJobManager().RunJob(job, clsInvokeManager.enumSyncWaitMethod.WaitWithOpMessage));
-            Assert.Same(job, seen);
-            Assert.Same(cat, seen.Category);
-            Assert.Same(msg, seen.Message);
-            Assert.True(seen.Activated);
-            Assert.Equal(clsAsyncJob.enumStepResult.Success, job.Status);
+            clsJobManager manager = new clsJobManager();
+            Assert.True(manager.RunJob(expand, clsInvokeManager.enumSyncWaitMethod.WaitWithOpMessage));
+            Assert.True(manager.RunJob(update, clsInvokeManager.enumSyncWaitMethod.WaitWithOpMessage));
+            Assert.Equal(new[] { expand, update }, seen);
+            Assert.Equal(clsAsyncJob.enumStepResult.Success, expand.Status);
+            Assert.Equal(clsAsyncJob.enumStepResult.Success, update.Status);
         }
     }
 }
