@@ -16,8 +16,10 @@ namespace DeviceDriver
     private const int _ciModBusEntriesPerReadMax =  20;
     private const int _ciModBusMappingRecordSize =   6;
 
+    private const byte _cbyRegisterTypeCoils            = 0;
     private const byte _cbyRegisterTypeDiscreteInput    = 1;
     private const byte _cbyRegisterTypeInputRegister    = 3;
+    private const byte _cbyRegisterTypeHoldingRegister  = 4;
 
     private byte _byRegisterType                        = _cbyRegisterTypeInputRegister;
 
@@ -94,9 +96,17 @@ namespace DeviceDriver
             {
               _byRegisterType = _cbyRegisterTypeInputRegister;
             }
+            else if(ThisMethodIs(enumTLO.method_write_modbus_list_coils))
+            {
+              _byRegisterType = _cbyRegisterTypeCoils;
+            }
+            else if(ThisMethodIs(enumTLO.method_write_modbus_list_holding_register))
+            {
+              _byRegisterType = _cbyRegisterTypeHoldingRegister;
+            }
             else
             {
-              _byRegisterType = ThisMethodIs(enumTLO.method_write_modbus_list_coils) ? (byte)0 : ThisMethodIs(enumTLO.method_write_modbus_list_holding_register) ? (byte)4 : _cbyRegisterTypeDiscreteInput; // coils 0, holding register 4 (as the Modbus list screen numbers them)
+              _byRegisterType = _cbyRegisterTypeDiscreteInput;
             }
 
             // Clear all mapped entries first then write from zero

@@ -263,7 +263,7 @@ namespace PeltaNo
 		{
 			base.OnInitialized();
 			AddObserver(DeviceDriver.CConsts.GetEnumDescription(DeviceDriver.enumTLO.var_sub_device_status), SDKTYPELIBLib.enumSDKAccessType.SDK_write, SDKTYPELIBLib.enumSDKStdAttributeObserver.SDK_value, new ObserverValueChangedEventHandler(OnDeviceListChanged));
-			RefreshButtonClicked(null, null);
+			RequestDeviceList();
 			
 			AddObserver(DeviceDriver.enumTLO.var_device_longaddress_hex.ToString(),DeviceDriver.enumPropertyObserver.declaration, new ObserverValueChangedEventHandler(OnLabelChanged)); 
 			AddObserver(DeviceDriver.enumTLO.var_device_number_of_neighbours_ascii.ToString(),DeviceDriver.enumPropertyObserver.declaration, new ObserverValueChangedEventHandler(OnLabelChanged)); 
@@ -281,8 +281,18 @@ namespace PeltaNo
 		protected override void AutoRefreshNotification()
 		{
 		}
-		protected override void RefreshButtonClicked(object sender, EventArgs e) { WriteValue(DeviceDriver.enumTLO.var_operating_modes_control.ToString(), "REFRESH" + Guid.NewGuid()); }
-		protected override void AddTreeEntry(Device cdesc) { treeData.Rows.Add(); base.AddTreeEntry(cdesc); }
+
+		protected override void RefreshButtonClicked(object sender, EventArgs e)
+		{
+			RequestDeviceList();
+		}
+
+		protected override void AddTreeEntry(Device cdesc)
+		{
+			// The base fills the last row.
+			treeData.Rows.Add();
+			base.AddTreeEntry(cdesc);
+		}
 
 		private void OnLabelChanged(IObserver sender, CObserverValueChangedEventArgs e)
 		{

@@ -179,7 +179,11 @@ namespace PeltaNo
 		{
 			get { return (_iUserLevel >= _ciUserLevelWrite); }
 		}
-		protected bool UserLevelWrite { get { return UserLevelAllowsWriting; } }
+
+		protected bool UserLevelWrite
+		{
+			get { return UserLevelAllowsWriting; }
+		}
 
 		protected bool DatasetModified
 		{

@@ -91,6 +91,8 @@ namespace PeltaNo
 		private const int _ciDeviceStatusFailure = 0x80;
 		private const int _cideviceStatusOutOfSpecification = 0x01;
 
+		private const string _sRefreshOperatingModesHeader = "REFRESH";
+
 		private ArrayList m_InstrumentList = null;
 
 		#region Explorer Variables
@@ -317,8 +319,22 @@ namespace PeltaNo
 			EnableDisableUserInterface();
 		}
 
-		public ctrlExplorerBase(bool expertbuttonflag) : this() { chkTreeMode.Visible = expertbuttonflag; RefreshButton.Visible = true; RefreshButton.Click += new EventHandler(btRefresh_Click); }
-		protected virtual void btRefresh_Click(object sender, EventArgs e) { }
+		/// <summary>
+		/// Constructor of the lists with a refresh button of their own (btRefresh_Click).
+		/// </summary>
+		/// <param name="expertbuttonflag">shows or hides the tree/list switch</param>
+		public ctrlExplorerBase(bool expertbuttonflag)
+			: this()
+		{
+			this.chkTreeMode.Visible = expertbuttonflag;
+			this.RefreshButton.Visible = true;
+			this.RefreshButton.Click += new EventHandler(this.btRefresh_Click);
+		}
+
+		protected virtual void btRefresh_Click(object sender, EventArgs e)
+		{
+		}
+
 		#region Dispose
 		protected override void Dispose( bool disposing )
 		{
@@ -1977,6 +1993,16 @@ namespace PeltaNo
 		#region Button
 		protected virtual void RefreshButtonClicked(object sender, System.EventArgs e)
 		{}
+
+		/// <summary>
+		/// Requests the device list again: a new value ("REFRESH" and a new Guid) written to the
+		/// operating modes control starts the read of the list.
+		/// </summary>
+		protected void RequestDeviceList()
+		{
+			WriteValue(DeviceDriver.enumTLO.var_operating_modes_control.ToString(), _sRefreshOperatingModesHeader + Guid.NewGuid().ToString());
+		}
+
 		protected virtual void ApplyButtonClicked(object sender, System.EventArgs e)
 		{}
 		protected virtual void ExportButtonClicked(object sender, System.EventArgs e)

@@ -305,7 +305,7 @@ namespace PeltaNo
             base.OnInitialized();
             // The devices come with the instrument list, which a refresh request reads.
             AddObserver(DeviceDriver.CConsts.GetEnumDescription(DeviceDriver.enumTLO.var_sub_device_status), enumSDKAccessType.SDK_write, enumSDKStdAttributeObserver.SDK_value, new ObserverValueChangedEventHandler(OnDeviceListChanged));
-            RefreshButtonClicked(null, null);
+            RequestDeviceList();
 
             // Each observer watches one device description text and is notified on both
             // synchronous reads and synchronous writes. All of them report to OnLabelChanged,
@@ -339,8 +339,17 @@ namespace PeltaNo
                 new ObserverValueChangedEventHandler(OnLabelChanged));
         }
 
-        protected override void RefreshButtonClicked(object sender, EventArgs e) { WriteValue(DeviceDriver.enumTLO.var_operating_modes_control.ToString(), "REFRESH" + Guid.NewGuid()); }
-        protected override void AddTreeEntry(Device cdesc) { treeData.Rows.Add(); base.AddTreeEntry(cdesc); }
+        protected override void RefreshButtonClicked(object sender, EventArgs e)
+        {
+            RequestDeviceList();
+        }
+
+        protected override void AddTreeEntry(Device cdesc)
+        {
+            // The base fills the last row.
+            treeData.Rows.Add();
+            base.AddTreeEntry(cdesc);
+        }
 
         /// <summary>
         /// Method is called, for renaming the user control panel labels with respect to the device labels
