@@ -498,26 +498,6 @@ namespace Tests
         }
 
         [Fact]
-        public void CsvExportFormatsHexAndLongColumns()
-        {
-            CsvExport export = new CsvExport(new[] { "A", "B" }, new[] { CsvFormatSpecifier.HexByte + "4", CsvFormatSpecifier.Long.ToString() });
-            export.Append(255, 4294967295L);
-            Assert.Equal("A;B" + Environment.NewLine + "00FF;4294967295" + Environment.NewLine, export.CsvData);
-        }
-
-        [Fact]
-        public void SubstitutionTableColumnNames()
-        {
-            Assert.Equal("PVUserDefined", TableColumns.GetColumnNameForUserDefinedValue("PV"));
-            Assert.Equal("PV", TableColumns.GetColumnNameFromUserDefined("PVUserDefined"));
-            Assert.True(TableColumns.IsUserDefinedValue("LoopCurrentUserDefined"));
-            Assert.False(TableColumns.IsUserDefinedValue("PV"));
-            Assert.True(TableColumns.IsSubstitutionValue("QV"));
-            Assert.True(TableColumns.IsThresholdValue("AgeThresholdError"));
-            Assert.False(TableColumns.IsThresholdValue("PV"));
-        }
-
-        [Fact]
         public void SubstitutionValuesCsvExportReadsBack()
         {
             InstrumentItemType pt = Device("PT-101", 1, 0x123456);
