@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using System.Windows.Forms;
 using CWGenericBase;
 using Frame;
 using Jigfdt.Fdt100;
@@ -106,7 +105,6 @@ namespace Tests
         public void Job2_FunctionList_RecalculatedWhenAScreenOpensAndCloses()
         {
             FrameSession frame = Frame();
-            frame.Screens.Register(ContainerProgId, typeof(ScreenStandIn));
             foreach (int id in new[] { 4, 2, 9, 30, 36, 33, 34, 37, 20002 })
             {
                 Assert.Contains("enabled", FunctionLine(frame, id));
@@ -276,13 +274,12 @@ namespace Tests
         public void Job9_AddressData_ObservedWhileTheAddressScreensAreOpen()
         {
             FrameSession frame = Frame();
-            frame.Screens.Register(ContainerProgId, typeof(ScreenStandIn));
             List<string> commands = RecordCommands(frame);
             frame.Execute("scan");
             frame.Execute("add 1 2");
 
             // DTM addresses: the children are listed; a new tag and address reach the child DTM.
-            Assert.Contains("open in a window", frame.Execute("open 33"));
+            Assert.Contains("screen CWGUICONTAINER.EHSWG70GUIContainer open in a window", frame.Execute("open 33"));
             WaitUntil(() => frame.GetValue("var_sub_dtm_read_address_data", true).Contains("TT-102"));
             string children = frame.GetValue("var_sub_dtm_read_address_data", true);
             Assert.Contains("systemtag=\"WGW-1/PT-101 Pressure inlet\"", children);
@@ -297,35 +294,11 @@ namespace Tests
             // Device addresses: a new long tag goes to the sub-device as command 22 wrapped in 77.
             frame.Execute("online");
             Assert.Equal(FDT_STATE.StateConnected, frame.Dtm.State);
-            Assert.Contains("open in a window", frame.Execute("open 34"));
+            Assert.Contains("screen CWGUICONTAINER.EHSWG70GUIContainer open in a window", frame.Execute("open 34"));
             frame.SetValue("var_sub_device_write_address_data", "<Devices><Device tag=\"TT-102 Temperature outlet\" newTag=\"TT-102 NEW TAG\" channel=\"0\" iocard=\"2\" longaddress=\"E2B40B0017\"/></Devices>");
             WaitUntil(() => frame.Gateway.SubDevices[1].LongTag.TrimEnd() == "TT-102 NEW TAG");
             WaitUntil(() => Seen(commands, "77/22"));
             frame.Execute("close 34");
-        }
-
-        /// <summary>
-        /// Stands in, in these tests, for the function screen the DTM names (the GUI container): it
-        /// reports itself to the DTM's ActiveX bookkeeping when the frame opens and closes it, as
-        /// the container does.
-        /// </summary>
-        public class ScreenStandIn : UserControl, IDtmActiveXControl
-        {
-            private CWBaseDTM _dtm;
-            private readonly string _instanceId = Guid.NewGuid().ToString();
-
-            public bool Init(IDtm dtm, string invokeId, string functionCall)
-            {
-                _dtm = (CWBaseDTM)dtm;
-                _dtm.ActiveX.ControlOpened(CWBaseDTM.GetFunctionId(functionCall), _instanceId);
-                return true;
-            }
-
-            public bool PrepareToRelease()
-            {
-                _dtm.ActiveX.ControlClosed(_instanceId);
-                return true;
-            }
         }
     }
 }

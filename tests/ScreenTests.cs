@@ -72,6 +72,12 @@ namespace Tests
             return container;
         }
 
+        /// <summary>The texts of the visible controls in the control.</summary>
+        private static List<string> Texts(Control control)
+        {
+            return control.Controls.Cast<Control>().Where(c => c.Visible).SelectMany(c => new[] { c.Text }.Concat(Texts(c))).ToList();
+        }
+
         private static C1FlexGrid Grid(Control control, string name = "treeData")
         {
             return Field<C1FlexGrid>(control, name);
@@ -140,7 +146,7 @@ namespace Tests
         public void Job3_OpenEachFunction_ShowsItsMenuTree()
         {
             FrameSession frame = Frame(false);
-            foreach (int id in new[] { 4, 2, 9, 30, 36, 37 })
+            foreach (int id in new[] { 4, 2, 9, 30, 36, 37, 33, 34 })
             {
                 EHSWG70GUIContainer c = Open(frame, id);
                 Assert.Equal(id, c.FunctionId);
@@ -151,6 +157,12 @@ namespace Tests
             Assert.Equal("root_menu_online_parameterization", online.RootMenu);
             Control shadow = _forms[5].Controls.OfType<EHSWG70GUIContainer>().Single().MenuElements.Single();
             Assert.IsType<ctrlShadowList>(shadow);
+            // With the tree hidden the page shows what the root menu leads to: the reset and self
+            // test buttons, the address screens.
+            Assert.Contains("Device Reset", Texts(_forms[3]));
+            Assert.Contains("Perform Self-Test", Texts(_forms[4]));
+            Assert.IsType<ctrlDtmAddress>(_forms[6].Controls.OfType<EHSWG70GUIContainer>().Single().MenuElements.Single());
+            Assert.IsType<ctrlDeviceAddress>(_forms[7].Controls.OfType<EHSWG70GUIContainer>().Single().MenuElements.Single());
         }
 
         [Fact]

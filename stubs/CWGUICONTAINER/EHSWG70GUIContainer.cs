@@ -3,7 +3,8 @@
 // calls Init(dtm, invokeId, functionCall) (IDtmActiveXControl); the container reads the
 // function's init string (OnlineDataSet=True|RootMenu=…|InitialShowTreeview=Disabled|…) and
 // shows the device driver's menu tree of the root menu: menus on the left, the selected menu on
-// the right. A menu shows its variables (label and value; a value may be edited when the menu
+// the right (with the tree hidden, the page of the menu that the root leads to). A menu shows
+// its variables (label and value; a value may be edited when the menu
 // allows it, the user level allows writing and the GUI is not locked) and its methods (buttons).
 // A menu whose style names a custom control in the DTM's control map (ControlMap.txt beside the
 // DTM's assembly: "style class [init string]" per line) is shown as that control: the container
@@ -70,6 +71,7 @@ namespace CWGUICONTAINER
         private enumSDKAccessType _access = enumSDKAccessType.Offline;
         private enumSDKConnectionState _connection = enumSDKConnectionState.OFFLINE;
         private bool _guiLocked;
+        private bool _treeShown = true;
         private int _userLevel = DefaultUserLevel;
         private SdkModuleLockGuiChangedEventHandler _lockGuiChanged;
         private SdkModuleConnectionStatusChangedEventHandler _connectionChanged;
@@ -136,9 +138,9 @@ namespace CWGUICONTAINER
             _rootMenu = init.TryGetValue("ROOTMENU", out value) ? value : null;
             _access = init.TryGetValue("ONLINEDATASET", out value) && string.Equals(value, "True", StringComparison.OrdinalIgnoreCase)
                 ? enumSDKAccessType.Online : enumSDKAccessType.Offline;
-            bool treeShown = !(init.TryGetValue("INITIALSHOWTREEVIEW", out value) && string.Equals(value, "Disabled", StringComparison.OrdinalIgnoreCase));
-            _tree.Visible = treeShown;
-            _splitter.Visible = treeShown;
+            _treeShown = !(init.TryGetValue("INITIALSHOWTREEVIEW", out value) && string.Equals(value, "Disabled", StringComparison.OrdinalIgnoreCase));
+            _tree.Visible = _treeShown;
+            _splitter.Visible = _treeShown;
             if (string.IsNullOrEmpty(_rootMenu) || _driver.GetTLOId(_rootMenu) == 0)
             {
                 return false;
@@ -469,8 +471,14 @@ namespace CWGUICONTAINER
             _tree.Nodes.Add(rootNode);
             rootNode.ExpandAll();
             _tree.EndUpdate();
-            _tree.SelectedNode = rootNode;
-            ShowPage(rootNode);
+            // With the tree hidden, a menu that holds nothing but one sub-menu shows that sub-menu's page.
+            TreeNode shown = rootNode;
+            while (!_treeShown && shown.Nodes.Count == 1 && ((MenuInfo)shown.Tag).Items.Count == 1)
+            {
+                shown = shown.Nodes[0];
+            }
+            _tree.SelectedNode = shown;
+            ShowPage(shown);
         }
 
         private TreeNode MenuNode(short tlo, string name, Stack<short> path)
