@@ -99,6 +99,7 @@ namespace Tests
             Assert.Contains("tag \"WGW-1\", slave address 0, active protocol 0", frame.Execute("params"));
             Assert.Contains("unknown command", frame.Execute("bogus"));
             Assert.Contains("usage: open <functionId>", frame.Execute("open four"));
+            Assert.Contains("function 99: the DTM has no such function", frame.Execute("open 99"));
         }
 
         [Fact]

@@ -166,7 +166,7 @@ namespace CWGUICONTAINER
         /// <summary>Releases the screens and tells the DTM that the screen closes.</summary>
         public bool PrepareToRelease()
         {
-            if (_dtm == null)
+            if (_dtm == null || _link == null)
             {
                 return true;
             }

@@ -549,6 +549,11 @@ namespace Frame
         /// <summary>Opens the screen of the function (its ProgId's class); false if there is none.</summary>
         private bool OpenScreen(int functionId, string functionCall, string invokeId)
         {
+            if (_dtm.FindFunction(functionId) == null)
+            {
+                Print("function " + functionId + ": the DTM has no such function (functions lists them)");
+                return false;
+            }
             string progId = ((IDtmActiveXInformation)_dtm).GetActiveXProgId(functionCall);
             if (progId == "")
             {
