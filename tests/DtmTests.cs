@@ -122,6 +122,9 @@ namespace Tests
 
             Assert.Contains("screen closed", frame.Execute("close 4"));
             Assert.Contains("enabled", FunctionLine(frame, 4));
+
+            Assert.Contains("screen CWGC7SIMPLE.CWGC7SimpleCtrl open in a window", frame.Execute("open 20002"));
+            Assert.Contains("disabled", FunctionLine(frame, 20002));
         }
 
         [Fact]
