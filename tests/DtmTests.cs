@@ -128,6 +128,19 @@ namespace Tests
         }
 
         [Fact]
+        public void Job2_Job10_HostLanguage_FunctionsAndMenuLabelsInJapaneseThenEnglishAgain()
+        {
+            FrameSession frame = Frame();
+            Assert.Contains("language 0x0411 (ja-JP)", frame.Execute("language 0x0411"));
+            Assert.Contains("リセット", FunctionLine(frame, 30));
+            Assert.Contains("\"デバイス リセット\"", frame.Execute("run 30 none"));
+
+            frame.Execute("language 0x0409");
+            Assert.Contains("Reset", FunctionLine(frame, 30));
+            Assert.Contains("\"Device Reset\"", frame.Execute("run 30 none"));
+        }
+
+        [Fact]
         public void Job4_OfflineData_SavedAndLoadedWithTheInstance()
         {
             FrameSession frame = Frame();

@@ -485,6 +485,7 @@ namespace CWGUICONTAINER
         {
             MenuInfo info = new MenuInfo { Tlo = tlo, Name = name ?? NameOf(tlo), Label = Text(tlo, AttrLabel) ?? name };
             TreeNode node = new TreeNode(info.Label ?? info.Name) { Tag = info };
+            FollowLabel(tlo, text => node.Text = text);
             path.Push(tlo);
             IAttrValueMenuItems items = Value(tlo, AttrItems) as IAttrValueMenuItems;
             foreach (short item in items != null ? items.Items : new short[0])
@@ -540,6 +541,27 @@ namespace CWGUICONTAINER
         {
             object value = CSdkDeviceDriverLink.ToObject(Value(tlo, attributeType));
             return value == null ? null : value.ToString();
+        }
+
+        /// <summary>Follows the label of the TLO (it changes with the host's language) into the setter.</summary>
+        private void FollowLabel(short tlo, Action<string> show)
+        {
+            int attr = _driver.GetTLOAttributeId(tlo, AttrLabel);
+            if (attr == 0)
+            {
+                return;
+            }
+            eOnOfflineIdx dataSet = CSdkDeviceDriverLink.DataSetOf(_access);
+            tObserverCallBack callback = (value, a, p, id, set) =>
+            {
+                object text = CSdkDeviceDriverLink.ToObject(value);
+                if (text != null)
+                {
+                    RunOnUi(() => show(text.ToString()));
+                }
+            };
+            _link.StartObserve(attr, dataSet, callback);
+            _observers.Add(new Stopper(() => _driver.StopObserve(attr, dataSet, callback)));
         }
 
         private static TreeNode FindNode(TreeNodeCollection nodes, string labelOrName)
@@ -646,6 +668,7 @@ namespace CWGUICONTAINER
         {
             string label = Text(item.Tlo, AttrLabel) ?? NameOf(item.Tlo);
             Label caption = new Label { Text = label, AutoSize = false, Width = 250, TextAlign = ContentAlignment.MiddleLeft, Anchor = AnchorStyles.Left };
+            FollowLabel(item.Tlo, text => caption.Text = text);
             int valueAttr = _driver.GetTLOAttributeId(item.Tlo, AttrValue);
             if (valueAttr == 0)
             {
@@ -667,6 +690,7 @@ namespace CWGUICONTAINER
         {
             string label = Text(item.Tlo, AttrLabel) ?? NameOf(item.Tlo);
             Button button = new Button { Text = label, AutoSize = true, Anchor = AnchorStyles.Left };
+            FollowLabel(item.Tlo, text => button.Text = text);
             short tlo = item.Tlo;
             Label result = new Label { AutoSize = true, Anchor = AnchorStyles.Left };
             button.Click += (s, e) =>

@@ -74,6 +74,9 @@ namespace CWGenericBase
         /// <summary>The device driver class looked for in the DTM's assembly.</summary>
         public const string DeviceDriverTypeName = "DeviceDriver.CDeviceDriver";
 
+        /// <summary>The code of the Japanese half of the driver's texts ("English|jp|Japanese"); ISO names it "ja".</summary>
+        public const string DriverJapaneseCode = "jp";
+
         private IDeviceDriver _driver;
 
         /// <summary>The started device driver; null before Start and after Release.</summary>
@@ -181,6 +184,7 @@ namespace CWGenericBase
 
         protected internal override void OnLanguageChanged(string languageId)
         {
+            languageId = TwoLetter(languageId);
             DDSDKManager manager = SDKManager;
             if (manager != null)
             {
@@ -320,11 +324,13 @@ namespace CWGenericBase
             Tracer.Trace(TRACE_MODULE.TRC_MODULE_DEFAULT, TRACE_LEVEL.INFO, "Driver message: " + text);
         }
 
+        /// <summary>The driver's language code of a culture: its two-letter name, DriverJapaneseCode for Japanese.</summary>
         private static string TwoLetter(string cultureName)
         {
             try
             {
-                return new CultureInfo(cultureName ?? "en-US").TwoLetterISOLanguageName;
+                string name = new CultureInfo(cultureName ?? "en-US").TwoLetterISOLanguageName;
+                return name == "ja" ? DriverJapaneseCode : name;
             }
             catch (ArgumentException)
             {

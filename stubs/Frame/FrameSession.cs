@@ -58,6 +58,7 @@ namespace Frame
             Screens = new ScreenHost();
             SystemTag = DefaultSystemTag;
             UserLevel = "PlanningEngineer";
+            Language = 0x0409;
             TimeoutMs = 60000;
             DefineCommands();
         }
@@ -92,6 +93,9 @@ namespace Frame
         /// (FDT names: Observer, Operator, Maintenance, PlanningEngineer, Administrator, OEMService).
         /// </summary>
         public string UserLevel { get; set; }
+
+        /// <summary>The host's language (an LCID) the frame gives the DTM (IDtm.SetLanguage).</summary>
+        public int Language { get; set; }
 
         /// <summary>How long a command waits for the DTM's answer (connect, upload, scan, …).</summary>
         public int TimeoutMs { get; set; }
@@ -271,7 +275,7 @@ namespace Frame
             }
             Print("configured: channel " + string.Join(", ", ((IDtmChannel)dtm).GetChannels().Select(ChannelName)));
             ok = SelectProtocol(null) && SetCommunication();
-            ((IDtm)dtm).SetLanguage(0x0409);
+            ((IDtm)dtm).SetLanguage(Language);
             ((IDtm)dtm).PrivateDialogEnabled(true);
             return ok;
         }
@@ -422,6 +426,7 @@ namespace Frame
             Define("run", "run <method> [online|offline] | run <functionId> [<method>]", "runs a method of the DTM's device driver by name (online data set by default), e.g. method_read_instrument_list; or the method of a function's menu (its screen's button), e.g. run 30 (reset), run 36 (self test)", true, RunMethod);
             Define("gateway", "gateway [list|unplug|plug|<value>|sub <n> [<value>]]", "the gateway stand-in: its values, sub-devices; unplug: it stops answering", false, GatewayCommand);
             Define("user", "user [<level>]", "the user level given to the DTM at its next start (new, load): Observer, Operator, Maintenance, PlanningEngineer, Administrator, OEMService", false, UserCommand);
+            Define("language", "language <lcid>", "the host's language given to the DTM, e.g. 0x0409 English, 0x0411 Japanese (kept for the next start)", true, LanguageCommand);
             Define("release", "release", "releases the DTM", true, args => { ReleaseDtm(); return true; });
             Define("quit", "quit", "ends the frame", false, args => true);
         }
@@ -1228,6 +1233,24 @@ namespace Frame
                     Print("gateway " + args[0] + " = " + GatewayValue(Gateway.Values, args[0]));
                     return true;
             }
+        }
+
+        private bool LanguageCommand(List<string> args)
+        {
+            int lcid;
+            string word = args.Count == 1 ? args[0] : "";
+            bool hex = word.StartsWith("0x", StringComparison.OrdinalIgnoreCase);
+            if (!int.TryParse(hex ? word.Substring(2) : word, hex ? NumberStyles.HexNumber : NumberStyles.Integer, CultureInfo.InvariantCulture, out lcid))
+            {
+                return false;
+            }
+            bool ok = ((IDtm)_dtm).SetLanguage(lcid);
+            if (ok)
+            {
+                Language = lcid;
+            }
+            Print("language 0x" + lcid.ToString("X4") + (ok ? " (" + _dtm.LanguageId + ")" : ": refused by the DTM"));
+            return true;
         }
 
         private bool UserCommand(List<string> args)
