@@ -22,7 +22,7 @@ namespace Tests
             string[] parts = new CLabel().GetLabel(enumTLO.var_long_tag).Split(new[] { "|jp|" }, System.StringSplitOptions.None);
             Assert.Equal("Device Long Tag", parts[0]);
             Assert.Equal("デバイス ロングタグ", parts[1]);
-            Assert.Equal("#__DDC__DOWNLOAD_MENU#", new CLabel().GetLabel(enumTLO.__DDC__DOWNLOAD_MENU));
+            Assert.Equal("#__DDC__UPLOAD_MENU#", new CLabel().GetLabel(enumTLO.__DDC__UPLOAD_MENU));
         }
 
         [Fact]

@@ -66,6 +66,21 @@ namespace Tests
         }
 
         [Fact]
+        public void Job10_EveryTloOfTheDataSet_HasALabelText()
+        {
+            System.Collections.Generic.List<string> placeholders = new System.Collections.Generic.List<string>();
+            foreach (enumTLO tlo in Enum.GetValues(typeof(enumTLO)))
+            {
+                IAttrValueStringId label = _dd.GetTLOId(CConsts.GetEnumDescription(tlo)) == 0 ? null : Get(tlo, eAttributeTypeId.varLabel) as IAttrValueStringId;
+                if (label != null && System.Text.RegularExpressions.Regex.IsMatch(label.GetValueString(), "^#\\w+#$"))
+                {
+                    placeholders.Add(label.GetValueString());
+                }
+            }
+            Assert.Empty(placeholders);
+        }
+
+        [Fact]
         public void ObserveOffline_ToldOfChangesUntilStopped()
         {
             int attrId = AttrId(enumTLO.var_message);

@@ -1315,6 +1315,9 @@ namespace DeviceDriver
             {
                 enumTLO.menu_field_control_custommeasurentlist
             });
+            // The headlines that the measurement list and device statistics screens read.
+            AddMenu(enumTLO.menu_parameter_wireless_communication_measurentlist, new enumTLO[0]);
+            AddMenu(enumTLO.menu_operating_modes, new enumTLO[0]);
             AddMenu(enumTLO.menu_sysetm_capabilities, new enumTLO[]
             {
                 enumTLO.var_max_io_cards,
