@@ -359,15 +359,21 @@ namespace Tests
             string file = Path.Combine(Path.GetTempPath(), "s2c-downstream-" + Guid.NewGuid().ToString("N") + ".csv");
             try
             {
-                File.WriteAllText(file, "ExpandedDeviceTypeCode;DeviceId;IO-Card;Channel;LongTag;DownstreamMessageNumber;DownstreamPublishingPeriod;IndexOfFirstDiscreteVariable;NumberOfDiscreteVariables" + Environment.NewLine
-                    + "0000;000000;1;0;" + pt + ";0;96000;1;2" + Environment.NewLine);
-                Hashtable imported;
-                using (StreamReader reader = new StreamReader(file, System.Text.Encoding.UTF8))
+                string header = "ExpandedDeviceTypeCode;DeviceId;IO-Card;Channel;LongTag;DownstreamMessageNumber;DownstreamPublishingPeriod;IndexOfFirstDiscreteVariable;NumberOfDiscreteVariables" + Environment.NewLine;
+                Func<string, Hashtable> parse = record =>
                 {
-                    imported = (Hashtable)typeof(PeltaNo.DownstreamCommunication.Workflows.DownstreamCommunicationImportWorkflow)
-                        .GetMethod("ParseCSVDataStream", BindingFlags.Static | BindingFlags.NonPublic)
-                        .Invoke(null, new object[] { reader, Call(screen, "get_ViewContainer"), Field<object>(screen, "_labels") });
-                }
+                    File.WriteAllText(file, header + record + Environment.NewLine);
+                    using (StreamReader reader = new StreamReader(file, System.Text.Encoding.UTF8))
+                    {
+                        return (Hashtable)typeof(PeltaNo.DownstreamCommunication.Workflows.DownstreamCommunicationImportWorkflow)
+                            .GetMethod("ParseCSVDataStream", BindingFlags.Static | BindingFlags.NonPublic)
+                            .Invoke(null, new object[] { reader, Call(screen, "get_ViewContainer"), Field<object>(screen, "_labels") });
+                    }
+                };
+                // A malformed record is refused with the DTM's text, not its key.
+                Assert.Empty(parse("0000;000000;1;0;" + pt + ";0;three;1;2").Keys.Cast<object>());
+                Assert.Contains("* message box: The import contained 1 wrong records which were not imported!", frame.Log);
+                Hashtable imported = parse("0000;000000;1;0;" + pt + ";0;96000;1;2");
                 Assert.Single(imported.Keys.Cast<object>());
                 PeltaNo.DownstreamCommunication.DownstreamCommunicationDataController.ApplyMatchedImportedInstrumentItems(grid, imported, b => Call(screen, "OnSetDatasetModifiedState", b));
                 Assert.Equal(TimeSpan.FromSeconds(3), period(pt).Value);

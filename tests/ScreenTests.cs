@@ -267,6 +267,7 @@ namespace Tests
             Assert.Equal("-/-", grid[pt, "Age"]);
             // The device that does not communicate has no values.
             Assert.Null(grid[RowOf(grid, "LONGTAG", "LT-105 Level tank"), "PV"]);
+            Assert.Equal("Measurement List", Field<Label>(list, "lblHeadline").Text);
         }
 
         [Fact]
@@ -302,6 +303,7 @@ namespace Tests
             Field<Button>(addresses, "RefreshButton").PerformClick();
             Assert.True(Pump(() => Field<TextBox>(addresses, "txtPV").Text == "2"), "[" + Field<TextBox>(addresses, "txtPV").Text + "]");
             Assert.Equal("11", Field<TextBox>(addresses, "txtDeviceStatus").Text);
+            Assert.Equal("PV:", Field<Label>(addresses, "lblPV").Text);
         }
 
         [Fact]

@@ -46,7 +46,7 @@ namespace PeltaNo.Common
 
         public string GetLocalizedText(string id, string language)
         {
-            return ctrlCustomBase.LangText(id, language);
+            return ctrlCustomBase.LangText(_label.GetLabel((enumTLO)System.Enum.Parse(typeof(enumTLO), id)), language);
         }
 
         public void InitializeTableColumnLabel(enumSDKAccessType sdkAccessType)
