@@ -5,7 +5,8 @@
 // shows the device driver's menu tree of the root menu: menus on the left, the selected menu on
 // the right (with the tree hidden, the page of the menu that the root leads to). A menu shows
 // its variables (label and value; a value may be edited when the menu
-// allows it, the user level allows writing and the GUI is not locked) and its methods (buttons).
+// allows it, the user level allows writing and the GUI is not locked) and its methods (buttons);
+// the labels of menus, variables and methods follow the driver's (they change with the language).
 // A menu whose style names a custom control in the DTM's control map (ControlMap.txt beside the
 // DTM's assembly: "style class [init string]" per line) is shown as that control: the container
 // creates it, calls IMenuElement.Initialize(container, menu, parent menu, init string) and shows
