@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using System.Windows.Forms;
 using CWGenericBase;
 using Frame;
 using Jigfdt.Fdt100;
@@ -100,13 +99,13 @@ namespace Tests
             Assert.Contains("tag \"WGW-1\", slave address 0, active protocol 0", frame.Execute("params"));
             Assert.Contains("unknown command", frame.Execute("bogus"));
             Assert.Contains("usage: open <functionId>", frame.Execute("open four"));
+            Assert.Contains("function 99: the DTM has no such function", frame.Execute("open 99"));
         }
 
         [Fact]
         public void Job2_FunctionList_RecalculatedWhenAScreenOpensAndCloses()
         {
             FrameSession frame = Frame();
-            frame.Screens.Register(ContainerProgId, typeof(ScreenStandIn));
             foreach (int id in new[] { 4, 2, 9, 30, 36, 33, 34, 37, 20002 })
             {
                 Assert.Contains("enabled", FunctionLine(frame, id));
@@ -123,6 +122,22 @@ namespace Tests
 
             Assert.Contains("screen closed", frame.Execute("close 4"));
             Assert.Contains("enabled", FunctionLine(frame, 4));
+
+            Assert.Contains("screen CWGC7SIMPLE.CWGC7SimpleCtrl open in a window", frame.Execute("open 20002"));
+            Assert.Contains("disabled", FunctionLine(frame, 20002));
+        }
+
+        [Fact]
+        public void Job2_Job10_HostLanguage_FunctionsAndMenuLabelsInJapaneseThenEnglishAgain()
+        {
+            FrameSession frame = Frame();
+            Assert.Contains("language 0x0411 (ja-JP)", frame.Execute("language 0x0411"));
+            Assert.Contains("リセット", FunctionLine(frame, 30));
+            Assert.Contains("\"デバイス リセット\"", frame.Execute("run 30 none"));
+
+            frame.Execute("language 0x0409");
+            Assert.Contains("Reset", FunctionLine(frame, 30));
+            Assert.Contains("\"Device Reset\"", frame.Execute("run 30 none"));
         }
 
         [Fact]
@@ -276,13 +291,12 @@ namespace Tests
         public void Job9_AddressData_ObservedWhileTheAddressScreensAreOpen()
         {
             FrameSession frame = Frame();
-            frame.Screens.Register(ContainerProgId, typeof(ScreenStandIn));
             List<string> commands = RecordCommands(frame);
             frame.Execute("scan");
             frame.Execute("add 1 2");
 
             // DTM addresses: the children are listed; a new tag and address reach the child DTM.
-            Assert.Contains("open in a window", frame.Execute("open 33"));
+            Assert.Contains("screen CWGUICONTAINER.EHSWG70GUIContainer open in a window", frame.Execute("open 33"));
             WaitUntil(() => frame.GetValue("var_sub_dtm_read_address_data", true).Contains("TT-102"));
             string children = frame.GetValue("var_sub_dtm_read_address_data", true);
             Assert.Contains("systemtag=\"WGW-1/PT-101 Pressure inlet\"", children);
@@ -297,35 +311,11 @@ namespace Tests
             // Device addresses: a new long tag goes to the sub-device as command 22 wrapped in 77.
             frame.Execute("online");
             Assert.Equal(FDT_STATE.StateConnected, frame.Dtm.State);
-            Assert.Contains("open in a window", frame.Execute("open 34"));
+            Assert.Contains("screen CWGUICONTAINER.EHSWG70GUIContainer open in a window", frame.Execute("open 34"));
             frame.SetValue("var_sub_device_write_address_data", "<Devices><Device tag=\"TT-102 Temperature outlet\" newTag=\"TT-102 NEW TAG\" channel=\"0\" iocard=\"2\" longaddress=\"E2B40B0017\"/></Devices>");
             WaitUntil(() => frame.Gateway.SubDevices[1].LongTag.TrimEnd() == "TT-102 NEW TAG");
             WaitUntil(() => Seen(commands, "77/22"));
             frame.Execute("close 34");
-        }
-
-        /// <summary>
-        /// Stands in, in these tests, for the function screen the DTM names (the GUI container): it
-        /// reports itself to the DTM's ActiveX bookkeeping when the frame opens and closes it, as
-        /// the container does.
-        /// </summary>
-        public class ScreenStandIn : UserControl, IDtmActiveXControl
-        {
-            private CWBaseDTM _dtm;
-            private readonly string _instanceId = Guid.NewGuid().ToString();
-
-            public bool Init(IDtm dtm, string invokeId, string functionCall)
-            {
-                _dtm = (CWBaseDTM)dtm;
-                _dtm.ActiveX.ControlOpened(CWBaseDTM.GetFunctionId(functionCall), _instanceId);
-                return true;
-            }
-
-            public bool PrepareToRelease()
-            {
-                _dtm.ActiveX.ControlClosed(_instanceId);
-                return true;
-            }
         }
     }
 }

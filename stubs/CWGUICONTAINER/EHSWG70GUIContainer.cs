@@ -3,8 +3,10 @@
 // calls Init(dtm, invokeId, functionCall) (IDtmActiveXControl); the container reads the
 // function's init string (OnlineDataSet=True|RootMenu=…|InitialShowTreeview=Disabled|…) and
 // shows the device driver's menu tree of the root menu: menus on the left, the selected menu on
-// the right. A menu shows its variables (label and value; a value may be edited when the menu
-// allows it, the user level allows writing and the GUI is not locked) and its methods (buttons).
+// the right (with the tree hidden, the page of the menu that the root leads to). A menu shows
+// its variables (label and value; a value may be edited when the menu
+// allows it, the user level allows writing and the GUI is not locked) and its methods (buttons);
+// the labels of menus, variables and methods follow the driver's (they change with the language).
 // A menu whose style names a custom control in the DTM's control map (ControlMap.txt beside the
 // DTM's assembly: "style class [init string]" per line) is shown as that control: the container
 // creates it, calls IMenuElement.Initialize(container, menu, parent menu, init string) and shows
@@ -70,6 +72,7 @@ namespace CWGUICONTAINER
         private enumSDKAccessType _access = enumSDKAccessType.Offline;
         private enumSDKConnectionState _connection = enumSDKConnectionState.OFFLINE;
         private bool _guiLocked;
+        private bool _treeShown = true;
         private int _userLevel = DefaultUserLevel;
         private SdkModuleLockGuiChangedEventHandler _lockGuiChanged;
         private SdkModuleConnectionStatusChangedEventHandler _connectionChanged;
@@ -136,9 +139,9 @@ namespace CWGUICONTAINER
             _rootMenu = init.TryGetValue("ROOTMENU", out value) ? value : null;
             _access = init.TryGetValue("ONLINEDATASET", out value) && string.Equals(value, "True", StringComparison.OrdinalIgnoreCase)
                 ? enumSDKAccessType.Online : enumSDKAccessType.Offline;
-            bool treeShown = !(init.TryGetValue("INITIALSHOWTREEVIEW", out value) && string.Equals(value, "Disabled", StringComparison.OrdinalIgnoreCase));
-            _tree.Visible = treeShown;
-            _splitter.Visible = treeShown;
+            _treeShown = !(init.TryGetValue("INITIALSHOWTREEVIEW", out value) && string.Equals(value, "Disabled", StringComparison.OrdinalIgnoreCase));
+            _tree.Visible = _treeShown;
+            _splitter.Visible = _treeShown;
             if (string.IsNullOrEmpty(_rootMenu) || _driver.GetTLOId(_rootMenu) == 0)
             {
                 return false;
@@ -164,7 +167,7 @@ namespace CWGUICONTAINER
         /// <summary>Releases the screens and tells the DTM that the screen closes.</summary>
         public bool PrepareToRelease()
         {
-            if (_dtm == null)
+            if (_dtm == null || _link == null)
             {
                 return true;
             }
@@ -469,14 +472,21 @@ namespace CWGUICONTAINER
             _tree.Nodes.Add(rootNode);
             rootNode.ExpandAll();
             _tree.EndUpdate();
-            _tree.SelectedNode = rootNode;
-            ShowPage(rootNode);
+            // With the tree hidden, a menu that holds nothing but one sub-menu shows that sub-menu's page.
+            TreeNode shown = rootNode;
+            while (!_treeShown && shown.Nodes.Count == 1 && ((MenuInfo)shown.Tag).Items.Count == 1)
+            {
+                shown = shown.Nodes[0];
+            }
+            _tree.SelectedNode = shown;
+            ShowPage(shown);
         }
 
         private TreeNode MenuNode(short tlo, string name, Stack<short> path)
         {
             MenuInfo info = new MenuInfo { Tlo = tlo, Name = name ?? NameOf(tlo), Label = Text(tlo, AttrLabel) ?? name };
             TreeNode node = new TreeNode(info.Label ?? info.Name) { Tag = info };
+            FollowLabel(tlo, text => node.Text = text);
             path.Push(tlo);
             IAttrValueMenuItems items = Value(tlo, AttrItems) as IAttrValueMenuItems;
             foreach (short item in items != null ? items.Items : new short[0])
@@ -532,6 +542,27 @@ namespace CWGUICONTAINER
         {
             object value = CSdkDeviceDriverLink.ToObject(Value(tlo, attributeType));
             return value == null ? null : value.ToString();
+        }
+
+        /// <summary>Follows the label of the TLO (it changes with the host's language) into the setter.</summary>
+        private void FollowLabel(short tlo, Action<string> show)
+        {
+            int attr = _driver.GetTLOAttributeId(tlo, AttrLabel);
+            if (attr == 0)
+            {
+                return;
+            }
+            eOnOfflineIdx dataSet = CSdkDeviceDriverLink.DataSetOf(_access);
+            tObserverCallBack callback = (value, a, p, id, set) =>
+            {
+                object text = CSdkDeviceDriverLink.ToObject(value);
+                if (text != null)
+                {
+                    RunOnUi(() => show(text.ToString()));
+                }
+            };
+            _link.StartObserve(attr, dataSet, callback);
+            _observers.Add(new Stopper(() => _driver.StopObserve(attr, dataSet, callback)));
         }
 
         private static TreeNode FindNode(TreeNodeCollection nodes, string labelOrName)
@@ -638,6 +669,7 @@ namespace CWGUICONTAINER
         {
             string label = Text(item.Tlo, AttrLabel) ?? NameOf(item.Tlo);
             Label caption = new Label { Text = label, AutoSize = false, Width = 250, TextAlign = ContentAlignment.MiddleLeft, Anchor = AnchorStyles.Left };
+            FollowLabel(item.Tlo, text => caption.Text = text);
             int valueAttr = _driver.GetTLOAttributeId(item.Tlo, AttrValue);
             if (valueAttr == 0)
             {
@@ -659,6 +691,7 @@ namespace CWGUICONTAINER
         {
             string label = Text(item.Tlo, AttrLabel) ?? NameOf(item.Tlo);
             Button button = new Button { Text = label, AutoSize = true, Anchor = AnchorStyles.Left };
+            FollowLabel(item.Tlo, text => button.Text = text);
             short tlo = item.Tlo;
             Label result = new Label { AutoSize = true, Anchor = AnchorStyles.Left };
             button.Click += (s, e) =>
