@@ -701,6 +701,33 @@ namespace Tests
         }
 
         [Fact]
+        public void SetOnline_TheValueReachesTheGatewayWhenAReadsReplyComesAfterIt()
+        {
+            FrameSession frame = Online();
+            ManualResetEventSlim valueSet = new ManualResetEventSlim();
+            // The message's read is answered once the new value is set; the next read is slow.
+            frame.Channel.TransactionDone += (command, data, rc) =>
+            {
+                if (command == 12)
+                {
+                    valueSet.Wait(5000);
+                }
+                else if (command == 74)
+                {
+                    Thread.Sleep(200);
+                }
+            };
+            frame.GetValue("var_message", true);
+            frame.GetValue("var_retry_count", true);
+            Task<bool?> setting = Task.Run(() => frame.SetValue("var_message", "NEW MESSAGE", true));
+            WaitUntil(() => frame.GetValue("var_message", true) == "\"NEW MESSAGE\"");
+            valueSet.Set();
+            Assert.True(setting.Result);
+            Assert.Equal("NEW MESSAGE", frame.Gateway.Values["message"]);
+            Assert.Equal("NEW MESSAGE", Get(frame, "var_message", true));
+        }
+
+        [Fact]
         public void ResponseCodeSuppressedByTheMethod_NoSdkMessage()
         {
             FrameSession frame = Online();

@@ -109,7 +109,8 @@ namespace DeviceDriver
 
 		/// <summary>
 		/// Takes ByteSize bytes (all remaining bytes for ByteSize 0) of a reply from offset off
-		/// and moves off past them. Missing bytes leave the value unchanged.
+		/// and moves off past them. Missing bytes leave the value unchanged, and so does a write
+		/// under way: the value set is the one it is to write.
 		/// </summary>
 		public void SetValueBytes(byte[] data, ref int off)
 		{
@@ -122,7 +123,7 @@ namespace DeviceDriver
 			{
 				iSize = Math.Max(0, data.Length - off);
 			}
-			if (off + iSize <= data.Length)
+			if (off + iSize <= data.Length && _iWriteActive == 0)
 			{
 				byte[] abValue = new byte[iSize];
 				Array.Copy(data, off, abValue, 0, iSize);
