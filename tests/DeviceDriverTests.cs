@@ -161,6 +161,16 @@ namespace Tests
         }
 
         [Fact]
+        public void SettingAText_TheRangeAppliesToTheValueItBecomes()
+        {
+            // var_topology_image_resolution: 0.0001 to 100000.
+            Set(_dd, enumTLO.var_topology_image_resolution, "200000");
+            Assert.Equal("1", Text(enumTLO.var_topology_image_resolution));
+            Set(_dd, enumTLO.var_topology_image_resolution, "7.5");
+            Assert.Equal("7.5", Text(enumTLO.var_topology_image_resolution));
+        }
+
+        [Fact]
         public void Values_HaveTheirDeviceEncoding()
         {
             Set(_dd, enumTLO.var_short_tag, "ABC");

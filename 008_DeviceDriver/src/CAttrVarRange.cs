@@ -4,8 +4,8 @@ namespace DeviceDriver
 {
 	/// <summary>
 	/// Range of a variable (slot varRange): its value must lie between the values of the min and
-	/// max variables, inclusive; for a text it is the length that must lie between them. The
-	/// bounds are read through the dataset each time, by TLO id.
+	/// max variables, inclusive; for a text variable it is the length that must lie between them.
+	/// The bounds are read through the dataset each time, by TLO id.
 	/// </summary>
 	public class CAttrVarRange : CAttr
 	{
@@ -62,11 +62,19 @@ namespace DeviceDriver
 
 		/// <summary>
 		/// True when the value (a number, a text, a byte array or a value attribute) lies in the
-		/// range; for a text or byte array its length is checked. A value that is neither passes.
+		/// range; a text given for a variable that is no text is checked as the value it becomes,
+		/// else for a text or byte array its length is checked. A value that is neither passes.
 		/// </summary>
 		public bool CheckValue(object value)
 		{
 			CAttrVarValue attrValue = value as CAttrVarValue;
+			CAttrVarValue variable = DataSet == null ? null : DataSet.GetAttrVarValue(TloId);
+			if (value is string && variable != null && !(variable.GetValueAnyType() is string))
+			{
+				attrValue = (CAttrVarValue)variable.Copy();
+				variable.ClearCopiedRef();
+				attrValue.ValueSetValue(value);
+			}
 			if (attrValue != null)
 			{
 				value = attrValue.GetValueAnyType();
