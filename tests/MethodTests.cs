@@ -701,6 +701,18 @@ namespace Tests
         }
 
         [Fact]
+        public void MethodThatThrows_EndsAsFailedAndTheNextMethodRuns()
+        {
+            FrameSession frame = Online();
+            List<string> commands = Record(frame);
+
+            // With var_coordinate empty the method's reading of the device list throws.
+            Assert.Equal(eMethodExecStatus.Error, frame.RunMethod("method_write_coordinate"));
+            Run(frame, "method_perform_self_test");
+            Assert.Equal(new[] { "41:0" }, Sent(commands));
+        }
+
+        [Fact]
         public void SetOnline_TheValueReachesTheGatewayWhenAReadsReplyComesAfterIt()
         {
             FrameSession frame = Online();

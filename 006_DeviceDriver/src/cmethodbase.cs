@@ -56,14 +56,23 @@ namespace DeviceDriver
 
         /// <summary>
         /// Sets the database into method mode before Handle_Start; every path must end in
-        /// MethodExecutionFinished to leave that mode.
+        /// MethodExecutionFinished to leave that mode, a method that throws too (as failed).
         /// </summary>
         public void Start(CAttr attr)
         {
             MethodExecStatus = Types.eMethodExecStatus.Success;
             m_Db.MethodActivate(true);
             m_Attr = attr;
-            Handle_Start();
+            try
+            {
+                Handle_Start();
+            }
+            catch (Exception)
+            {
+                Progress.Stop();
+                MethodExecStatus = Types.eMethodExecStatus.Error;
+                MethodExecutionFinished();
+            }
         }
 
         protected abstract void Handle_Start();
@@ -404,7 +413,8 @@ namespace DeviceDriver
 
         /// <summary>
         /// Completion of a queued transaction: records the response code and communication result
-        /// for the next state, then advances the state machine.
+        /// for the next state, then advances the state machine; a state that can't proceed or
+        /// throws ends the method as failed.
         /// </summary>
         protected void OnTransaction(Types.IAttributeValueBase value, Types.tParamFlags enFlags, int iAttributeId, Types.eOnOfflineIdx onOffline)
         {
@@ -420,7 +430,16 @@ namespace DeviceDriver
             // ComSuccess depends only on the communication error flag; the response code is kept
             // separately and read only by ComErrorText.
             m_bComSuccess = ((enFlags & Types.tParamFlags.ENF_COMM_ERROR) == 0);
-            if (!ExecuteState())
+            bool bIsRunning = false;
+            try
+            {
+                bIsRunning = ExecuteState();
+            }
+            catch (Exception)
+            {
+                Progress.Stop();
+            }
+            if (!bIsRunning)
             {
                 MethodExecStatus = Types.eMethodExecStatus.Error;
                 MethodExecutionFinished();
