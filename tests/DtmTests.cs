@@ -207,21 +207,26 @@ namespace Tests
         }
 
         [Fact]
-        public void Job12_CancelUpload_EndsTheTransferWithoutAnEndReport()
+        public void Job12_CancelUpload_NoFurtherRequestAndNoEndReport()
         {
             FrameSession frame = Frame();
             frame.Execute("online");
-            DDSDKManager sdk = (DDSDKManager)frame.Dtm.Components.GetComponent("SDKManager");
-            using (ManualResetEventSlim started = new ManualResetEventSlim())
+            List<string> commands = RecordCommands(frame);
+            // The upload's first request is answered once the cancel is in.
+            ManualResetEventSlim cancelled = new ManualResetEventSlim();
+            frame.Channel.TransactionDone += (command, data, rc) => cancelled.Wait(5000);
+            long mark = frame.Mark();
+            frame.Execute("upload nowait");
+            WaitUntil(() => Seen(commands, "512"));
+            Assert.Contains("cancel: the DTM cancelled it", frame.Execute("cancel"));
+            cancelled.Set();
+            Assert.Contains("no upload or download running", frame.Execute("wait"));
+            Assert.Null(frame.WaitFor(mark, e => e.Kind == "upload", 2000));
+            lock (commands)
             {
-                sdk.ProgressShown += (text, percent) => started.Set();
-                long mark = frame.Mark();
-                frame.Execute("upload nowait");
-                Assert.True(started.Wait(20000));
-                Assert.Contains("cancel: the DTM cancelled it", frame.Execute("cancel"));
-                Assert.Contains("no upload or download running", frame.Execute("wait"));
-                Assert.Null(frame.WaitFor(mark, e => e.Kind == "upload", 2000));
+                Assert.Equal(new[] { "512" }, commands);
             }
+            Assert.Equal("\"WirelessHART Fieldgate SWG70 V2.\"", frame.GetValue("var_long_tag"));
         }
 
         [Fact]

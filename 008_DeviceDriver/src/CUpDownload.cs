@@ -6,10 +6,10 @@ using SDKTYPELIBLib;
 namespace DeviceDriver
 {
 	/// <summary>
-	/// One upload from or download to the device. The commands go through the command queue,
-	/// and the caller's thread waits for their replies, showing the progress. The wait ends when
-	/// every reply is in, when the user cancels, or when the device goes offline. Failures are
-	/// reported to the user in a message box.
+	/// One upload from or download to the device. The commands go through the command queue one
+	/// at a time, and the caller's thread waits for their replies, showing the progress. The wait
+	/// ends when every reply is in, when the user cancels, or when the device goes offline; then
+	/// no further command is sent. Failures are reported to the user in a message box.
 	/// </summary>
 	public class CUpDownload
 	{
@@ -22,6 +22,8 @@ namespace DeviceDriver
 		private readonly CDataBase _db;
 		private readonly object _oLock = new object();
 		private int _iPending = 0;
+		private readonly Queue _qToSend = new Queue();
+		private bool _bWrite = false;
 		private readonly ArrayList _alFailedCmds = new ArrayList();
 		private bool _bCancelled = false;
 		private bool _bDeviceOffline = false;
@@ -121,12 +123,7 @@ namespace DeviceDriver
 			{
 				foreach (short shTloId in cmd.WriteVarIds)
 				{
-					CAttrVarValue online = _db.GetAttrVarValue(Types.eOnOfflineIdx.Online, shTloId);
-					CopyValue(_db.GetAttrVarValue(Types.eOnOfflineIdx.Offline, shTloId), online);
-					if (online != null)
-					{
-						online.WriteActiveInc();
-					}
+					CopyValue(_db.GetAttrVarValue(Types.eOnOfflineIdx.Offline, shTloId), _db.GetAttrVarValue(Types.eOnOfflineIdx.Online, shTloId));
 				}
 			}
 
@@ -160,7 +157,8 @@ namespace DeviceDriver
 		#region Cancel & connection
 
 		/// <summary>
-		/// Stops waiting for the replies; the transfer ends as not successful.
+		/// Stops the transfer: no further command is sent, the wait ends, and the transfer ends as
+		/// not successful.
 		/// </summary>
 		public void CancelUpDownload()
 		{
@@ -196,9 +194,9 @@ namespace DeviceDriver
 		#region Private methods
 
 		/// <summary>
-		/// Queues one transaction per command and waits for the replies; the commands that
-		/// failed are added to alFailedCmds. Returns false when the wait was ended by a cancel or
-		/// by the device going offline.
+		/// Sends one transaction per command, each after the reply of the one before, and waits
+		/// for the replies; the commands that failed are added to alFailedCmds. Returns false when
+		/// the wait was ended by a cancel or by the device going offline.
 		/// </summary>
 		private bool Transfer(ArrayList alCmds, bool bWrite, string sProgressText, ArrayList alFailedCmds)
 		{
@@ -235,18 +233,13 @@ namespace DeviceDriver
 			lock (_oLock)
 			{
 				_iPending = alItems.Count;
-			}
-			foreach (CCmdQueueItem item in alItems)
-			{
-				if (bWrite)
+				_bWrite = bWrite;
+				foreach (CCmdQueueItem item in alItems)
 				{
-					_db.AddWriteTransactionRequest(item);
-				}
-				else
-				{
-					_db.AddReadTransactionRequest(item);
+					_qToSend.Enqueue(item);
 				}
 			}
+			SendNext();
 
 			bool bDone;
 			while (true)
@@ -294,6 +287,40 @@ namespace DeviceDriver
 				}
 				_iPending--;
 				Monitor.PulseAll(_oLock);
+			}
+			SendNext();
+		}
+
+		/// <summary>
+		/// Queues the next transaction, unless the transfer was cancelled or the device is offline.
+		/// A write counts as under way in its online request variables until its reply.
+		/// </summary>
+		private void SendNext()
+		{
+			CCmdQueueItem item;
+			lock (_oLock)
+			{
+				if (_bCancelled || _bDeviceOffline || _qToSend.Count == 0)
+				{
+					return;
+				}
+				item = (CCmdQueueItem)_qToSend.Dequeue();
+			}
+			if (_bWrite)
+			{
+				foreach (short shTloId in item.Cmd.WriteVarIds)
+				{
+					CAttrVarValue online = _db.GetAttrVarValue(Types.eOnOfflineIdx.Online, shTloId);
+					if (online != null)
+					{
+						online.WriteActiveInc();
+					}
+				}
+				_db.AddWriteTransactionRequest(item);
+			}
+			else
+			{
+				_db.AddReadTransactionRequest(item);
 			}
 		}
 
