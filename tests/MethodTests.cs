@@ -701,6 +701,17 @@ namespace Tests
         }
 
         [Fact]
+        public void ResponseCodeNotListedByTheCommand_NamedOnce()
+        {
+            FrameSession frame = Online();
+            // Command 816 does not list code 2, the gateway's answer for a device it doesn't know.
+            Set(frame, "var_device_longaddress_hex", "E2B40B0099", true);
+
+            Run(frame, "method_delete_sub_device");
+            WaitUntil(() => frame.Log.Contains("* message box: Response code 2"));
+        }
+
+        [Fact]
         public void MethodThatThrows_EndsAsFailedAndTheNextMethodRuns()
         {
             FrameSession frame = Online();

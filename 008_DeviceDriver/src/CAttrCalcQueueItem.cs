@@ -378,7 +378,9 @@ namespace DeviceDriver
 			{
 				try
 				{
-					ui.MessageBox(db.ModuleID, sMessage + " (response code " + _cqi.HartProtocol.ErrorCode + ")", SDKTYPELIBLib.enumSDKMessageBoxTypes.enSDKMessageBoxError,
+					// The text of a code the command doesn't list names the code itself.
+					string sText = cmd.GetResponseCode(_cqi.HartProtocol.ErrorCode) == null ? sMessage : sMessage + " (response code " + _cqi.HartProtocol.ErrorCode + ")";
+					ui.MessageBox(db.ModuleID, sText, SDKTYPELIBLib.enumSDKMessageBoxTypes.enSDKMessageBoxError,
 						SDKTYPELIBLib.enumSDKMessageBoxButtonGroup.enSDKMessageBoxButtonGroupOk, SDKTYPELIBLib.enumSDKMessageBoxButton.enSDKMessageBoxButtonOk);
 				}
 				catch (Exception)
