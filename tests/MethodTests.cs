@@ -625,6 +625,8 @@ namespace Tests
         public void RefreshScanList_CommunicatingDevicesWithTheirCommand0Data()
         {
             FrameSession frame = Online();
+            // The instrument list leaves the last device's long address in command 77's variables.
+            Run(frame, "method_read_instrument_list");
             List<string> commands = Record(frame);
 
             Run(frame, "method_refresh_scan_list");

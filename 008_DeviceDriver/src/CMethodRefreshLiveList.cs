@@ -476,11 +476,14 @@ namespace DeviceDriver
         /// <summary>
         /// Set the method command constants for command 0.
         /// These constants are sent with command 0 to the gateway and are not given from the device descption tables.
+        /// The long address is the one of the entry just read.
         /// </summary>
         private void SetCommand0Constants()
         {
             // Sent with the command 0 request through the gateway; these values overwrite whatever
             // the shared variables held before.
+            SetValue(Types.eOnOfflineIdx.enOnline, enumTLO.var_sub_device_expanded_device_type_code, (UInt16)GetValueUInt(Types.eOnOfflineIdx.enOnline, enumTLO.var_sub_device_devicetype));
+            SetValue(Types.eOnOfflineIdx.enOnline, enumTLO.var_sub_device_id, GetValueUInt(Types.eOnOfflineIdx.enOnline, enumTLO.var_sub_device_deviceid));
             SetValue(Types.eOnOfflineIdx.enOnline, enumTLO.var_sub_device_preamble_count, (byte)5);
             SetValue(Types.eOnOfflineIdx.enOnline, enumTLO.var_sub_device_delimiter, (byte)130);
             SetValue(Types.eOnOfflineIdx.enOnline, enumTLO.var_sub_device_command, (byte)0);
