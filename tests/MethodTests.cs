@@ -607,6 +607,8 @@ namespace Tests
         public void RefreshScanList_CommunicatingDevicesWithTheirCommand0Data()
         {
             FrameSession frame = Online();
+            // The instrument list leaves the last device's long address in command 77's variables.
+            Run(frame, "method_read_instrument_list");
             List<string> commands = Record(frame);
 
             Run(frame, "method_refresh_scan_list");
@@ -680,6 +682,56 @@ namespace Tests
             Run(frame, "method_delete_sub_device");
             Assert.Null(Sub(frame, Tt102));
             Assert.Equal(1, frame.Log.Count(l => l.StartsWith("* message box: Access Restricted")));
+        }
+
+        [Fact]
+        public void ResponseCodeNotListedByTheCommand_NamedOnce()
+        {
+            FrameSession frame = Online();
+            // Command 816 does not list code 2, the gateway's answer for a device it doesn't know.
+            Set(frame, "var_device_longaddress_hex", "E2B40B0099", true);
+
+            Run(frame, "method_delete_sub_device");
+            WaitUntil(() => frame.Log.Contains("* message box: Response code 2"));
+        }
+
+        [Fact]
+        public void MethodThatThrows_EndsAsFailedAndTheNextMethodRuns()
+        {
+            FrameSession frame = Online();
+            List<string> commands = Record(frame);
+
+            // With var_coordinate empty the method's reading of the device list throws.
+            Assert.Equal(eMethodExecStatus.Error, frame.RunMethod("method_write_coordinate"));
+            Run(frame, "method_perform_self_test");
+            Assert.Equal(new[] { "41:0" }, Sent(commands));
+        }
+
+        [Fact]
+        public void SetOnline_TheValueReachesTheGatewayWhenAReadsReplyComesAfterIt()
+        {
+            FrameSession frame = Online();
+            ManualResetEventSlim valueSet = new ManualResetEventSlim();
+            // The message's read is answered once the new value is set; the next read is slow.
+            frame.Channel.TransactionDone += (command, data, rc) =>
+            {
+                if (command == 12)
+                {
+                    valueSet.Wait(5000);
+                }
+                else if (command == 74)
+                {
+                    Thread.Sleep(200);
+                }
+            };
+            frame.GetValue("var_message", true);
+            frame.GetValue("var_retry_count", true);
+            Task<bool?> setting = Task.Run(() => frame.SetValue("var_message", "NEW MESSAGE", true));
+            WaitUntil(() => frame.GetValue("var_message", true) == "\"NEW MESSAGE\"");
+            valueSet.Set();
+            Assert.True(setting.Result);
+            Assert.Equal("NEW MESSAGE", frame.Gateway.Values["message"]);
+            Assert.Equal("NEW MESSAGE", Get(frame, "var_message", true));
         }
 
         [Fact]
