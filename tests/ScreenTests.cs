@@ -252,6 +252,8 @@ namespace Tests
             int pt = RowOf(grid, "LONGTAG", "PT-101 Pressure inlet");
             Assert.Equal("12.5 mA", grid[pt, "LOOPCURRENT"]);
             Assert.Equal("4.25 bar", grid[pt, "PV"]);
+            // Each device its own values.
+            Assert.Equal("8.2 mA", grid[RowOf(grid, "LONGTAG", "TT-102 Temperature outlet"), "LOOPCURRENT"]);
             Assert.Equal("-/-", grid[pt, "Age"]);
             // The device that does not communicate has no values.
             Assert.Null(grid[RowOf(grid, "LONGTAG", "LT-105 Level tank"), "PV"]);

@@ -464,8 +464,9 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
         /// <summary>Loop current and dynamic variables of a device (method_read_device_variables, command 144).</summary>
         private DeviceVariablesType ReadDeviceVariables(InstrumentItemType item)
         {
-            Write("var_device_index", eOnOfflineIdx.Online, (ushort)item.Index);
-            Write("var_device_iocard", eOnOfflineIdx.Online, (byte)item.IOCard);
+            // Written offline (the storages are kept equal): online the index would send 144 itself.
+            Write("var_device_index", eOnOfflineIdx.Offline, (ushort)item.Index);
+            Write("var_device_iocard", eOnOfflineIdx.Offline, (byte)item.IOCard);
             // Cleared first: a device that does not answer leaves no values of the one before.
             Write("var_read_device_variables", eOnOfflineIdx.Offline, string.Empty);
             if (!RunMethod("method_read_device_variables"))
@@ -476,11 +477,12 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
             DeviceVariablesType values = string.IsNullOrEmpty(xml) ? null : Deserialize<DeviceVariablesType>(xml);
             if (values != null)
             {
-                // The method gives the values; their units come with the same command (144).
-                values.PVUnit = (uint)ToInt(_link.Read("var_device_pv_unit", eOnOfflineIdx.Online));
-                values.SVUnit = (uint)ToInt(_link.Read("var_device_sv_unit", eOnOfflineIdx.Online));
-                values.TVUnit = (uint)ToInt(_link.Read("var_device_tv_unit", eOnOfflineIdx.Online));
-                values.QVUnit = (uint)ToInt(_link.Read("var_device_qv_unit", eOnOfflineIdx.Online));
+                // The method gives the values; their units came with the same command (144): read
+                // from the offline storage, as an online read would send 144 again.
+                values.PVUnit = (uint)ToInt(_link.Read("var_device_pv_unit", eOnOfflineIdx.Offline));
+                values.SVUnit = (uint)ToInt(_link.Read("var_device_sv_unit", eOnOfflineIdx.Offline));
+                values.TVUnit = (uint)ToInt(_link.Read("var_device_tv_unit", eOnOfflineIdx.Offline));
+                values.QVUnit = (uint)ToInt(_link.Read("var_device_qv_unit", eOnOfflineIdx.Offline));
             }
             return values;
         }
