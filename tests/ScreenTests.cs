@@ -268,9 +268,8 @@ namespace Tests
             Assert.NotNull(statistics);
             C1FlexGrid grid = Grid(statistics);
             Assert.True(Pump(() => RowOf(grid, "LONGTAG", "TT-102 Temperature outlet") > 0));
-            // The statistics of the selected device are read with the next list.
+            // The statistics of the selected device are read when it is selected.
             Click(grid, RowOf(grid, "LONGTAG", "TT-102 Temperature outlet"), "LONGTAG");
-            Field<Button>(statistics, "RefreshButton").PerformClick();
             TextBox joins = Field<TextBox>(statistics, "txtNumJoins");
             TextBox latency = Field<TextBox>(statistics, "txtCommunicationLatency");
             Assert.True(Pump(() => joins.Text.Trim() == "2"), "joins [" + joins.Text + "] id [" + Field<TextBox>(statistics, "txtUniqueId").Text + "] sel " + grid.RowSel + " " + frame.GetValue("var_device_longaddress_hex", true) + " " + frame.GetValue("var_device_number_of_joins_ascii", true));
@@ -287,9 +286,8 @@ namespace Tests
             Assert.NotNull(addresses); // in the online Modbus settings
             C1FlexGrid grid = Grid(addresses);
             Assert.True(Pump(() => RowOf(grid, "LONGTAG", "TT-102 Temperature outlet") > 0));
-            // The selected device is reported with the next list.
+            // The selected device is reported at once.
             Click(grid, RowOf(grid, "LONGTAG", "TT-102 Temperature outlet"), "LONGTAG");
-            Field<Button>(addresses, "RefreshButton").PerformClick();
             Assert.True(Pump(() => Field<TextBox>(addresses, "txtPV").Text == "2"), "[" + Field<TextBox>(addresses, "txtPV").Text + "]");
             Assert.Equal("11", Field<TextBox>(addresses, "txtDeviceStatus").Text);
         }

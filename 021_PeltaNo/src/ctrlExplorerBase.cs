@@ -640,6 +640,7 @@ namespace PeltaNo
 			{
 				RunInstrumentItemListChanged(xmlData);
 			}
+			m_DeviceListReadActive = false;	// the list has been read
 		}
 
 		private void RunDeviceListChanged(string xmldata)
@@ -799,8 +800,8 @@ namespace PeltaNo
 		/// <param name="devicelistreload"></param>
 		private void ReadList(bool devicelistreload)
 		{
-			// Only records the request. After the first call m_DeviceListReadActive stays true, so
-			// later calls return here at once.
+			// Only records the request. m_DeviceListReadActive stays true until the list has been
+			// read (RunListChanged), so calls meanwhile return here at once.
 			if (m_DeviceListReadActive) return;	// only read once at the same time
 
 			m_DeviceListReadActive = true;
