@@ -252,6 +252,7 @@ namespace Tests
             int pt = RowOf(grid, "LONGTAG", "PT-101 Pressure inlet");
             Assert.Equal("12.5 mA", grid[pt, "LOOPCURRENT"]);
             Assert.Equal("4.25 bar", grid[pt, "PV"]);
+            Assert.Equal(1, RowOf(grid, "LONGTAG", "GW-01 WirelessHART Fieldgate")); // the gateway is the tree's root
             // Each device its own values.
             Assert.Equal("8.2 mA", grid[RowOf(grid, "LONGTAG", "TT-102 Temperature outlet"), "LOOPCURRENT"]);
             Assert.Equal("-/-", grid[pt, "Age"]);
