@@ -146,6 +146,11 @@ namespace Tests
                 Assert.Equal(id, c.FunctionId);
                 Assert.Equal(1, c.MenuTree.Nodes.Count);
                 Assert.True(frame.Dtm.ActiveX.InstanceCount(id) == 1);
+                if (id == 4)
+                {
+                    // An offline function's screen asks for no connection.
+                    Assert.NotEqual(CWGenericBase.FDT_STATE.StateConnected, frame.Dtm.State);
+                }
             }
             EHSWG70GUIContainer online = _forms[1].Controls.OfType<EHSWG70GUIContainer>().Single();
             Assert.Equal("root_menu_online_parameterization", online.RootMenu);

@@ -15,10 +15,11 @@
 // Every list starts from the gateway's instrument list (method_read_instrument_list); a device's
 // long address is its expanded device type (4 hex digits) and device id (6 hex digits). The
 // instrument list's progress goes to var_operating_modes_status (READS, then FINISHED); a status
-// request variable is set back to empty when its list is written, so that the next request is a
-// change. Lists are read one at a time on the service's own thread; while the service reads a
-// list, the list variable's observers are held (CSdkDeviceDriverLink.Hold), so a screen sees only
-// the finished list.
+// request variable is set back to empty (offline: the storages are kept equal) when its list is
+// written, so that the next request is a change. Only a request (from an online function's
+// screen) talks to the device: attaching a screen asks for no connection. Lists are read one at
+// a time on the service's own thread; while the service reads a list, the list variable's
+// observers are held (CSdkDeviceDriverLink.Hold), so a screen sees only the finished list.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -122,7 +123,6 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
             }
             foreach (KeyValuePair<int, tObserverCallBack> o in _observed)
             {
-                _driver.StopObserve(o.Key, eOnOfflineIdx.Online, o.Value);
                 _driver.StopObserve(o.Key, eOnOfflineIdx.Offline, o.Value);
             }
             _observed.Clear();
@@ -140,8 +140,8 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
             tObserverCallBack callback = (value, a, p, id, set) => OnRequest(kind, CSdkDeviceDriverLink.ToObject(value) as string);
             tAttributeFlags attrFlags;
             tParamFlags paramFlags;
-            // A request may come in either data set (the screens write in their own access).
-            _driver.StartObserve(attr, eOnOfflineIdx.Online, callback, out attrFlags, out paramFlags);
+            // Observed offline: a request written online is seen there too (the storages are kept
+            // equal); an online observation would ask for the connection for every screen.
             _driver.StartObserve(attr, eOnOfflineIdx.Offline, callback, out attrFlags, out paramFlags);
             _observed.Add(new KeyValuePair<int, tObserverCallBack>(attr, callback));
         }
@@ -155,7 +155,7 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
             lock (_sync)
             {
                 string last;
-                // The same request seen in both data sets, or seen again, is one request.
+                // The same request seen again is one request.
                 if (_lastRequest.TryGetValue(kind, out last) && last == request && _queue.Contains(kind))
                 {
                     return;
@@ -253,7 +253,6 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
             }
             else
             {
-                Write(RequestVariable(kind), eOnOfflineIdx.Online, string.Empty);
                 Write(RequestVariable(kind), eOnOfflineIdx.Offline, string.Empty);
             }
             Action<string> written = ListWritten;
