@@ -367,6 +367,20 @@ namespace Tests
         }
 
         [Fact]
+        public void Job16_ShadowList_GenerateFromProjectTree_HoldsTheChildDtms()
+        {
+            FrameSession frame = Frame(true);
+            Assert.Contains("scan: 3 device(s)", frame.Execute("scan"));
+            frame.Execute("add all");
+            ctrlShadowList shadow = (ctrlShadowList)Open(frame, 4).ShowMenuElement("ctrlShadowList");
+            C1FlexGrid grid = Grid(shadow, "_DeviceListFlexGrid");
+            Pump(() => true); // the screen's first values
+            Field<Button>(shadow, "btgenerate").PerformClick();
+            Assert.True(Pump(() => RowOf(grid, "LONGTAG", "TT-102 Temperature outlet") > 0), string.Join("|", Column(grid, "LONGTAG")));
+            Assert.Equal(5, grid.Rows.Count); // the header, the three child DTMs (no gateway row), the new row
+        }
+
+        [Fact]
         public void Job19_AutoRefresh_RefreshesTheMeasurementListWhenSwitchedOn()
         {
             FrameSession frame = Frame(true);

@@ -455,6 +455,35 @@ namespace DDFDTFrameWork
                     new tObserverCallBack(OnDtmAddressDataUpdate), eOnOfflineIdx.Online);
         }
 
+        /// <summary>
+        /// Answers var_trigger_dtm_item_list_read: the child DTMs on the channel go to the offline
+        /// var_dtm_item_list, each a wireless device (the channel sets every child to HART
+        /// Wireless) below the gateway's DTM (index 0).
+        /// </summary>
+        private void OnDtmItemListRead(IAttributeValueBase pValue, tAttributeFlags enAttrflags, tParamFlags enParamflags, int Attr, eOnOfflineIdx enStatus)
+        {
+            string[] sSystemTagArray = null;
+            ZenbeFen.Wgw.Pf.Serializable.DtmItemListExtend dtmList = new ZenbeFen.Wgw.Pf.Serializable.DtmItemListExtend();
+            if (Topology.GetChildNodes(this.SystemTag, this.Channel(DDFDTFrameWorkMain._cstrChannelName).ChannelPath, ref sSystemTagArray))
+            {
+                XmlDocument xmlDocument = new XmlDocument();
+                int iIndex = 0;
+                foreach (string strSystemTag in sSystemTagArray)
+                {
+                    XmlElement xmlDevice = GetChildDtmAddressInfo(xmlDocument, strSystemTag);
+                    if (xmlDevice != null)
+                    {
+                        string strTag = xmlDevice.GetAttribute(_cstrATTR_TAG);
+                        dtmList.AddDevice(new ZenbeFen.Wgw.Pf.Serializable.DtmItemType { Index = ++iIndex, ParentIndex = 0, Tag = strTag, ProjectTag = strTag, Wireless = true });
+                    }
+                }
+            }
+            dtmList.UpdateDeviceList();
+            StringWriter writer = new StringWriter();
+            new XmlSerializer(typeof(ZenbeFen.Wgw.Pf.Serializable.DtmItemList)).Serialize(writer, dtmList._List);
+            this.DeviceDriver.ValueMenuItemSetValue(GetAttribute(enumTLO.var_dtm_item_list.ToString(), 7), eOnOfflineIdx.Offline, writer.ToString(), null);
+        }
+
         private void StartChildDeviceSetAddress()
         {
             // Device addresses are observed in the offline dataset, unlike DTM addresses, which
@@ -552,6 +581,10 @@ namespace DDFDTFrameWork
             StartObservingLabel(enumTLO.label_device_status);
             StartObservingLabel(enumTLO.label_longtag);
             StartObservingLabel(enumTLO.var_device_longaddress_hex);
+            // The shadow list's "generate from project tree" asks for the child DTMs' list.
+            int iDtmListTriggerAttrId;
+            StartAttributeObserving(enumTLO.var_trigger_dtm_item_list_read.ToString(), new tObserverCallBack(OnDtmItemListRead),
+                eOnOfflineIdx.Offline, (short)tAttributeType.attr_TLO_ATTR_StringValue, out iDtmListTriggerAttrId);
             return bResult;
         }
 
