@@ -455,6 +455,9 @@ namespace Tests
             Assert.False(Field<Button>(screen, "buttonStoreToDevice").Visible);
             Assert.False(Field<Button>(screen, "buttonCSVImport").Visible);
             Assert.True(Field<bool>(screen, "_isdiagnosis")); // markers cannot be dragged
+            // The image origin and resolution editors are usable: as wide as an editor, below the buttons.
+            Control editors = Field<Control>(screen, "_EditPanel");
+            Assert.True(editors.Width >= 100 && editors.Top > 30, editors.Bounds.ToString());
         }
 
         [Fact]

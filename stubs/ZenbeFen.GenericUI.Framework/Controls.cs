@@ -105,7 +105,7 @@ namespace ZenbeFen.GenericUI.Framework.Controls
         }
     }
 
-    /// <summary>A panel that stacks parameter editors from the top, each as wide as the panel.</summary>
+    /// <summary>A panel that stacks parameter editors from the top, each as wide as the panel; an undocked panel keeps their widths and grows to the widest.</summary>
     public class CDeviceParametersLayoutPanel : Panel
     {
         public CDeviceParametersLayoutPanel()
@@ -139,6 +139,22 @@ namespace ZenbeFen.GenericUI.Framework.Controls
             PerformLayout();
         }
 
+        protected override void CreateHandle()
+        {
+            if (Dock == DockStyle.None)
+            {
+                // Not docked, the panel grows to its widest editor (at most MaximumWidth) when it
+                // is shown, once the screen that fills it has set it up (its SizeChanged handlers).
+                int widest = 0;
+                foreach (Control c in Controls)
+                {
+                    widest = Math.Max(widest, c.Width);
+                }
+                Width = Math.Max(Width, MaximumWidth > 0 ? Math.Min(MaximumWidth, widest) : widest);
+            }
+            base.CreateHandle();
+        }
+
         protected override void OnLayout(LayoutEventArgs levent)
         {
             base.OnLayout(levent);
@@ -149,7 +165,7 @@ namespace ZenbeFen.GenericUI.Framework.Controls
                 {
                     continue;
                 }
-                c.SetBounds(0, y, MaximumWidth > 0 ? Math.Min(MaximumWidth, ClientSize.Width) : ClientSize.Width, c.Height);
+                c.SetBounds(0, y, Dock == DockStyle.None ? c.Width : MaximumWidth > 0 ? Math.Min(MaximumWidth, ClientSize.Width) : ClientSize.Width, c.Height);
                 y += c.Height + 2;
             }
         }
