@@ -270,6 +270,7 @@ namespace Tests
         public void Job15_ModbusInputRegister_ShowsTheMapImportsAndWritesToTheGateway()
         {
             FrameSession frame = OnlineFrame();
+            frame.Gateway.Values["modbus_swap"] = "1";
             ctrlModBusList screen = Screen<ctrlModBusList>(frame, 2, "Input Register");
             C1FlexGrid grid = Field<C1FlexGrid>(screen, "_modBusTable");
             SubDevice pt = Device(frame, "PT-101 Pressure inlet");
@@ -280,6 +281,9 @@ namespace Tests
             Assert.True(Pump(() => Enumerable.Range(1, grid.Rows.Count - 1).Any(r => Convert.ToString(grid[r, "LONGTAG"]) == "PT-101 Pressure inlet" && Convert.ToString(grid[r, "REGISTER"]) == firstGui)),
                 Texts(grid, "LONGTAG") + " / " + Texts(grid, "REGISTER"));
             HartValues entry = pt.ModbusMap.First(m => m["register_type"] == "3");
+            // The Value column shows the information code's text, not its number.
+            string value = Convert.ToString(grid[RowOf(grid, "REGISTER", firstGui), "INFOCODE"]);
+            Assert.True(value.Length > 0 && !char.IsDigit(value[0]), value);
 
             // Import (the routine the import button calls) a file that moves PT-101's input registers to 301, then apply.
             string file = Path.Combine(Path.GetTempPath(), "s2c-modbus-" + Guid.NewGuid().ToString("N") + ".csv");
@@ -296,6 +300,8 @@ namespace Tests
                 Call(screen, "btnapply_Click", null, EventArgs.Empty);
                 Assert.True(Pump(() => GatewayRegisters(Device(frame, "PT-101 Pressure inlet"), 3).SequenceEqual(new[] { "300" })),
                     string.Join(",", GatewayRegisters(Device(frame, "PT-101 Pressure inlet"), 3)));
+                // Written with the gateway's swap option.
+                Assert.Equal("1", Device(frame, "PT-101 Pressure inlet").ModbusMap.First(m => m["register_type"] == "3")["swap_option"]);
             }
             finally
             {

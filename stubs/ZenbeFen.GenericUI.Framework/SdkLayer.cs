@@ -285,6 +285,9 @@ namespace ZenbeFen.GenericUI.Framework.SdkLayer
             }
             const int valueAspects = (int)(enumSDKStdAttributeObserver.enumSDKStdAttributeObserver_Value | enumSDKStdAttributeObserver.enumSDKStdAttributeObserver_ValueString);
             bool wantsValue = ((int)aspect & valueAspects) != 0 || ((int)aspect & (int)enumSDKStdAttributeObserver.esAll) == 0;
+            // The value and text (enSDKScToPV) of an enumeration item (en_…: a text with its code)
+            // is its text; of any other variable, its value.
+            wantsValue &= !(aspect == enumSDKStdAttributeObserver.enSDKScToPV && name.StartsWith("en_", StringComparison.Ordinal));
             if (wantsValue && _driver.GetTLOKind(tlo) == eTLOKind.variable)
             {
                 int value = _driver.GetTLOAttributeId(tlo, AttrValue);
