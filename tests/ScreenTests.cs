@@ -220,6 +220,9 @@ namespace Tests
             int tt = RowOf(grid, "LONGTAG", "TT-102 Temperature outlet");
             Assert.Equal("2", Convert.ToString(grid[tt, "NumberJoins"]));
             Assert.StartsWith("2.000 ", Convert.ToString(grid[tt, "Latency"]));
+            // Reliability (171) and the path to its one neighbour (174), its routing parent.
+            Assert.StartsWith("98.2 ", Convert.ToString(grid[tt, "Reliability"]));
+            Assert.Equal("PT-101 Pressure inlet", Convert.ToString(grid[tt, "Neighbors"]));
             int pt = RowOf(grid, "LONGTAG", "PT-101 Pressure inlet");
             Assert.StartsWith("1.250 ", Convert.ToString(grid[pt, "Latency"]));
             // The join time of the gateway (2024-03-01 08:15:00 UTC), shown in local time.

@@ -6,7 +6,8 @@
 //
 //   request variable                 list variable                    each device's item
 //   var_operating_modes_control      var_sub_device_status            InstrumentList (routing flag, fast pipe)
-//   var_Observer_Status_KpiList      var_device_kpi_list              KPIList (latency), joins, last join
+//   var_Observer_Status_KpiList      var_device_kpi_list              KPIList (reliability 171, latency), joins, last join;
+//                                                                     the list's paths (174, as many as 840's neighbours)
 //   var_Observer_Status_BurstList    var_device_burst_list            BurstList (commands, packets)
 // (A method's results are read through the driver's queue, after the values the method wrote.)
 //   var_Observer_Status_Measurement  var_sub_device_read_device_data  DeviceVariables (loop current, PV..QV, units)
@@ -61,6 +62,7 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
         private readonly object _sync = new object();
         private Thread _worker;
         private byte[] _fastPipe;
+        private readonly List<PathType> _paths = new List<PathType>();
         private bool _stopped;
         private int _users;
 
@@ -216,6 +218,7 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
                     Write("var_operating_modes_status", eOnOfflineIdx.Offline, "READS");
                 }
                 _fastPipe = null;
+                _paths.Clear();
                 DeviceList list = new DeviceList { Device = new Device[0], Path = new PathType[0] };
                 InstrumentItemList instruments = ReadInstrumentList();
                 List<Device> devices = new List<Device>();
@@ -236,6 +239,7 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
                     }
                 }
                 list.Device = devices.ToArray();
+                list.Path = _paths.ToArray();
                 Write(listVariable, eOnOfflineIdx.Online, Serialize(list));
                 // The observers are told also when the list is as before (the screens keep their
                 // selection then): the driver notifies them of the variable's value.
@@ -387,9 +391,36 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
                 // Seconds since 1970 (UTC) as 8 hex digits, as the gateway's lists give it.
                 device.RecentJoinDate = ((long)(joined - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds).ToString("X8");
             }
+            // Each neighbour's path (174: its unique id, the link's RSSI and stability); a path read
+            // from both ends is listed once, with the RSSI of each end. The replies are read from the
+            // offline storage (no command).
+            byte[] address = AddressBytes(device.LongAddress);
+            int neighbours = ToInt(ReadQueued("var_device_number_of_neighbours_ascii", eOnOfflineIdx.Online));
+            for (int n = 0; n < neighbours; n++)
+            {
+                byte[] path = WriteAndWait("var_request_cmd174", new byte[] { address[0], address[1], address[2], address[3], address[4], (byte)(n >> 8), (byte)n, 0 })
+                    ? Bytes(_link.Read("var_path_value", eOnOfflineIdx.Offline) as string) : null;
+                if (path == null || path.Length < 18)
+                {
+                    continue;
+                }
+                string neighbour = BitConverter.ToString(path, 8, 5).Replace("-", string.Empty);
+                PathType known = _paths.Find(p => p.DeviceAID == neighbour && p.DeviceBID == device.LongAddress);
+                if (known != null)
+                {
+                    known.RSSIB = path[13];
+                }
+                else
+                {
+                    _paths.Add(new PathType { DeviceAID = device.LongAddress, DeviceBID = neighbour, RSSIA = path[13], RSSIB = path[13], Stability = (int)Math.Round(Float(path, 14)) });
+                }
+            }
+            // The reliability of the current period (171).
+            byte[] statistics = WriteAndWait("Var_request_cmd171", new byte[] { address[0], address[1], address[2], address[3], address[4], 0, 0 })
+                ? Bytes(_link.Read("Var_response_cmd171", eOnOfflineIdx.Offline) as string) : null;
             return new KPIListType
             {
-                Reliability = string.Empty,
+                Reliability = statistics != null && statistics.Length >= 11 ? Float(statistics, 7).ToString(CultureInfo.InvariantCulture) : string.Empty,
                 AverageComLatency = LatencyMilliseconds(ReadQueued("var_device_communication_latency_ascii", eOnOfflineIdx.Online) as string),
             };
         }
