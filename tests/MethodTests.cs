@@ -628,7 +628,8 @@ namespace Tests
             List<string> commands = Record(frame);
 
             Run(frame, "method_refresh_scan_list");
-            Assert.Equal(new[] { "0 GW-01 WirelessHART Fieldgate", "1 PT-101 Pressure inlet ok", "2 TT-102 Temperature outlet ok", "3 WA-103 Adapter ok" }, Devices(frame, "var_sub_device_read_scan_data"));
+            // The gateway itself (I/O card and channel 251) is no sub-device to scan.
+            Assert.Equal(new[] { "1 PT-101 Pressure inlet ok", "2 TT-102 Temperature outlet ok", "3 WA-103 Adapter ok" }, Devices(frame, "var_sub_device_read_scan_data"));
             XmlElement tt = (XmlElement)Xml(frame, "var_sub_device_read_scan_data", false).SelectSingleNode("//Device[@id='2']");
             Assert.Equal("2", tt.GetAttribute("devicerevisionlevel"));
             Assert.Equal("E2B40B0017", tt.GetAttribute("longaddress"));
