@@ -152,6 +152,11 @@ namespace Tests
                 Assert.Equal(id, c.FunctionId);
                 Assert.Equal(1, c.MenuTree.Nodes.Count);
                 Assert.True(frame.Dtm.ActiveX.InstanceCount(id) == 1);
+                if (id == 4)
+                {
+                    // An offline function's screen asks for no connection.
+                    Assert.NotEqual(CWGenericBase.FDT_STATE.StateConnected, frame.Dtm.State);
+                }
             }
             EHSWG70GUIContainer online = _forms[1].Controls.OfType<EHSWG70GUIContainer>().Single();
             Assert.Equal("root_menu_online_parameterization", online.RootMenu);
@@ -227,6 +232,9 @@ namespace Tests
             int tt = RowOf(grid, "LONGTAG", "TT-102 Temperature outlet");
             Assert.Equal("2", Convert.ToString(grid[tt, "NumberJoins"]));
             Assert.StartsWith("2.000 ", Convert.ToString(grid[tt, "Latency"]));
+            // Reliability (171) and the path to its one neighbour (174), its routing parent.
+            Assert.StartsWith("98.2 ", Convert.ToString(grid[tt, "Reliability"]));
+            Assert.Equal("PT-101 Pressure inlet", Convert.ToString(grid[tt, "Neighbors"]));
             int pt = RowOf(grid, "LONGTAG", "PT-101 Pressure inlet");
             Assert.StartsWith("1.250 ", Convert.ToString(grid[pt, "Latency"]));
             // The join time of the gateway (2024-03-01 08:15:00 UTC), shown in local time.
@@ -264,6 +272,9 @@ namespace Tests
             int pt = RowOf(grid, "LONGTAG", "PT-101 Pressure inlet");
             Assert.Equal("12.5 mA", grid[pt, "LOOPCURRENT"]);
             Assert.Equal("4.25 bar", grid[pt, "PV"]);
+            Assert.Equal(1, RowOf(grid, "LONGTAG", "GW-01 WirelessHART Fieldgate")); // the gateway is the tree's root
+            // Each device its own values.
+            Assert.Equal("8.2 mA", grid[RowOf(grid, "LONGTAG", "TT-102 Temperature outlet"), "LOOPCURRENT"]);
             Assert.Equal("-/-", grid[pt, "Age"]);
             // The device that does not communicate has no values.
             Assert.Null(grid[RowOf(grid, "LONGTAG", "LT-105 Level tank"), "PV"]);
@@ -279,9 +290,8 @@ namespace Tests
             Assert.NotNull(statistics);
             C1FlexGrid grid = Grid(statistics);
             Assert.True(Pump(() => RowOf(grid, "LONGTAG", "TT-102 Temperature outlet") > 0));
-            // The statistics of the selected device are read with the next list.
+            // The statistics of the selected device are read when it is selected.
             Click(grid, RowOf(grid, "LONGTAG", "TT-102 Temperature outlet"), "LONGTAG");
-            Field<Button>(statistics, "RefreshButton").PerformClick();
             TextBox joins = Field<TextBox>(statistics, "txtNumJoins");
             TextBox latency = Field<TextBox>(statistics, "txtCommunicationLatency");
             Assert.True(Pump(() => joins.Text.Trim() == "2"), "joins [" + joins.Text + "] id [" + Field<TextBox>(statistics, "txtUniqueId").Text + "] sel " + grid.RowSel + " " + frame.GetValue("var_device_longaddress_hex", true) + " " + frame.GetValue("var_device_number_of_joins_ascii", true));
@@ -298,9 +308,8 @@ namespace Tests
             Assert.NotNull(addresses); // in the online Modbus settings
             C1FlexGrid grid = Grid(addresses);
             Assert.True(Pump(() => RowOf(grid, "LONGTAG", "TT-102 Temperature outlet") > 0));
-            // The selected device is reported with the next list.
+            // The selected device is reported at once.
             Click(grid, RowOf(grid, "LONGTAG", "TT-102 Temperature outlet"), "LONGTAG");
-            Field<Button>(addresses, "RefreshButton").PerformClick();
             Assert.True(Pump(() => Field<TextBox>(addresses, "txtPV").Text == "2"), "[" + Field<TextBox>(addresses, "txtPV").Text + "]");
             Assert.Equal("11", Field<TextBox>(addresses, "txtDeviceStatus").Text);
             Assert.Equal("PV:", Field<Label>(addresses, "lblPV").Text);
@@ -372,6 +381,20 @@ namespace Tests
                     return requests.Any(r => r.Key == 143 && System.Text.Encoding.ASCII.GetString(r.Value).Contains("TT-102 NEW TAG"));
                 }
             }));
+        }
+
+        [Fact]
+        public void Job16_ShadowList_GenerateFromProjectTree_HoldsTheChildDtms()
+        {
+            FrameSession frame = Frame(true);
+            Assert.Contains("scan: 3 device(s)", frame.Execute("scan"));
+            frame.Execute("add all");
+            ctrlShadowList shadow = (ctrlShadowList)Open(frame, 4).ShowMenuElement("ctrlShadowList");
+            C1FlexGrid grid = Grid(shadow, "_DeviceListFlexGrid");
+            Pump(() => true); // the screen's first values
+            Field<Button>(shadow, "btgenerate").PerformClick();
+            Assert.True(Pump(() => RowOf(grid, "LONGTAG", "TT-102 Temperature outlet") > 0), string.Join("|", Column(grid, "LONGTAG")));
+            Assert.Equal(5, grid.Rows.Count); // the header, the three child DTMs (no gateway row), the new row
         }
 
         [Fact]

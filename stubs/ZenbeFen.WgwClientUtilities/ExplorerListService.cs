@@ -6,7 +6,8 @@
 //
 //   request variable                 list variable                    each device's item
 //   var_operating_modes_control      var_sub_device_status            InstrumentList (routing flag, fast pipe)
-//   var_Observer_Status_KpiList      var_device_kpi_list              KPIList (latency), joins, last join
+//   var_Observer_Status_KpiList      var_device_kpi_list              KPIList (reliability 171, latency), joins, last join;
+//                                                                     the list's paths (174, as many as 840's neighbours)
 //   var_Observer_Status_BurstList    var_device_burst_list            BurstList (commands, packets)
 // (A method's results are read through the driver's queue, after the values the method wrote.)
 //   var_Observer_Status_Measurement  var_sub_device_read_device_data  DeviceVariables (loop current, PV..QV, units)
@@ -15,10 +16,11 @@
 // Every list starts from the gateway's instrument list (method_read_instrument_list); a device's
 // long address is its expanded device type (4 hex digits) and device id (6 hex digits). The
 // instrument list's progress goes to var_operating_modes_status (READS, then FINISHED); a status
-// request variable is set back to empty when its list is written, so that the next request is a
-// change. Lists are read one at a time on the service's own thread; while the service reads a
-// list, the list variable's observers are held (CSdkDeviceDriverLink.Hold), so a screen sees only
-// the finished list.
+// request variable is set back to empty (offline: the storages are kept equal) when its list is
+// written, so that the next request is a change. Only a request (from an online function's
+// screen) talks to the device: attaching a screen asks for no connection. Lists are read one at
+// a time on the service's own thread; while the service reads a list, the list variable's
+// observers are held (CSdkDeviceDriverLink.Hold), so a screen sees only the finished list.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -60,6 +62,7 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
         private readonly object _sync = new object();
         private Thread _worker;
         private byte[] _fastPipe;
+        private readonly List<PathType> _paths = new List<PathType>();
         private bool _stopped;
         private int _users;
 
@@ -122,7 +125,6 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
             }
             foreach (KeyValuePair<int, tObserverCallBack> o in _observed)
             {
-                _driver.StopObserve(o.Key, eOnOfflineIdx.Online, o.Value);
                 _driver.StopObserve(o.Key, eOnOfflineIdx.Offline, o.Value);
             }
             _observed.Clear();
@@ -140,8 +142,8 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
             tObserverCallBack callback = (value, a, p, id, set) => OnRequest(kind, CSdkDeviceDriverLink.ToObject(value) as string);
             tAttributeFlags attrFlags;
             tParamFlags paramFlags;
-            // A request may come in either data set (the screens write in their own access).
-            _driver.StartObserve(attr, eOnOfflineIdx.Online, callback, out attrFlags, out paramFlags);
+            // Observed offline: a request written online is seen there too (the storages are kept
+            // equal); an online observation would ask for the connection for every screen.
             _driver.StartObserve(attr, eOnOfflineIdx.Offline, callback, out attrFlags, out paramFlags);
             _observed.Add(new KeyValuePair<int, tObserverCallBack>(attr, callback));
         }
@@ -155,7 +157,7 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
             lock (_sync)
             {
                 string last;
-                // The same request seen in both data sets, or seen again, is one request.
+                // The same request seen again is one request.
                 if (_lastRequest.TryGetValue(kind, out last) && last == request && _queue.Contains(kind))
                 {
                     return;
@@ -216,6 +218,7 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
                     Write("var_operating_modes_status", eOnOfflineIdx.Offline, "READS");
                 }
                 _fastPipe = null;
+                _paths.Clear();
                 DeviceList list = new DeviceList { Device = new Device[0], Path = new PathType[0] };
                 InstrumentItemList instruments = ReadInstrumentList();
                 List<Device> devices = new List<Device>();
@@ -236,6 +239,7 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
                     }
                 }
                 list.Device = devices.ToArray();
+                list.Path = _paths.ToArray();
                 Write(listVariable, eOnOfflineIdx.Online, Serialize(list));
                 // The observers are told also when the list is as before (the screens keep their
                 // selection then): the driver notifies them of the variable's value.
@@ -253,7 +257,6 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
             }
             else
             {
-                Write(RequestVariable(kind), eOnOfflineIdx.Online, string.Empty);
                 Write(RequestVariable(kind), eOnOfflineIdx.Offline, string.Empty);
             }
             Action<string> written = ListWritten;
@@ -388,9 +391,36 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
                 // Seconds since 1970 (UTC) as 8 hex digits, as the gateway's lists give it.
                 device.RecentJoinDate = ((long)(joined - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds).ToString("X8");
             }
+            // Each neighbour's path (174: its unique id, the link's RSSI and stability); a path read
+            // from both ends is listed once, with the RSSI of each end. The replies are read from the
+            // offline storage (no command).
+            byte[] address = AddressBytes(device.LongAddress);
+            int neighbours = ToInt(ReadQueued("var_device_number_of_neighbours_ascii", eOnOfflineIdx.Online));
+            for (int n = 0; n < neighbours; n++)
+            {
+                byte[] path = WriteAndWait("var_request_cmd174", new byte[] { address[0], address[1], address[2], address[3], address[4], (byte)(n >> 8), (byte)n, 0 })
+                    ? Bytes(_link.Read("var_path_value", eOnOfflineIdx.Offline) as string) : null;
+                if (path == null || path.Length < 18)
+                {
+                    continue;
+                }
+                string neighbour = BitConverter.ToString(path, 8, 5).Replace("-", string.Empty);
+                PathType known = _paths.Find(p => p.DeviceAID == neighbour && p.DeviceBID == device.LongAddress);
+                if (known != null)
+                {
+                    known.RSSIB = path[13];
+                }
+                else
+                {
+                    _paths.Add(new PathType { DeviceAID = device.LongAddress, DeviceBID = neighbour, RSSIA = path[13], RSSIB = path[13], Stability = (int)Math.Round(Float(path, 14)) });
+                }
+            }
+            // The reliability of the current period (171).
+            byte[] statistics = WriteAndWait("Var_request_cmd171", new byte[] { address[0], address[1], address[2], address[3], address[4], 0, 0 })
+                ? Bytes(_link.Read("Var_response_cmd171", eOnOfflineIdx.Offline) as string) : null;
             return new KPIListType
             {
-                Reliability = string.Empty,
+                Reliability = statistics != null && statistics.Length >= 11 ? Float(statistics, 7).ToString(CultureInfo.InvariantCulture) : string.Empty,
                 AverageComLatency = LatencyMilliseconds(ReadQueued("var_device_communication_latency_ascii", eOnOfflineIdx.Online) as string),
             };
         }
@@ -464,8 +494,9 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
         /// <summary>Loop current and dynamic variables of a device (method_read_device_variables, command 144).</summary>
         private DeviceVariablesType ReadDeviceVariables(InstrumentItemType item)
         {
-            Write("var_device_index", eOnOfflineIdx.Online, (ushort)item.Index);
-            Write("var_device_iocard", eOnOfflineIdx.Online, (byte)item.IOCard);
+            // Written offline (the storages are kept equal): online the index would send 144 itself.
+            Write("var_device_index", eOnOfflineIdx.Offline, (ushort)item.Index);
+            Write("var_device_iocard", eOnOfflineIdx.Offline, (byte)item.IOCard);
             // Cleared first: a device that does not answer leaves no values of the one before.
             Write("var_read_device_variables", eOnOfflineIdx.Offline, string.Empty);
             if (!RunMethod("method_read_device_variables"))
@@ -476,11 +507,12 @@ namespace ZenbeFen.WgwClientUtilities.Templates.WgwEvents.Explorer
             DeviceVariablesType values = string.IsNullOrEmpty(xml) ? null : Deserialize<DeviceVariablesType>(xml);
             if (values != null)
             {
-                // The method gives the values; their units come with the same command (144).
-                values.PVUnit = (uint)ToInt(_link.Read("var_device_pv_unit", eOnOfflineIdx.Online));
-                values.SVUnit = (uint)ToInt(_link.Read("var_device_sv_unit", eOnOfflineIdx.Online));
-                values.TVUnit = (uint)ToInt(_link.Read("var_device_tv_unit", eOnOfflineIdx.Online));
-                values.QVUnit = (uint)ToInt(_link.Read("var_device_qv_unit", eOnOfflineIdx.Online));
+                // The method gives the values; their units came with the same command (144): read
+                // from the offline storage, as an online read would send 144 again.
+                values.PVUnit = (uint)ToInt(_link.Read("var_device_pv_unit", eOnOfflineIdx.Offline));
+                values.SVUnit = (uint)ToInt(_link.Read("var_device_sv_unit", eOnOfflineIdx.Offline));
+                values.TVUnit = (uint)ToInt(_link.Read("var_device_tv_unit", eOnOfflineIdx.Offline));
+                values.QVUnit = (uint)ToInt(_link.Read("var_device_qv_unit", eOnOfflineIdx.Offline));
             }
             return values;
         }
