@@ -261,9 +261,19 @@ namespace Tests
             }
         }
 
+        /// <summary>The gateway's registers of the type; read again while the gateway's thread changes its map.</summary>
         private static string[] GatewayRegisters(SubDevice device, int registerType)
         {
-            return device.ModbusMap.Where(m => m["register_type"] == registerType.ToString()).Select(m => m["register_number"]).ToArray();
+            while (true)
+            {
+                try
+                {
+                    return device.ModbusMap.Where(m => m != null && m["register_type"] == registerType.ToString()).Select(m => m["register_number"]).ToArray();
+                }
+                catch (InvalidOperationException)
+                {
+                }
+            }
         }
 
         [Fact]

@@ -23,6 +23,7 @@ namespace Frame
         private readonly Dictionary<int, Screen> _open = new Dictionary<int, Screen>();
         private Thread _uiThread;
         private Control _marshal;
+        private volatile bool _uiEnding;
 
         /// <summary>Registers the class of a ProgId (it takes precedence over the [ProgId] attributes found).</summary>
         public void Register(string progId, Type type)
@@ -170,7 +171,7 @@ namespace Frame
             {
                 try
                 {
-                    marshal.Invoke(new MethodInvoker(Application.ExitThread));
+                    marshal.Invoke(new MethodInvoker(() => _uiEnding = true));
                 }
                 catch (Exception)
                 {
@@ -214,7 +215,14 @@ namespace Frame
                             created.CreateControl();
                             IntPtr handle = created.Handle;
                             ready.Set();
-                            Application.Run();
+                            // The thread's own message loop: Application.ExitThread under Mono
+                            // ends only the first UI thread of a process.
+                            while (!_uiEnding)
+                            {
+                                Application.DoEvents();
+                                Thread.Sleep(10);
+                            }
+                            created.Dispose();
                         });
                         _uiThread.SetApartmentState(ApartmentState.STA);
                         _uiThread.IsBackground = true;
