@@ -644,7 +644,16 @@ namespace CWGUICONTAINER
                     custom = CreateElement(item, info);
                 }
             }
-            if (custom != null && parameters.Controls.Count == 0)
+            // A control that sets its own size back when it is resized (the channel blacklist) is
+            // not docked: docked, it and the layout would resize it in turn without end.
+            bool fixedSize = false;
+            if (custom != null)
+            {
+                int width = custom.Width;
+                custom.Width = width + 1;
+                fixedSize = custom.Width == width;
+            }
+            if (custom != null && parameters.Controls.Count == 0 && !fixedSize)
             {
                 // A custom control alone fills the page.
                 custom.Dock = DockStyle.Fill;
@@ -655,8 +664,14 @@ namespace CWGUICONTAINER
             page.AutoScroll = true;
             if (custom != null)
             {
-                custom.Dock = DockStyle.Top;
-                page.Controls.Add(custom);
+                Control row = custom;
+                if (fixedSize)
+                {
+                    row = new Panel { Height = custom.Height };
+                    row.Controls.Add(custom);
+                }
+                row.Dock = DockStyle.Top;
+                page.Controls.Add(row);
             }
             if (parameters.Controls.Count > 0)
             {
