@@ -683,15 +683,10 @@ namespace Tests
             Run(frame, "method_delete_sub_device");
             Assert.Null(Sub(frame, Tt102));
             Assert.Equal(1, frame.Log.Count(l => l.StartsWith("* message box: Access Restricted")));
-        }
 
-        [Fact]
-        public void ResponseCodeNotListedByTheCommand_NamedOnce()
-        {
-            FrameSession frame = Online();
-            // Command 816 does not list code 2, the gateway's answer for a device it doesn't know.
+            // Command 816 does not list code 2, the gateway's answer for a device it doesn't
+            // know: the text names the code once.
             Set(frame, "var_device_longaddress_hex", "E2B40B0099", true);
-
             Run(frame, "method_delete_sub_device");
             WaitUntil(() => frame.Log.Contains("* message box: Response code 2"));
         }
