@@ -12,6 +12,7 @@ using Types;
 using Xunit;
 using XPComponent.DDSDK1Manager;
 using ZenbeFen.Wgw.Pf.Serializable;
+using static Tests.UiHelpers;
 
 namespace Tests
 {
@@ -508,11 +509,6 @@ namespace Tests
             Run(frame, "method_read_instrument_list_upload");
             Run(frame, "method_read_modbus_list_upload");
             return frame;
-        }
-
-        private static string[] Registers(SubDevice device, int registerType)
-        {
-            return device.ModbusMap.Where(m => m["register_type"] == registerType.ToString()).Select(m => m["register_number"]).ToArray();
         }
 
         [Fact]

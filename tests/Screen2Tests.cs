@@ -261,21 +261,6 @@ namespace Tests
             }
         }
 
-        /// <summary>The gateway's registers of the type; read again while the gateway's thread changes its map.</summary>
-        private static string[] GatewayRegisters(SubDevice device, int registerType)
-        {
-            while (true)
-            {
-                try
-                {
-                    return device.ModbusMap.Where(m => m != null && m["register_type"] == registerType.ToString()).Select(m => m["register_number"]).ToArray();
-                }
-                catch (InvalidOperationException)
-                {
-                }
-            }
-        }
-
         [Fact]
         public void Job15_ModbusInputRegister_ShowsTheMapImportsAndWritesToTheGateway()
         {
@@ -284,7 +269,7 @@ namespace Tests
             ctrlModBusList screen = Screen<ctrlModBusList>(frame, 2, "Input Register");
             C1FlexGrid grid = Field<C1FlexGrid>(screen, "_modBusTable");
             SubDevice pt = Device(frame, "PT-101 Pressure inlet");
-            string[] before = GatewayRegisters(pt, 3);
+            string[] before = Registers(pt, 3);
             Assert.NotEmpty(before);
             // The grid shows the gateway's input registers in GUI numbering (device register + 1).
             string firstGui = (int.Parse(before[0]) + 1).ToString();
@@ -308,8 +293,8 @@ namespace Tests
                 Assert.True(RowOf(grid, "REGISTER", "301") > 0, Texts(grid, "REGISTER"));
                 Assert.Equal("PT-101 Pressure inlet", Convert.ToString(grid[RowOf(grid, "REGISTER", "301"), "LONGTAG"]));
                 Call(screen, "btnapply_Click", null, EventArgs.Empty);
-                Assert.True(Pump(() => GatewayRegisters(Device(frame, "PT-101 Pressure inlet"), 3).SequenceEqual(new[] { "300" })),
-                    string.Join(",", GatewayRegisters(Device(frame, "PT-101 Pressure inlet"), 3)));
+                Assert.True(Pump(() => Registers(Device(frame, "PT-101 Pressure inlet"), 3).SequenceEqual(new[] { "300" })),
+                    string.Join(",", Registers(Device(frame, "PT-101 Pressure inlet"), 3)));
                 // Written with the gateway's swap option.
                 Assert.Equal("1", Device(frame, "PT-101 Pressure inlet").ModbusMap.First(m => m["register_type"] == "3")["swap_option"]);
             }
@@ -340,8 +325,8 @@ namespace Tests
             Assert.Equal(rows.Select(r => r.Value).OrderBy(v => v), rows.Select(r => r.Value)); // the grid is sorted by register
 
             Call(screen, "btnapply_Click", null, EventArgs.Empty);
-            Assert.True(Pump(() => GatewayRegisters(Device(frame, byFirstRegister[0]), 3).Contains("12")),
-                string.Join(",", GatewayRegisters(Device(frame, byFirstRegister[0]), 3)));
+            Assert.True(Pump(() => Registers(Device(frame, byFirstRegister[0]), 3).Contains("12")),
+                string.Join(",", Registers(Device(frame, byFirstRegister[0]), 3)));
         }
 
         [Fact]

@@ -6,6 +6,7 @@ using Frame.Gateway;
 using Types;
 using Xunit;
 using ZenbeFen.Wgw.Pf.Serializable;
+using static Tests.UiHelpers;
 
 namespace Tests
 {
@@ -192,11 +193,6 @@ namespace Tests
             SetInstrumentList(frame, list, true);
             Assert.Equal(eMethodExecStatus.Error, frame.RunMethod("method_write_downstream_periods"));
             Assert.Equal("0", Sub(frame, Tt102)["downstream_publishing_period"]);
-        }
-
-        private static string[] Registers(SubDevice device, int registerType)
-        {
-            return device.ModbusMap.Where(m => m["register_type"] == registerType.ToString()).Select(m => m["register_number"]).ToArray();
         }
 
         [Fact]

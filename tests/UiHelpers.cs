@@ -7,7 +7,8 @@ using System.Windows.Forms;
 namespace Tests
 {
     /// <summary>
-    /// What the screen tests share: running the window messages, calling a control's handlers and reading its fields.
+    /// What the tests share: running the window messages, calling a control's handlers and reading its fields, the
+    /// gateway's Modbus registers.
     /// </summary>
     internal static class UiHelpers
     {
@@ -55,6 +56,21 @@ namespace Tests
                 }
             }
             return -1;
+        }
+
+        /// <summary>The gateway's registers of the type; read again while the gateway's thread changes its map.</summary>
+        internal static string[] Registers(Frame.Gateway.SubDevice device, int registerType)
+        {
+            while (true)
+            {
+                try
+                {
+                    return device.ModbusMap.Where(m => m != null && m["register_type"] == registerType.ToString()).Select(m => m["register_number"]).ToArray();
+                }
+                catch (InvalidOperationException)
+                {
+                }
+            }
         }
 
         internal static T Field<T>(object control, string name)
