@@ -267,14 +267,14 @@ namespace Tests
             FrameSession frame = Online();
             List<string> commands = Record(frame);
             Set(frame, "var_network_id", "1300", false);
-            Set(frame, "var_join_key_2", "2", false);
+            Set(frame, "var_join_key_2", "CAFE0001", false);
 
             string output = Run(frame, "method_join_network");
             Assert.Contains("* message box: Confirm to write the new join key", output);
             Assert.Contains("* message box: The new Network ID and Join Key have been written successfully.", output);
             Assert.Equal(new[] { "135:0", "773:0", "768:0" }, Sent(commands));
             Assert.Equal("1300", frame.Gateway.Values["network_id"]);
-            Assert.Equal("2", frame.Gateway.Values["join_key_2"]);
+            Assert.Equal("3405643777", frame.Gateway.Values["join_key_2"]);
         }
 
         [Fact]

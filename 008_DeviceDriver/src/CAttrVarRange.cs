@@ -62,14 +62,15 @@ namespace DeviceDriver
 
 		/// <summary>
 		/// True when the value (a number, a text, a byte array or a value attribute) lies in the
-		/// range; a text given for a variable that is no text is checked as the value it becomes,
-		/// else for a text or byte array its length is checked. A value that is neither passes.
+		/// range; a text given for a variable that is no text is checked as the value it becomes
+		/// (but for a join key part, whose range is the length of its hex text), else for a text or
+		/// byte array its length is checked. A value that is neither passes.
 		/// </summary>
 		public bool CheckValue(object value)
 		{
 			CAttrVarValue attrValue = value as CAttrVarValue;
 			CAttrVarValue variable = DataSet == null ? null : DataSet.GetAttrVarValue(TloId);
-			if (value is string && variable != null && !(variable.GetValueAnyType() is string))
+			if (value is string && variable != null && !(variable.GetValueAnyType() is string) && !(variable is CAttrVarValueUInt4PasswordJoinKey))
 			{
 				attrValue = (CAttrVarValue)variable.Copy();
 				variable.ClearCopiedRef();
