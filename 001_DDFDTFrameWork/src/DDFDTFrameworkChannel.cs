@@ -401,19 +401,18 @@ namespace DDFDTFrameWork
 				scanResponse.Append("\" />\n");
 				// Mandatory data for expert device
 				scanResponse.Append("<IdSoftwareRevision ident:softwareRevision=\"");
-				// Unlike the checked attributes, software and hardware revision, tag and device id
-				// are read without a presence check, so a wireless entry lacking one of them
-				// throws here.
-				scanResponse.Append(item.Attributes.GetNamedItem("softwarerevisionlevel").Value.Trim());
+				// Software and hardware revision, tag and device id are optional here; a missing
+				// one is written as an empty value.
+				scanResponse.Append(SaveAttribute(item,"softwarerevisionlevel").Trim());
 				scanResponse.Append("\" />\n");
 				scanResponse.Append("<IdHardwareRevision ident:hardwareRevision=\"");
-				scanResponse.Append(item.Attributes.GetNamedItem("hardwarerevisionlevel").Value.Trim());
+				scanResponse.Append(SaveAttribute(item,"hardwarerevisionlevel").Trim());
 				scanResponse.Append("\" />\n");
 				scanResponse.Append("<IdTag ident:tag=\"");
-				scanResponse.Append(item.Attributes.GetNamedItem(_cstrATTR_TAG).Value);
+				scanResponse.Append(SaveAttribute(item,_cstrATTR_TAG));
 				scanResponse.Append("\" />\n");
 				scanResponse.Append("<IdSerialNumber ident:deviceID=\"");
-				scanResponse.Append(item.Attributes.GetNamedItem(_cstrATTR_DEVICEID).Value.Trim());
+				scanResponse.Append(SaveAttribute(item,_cstrATTR_DEVICEID).Trim());
 				scanResponse.Append("\" />\n");
 				scanResponse.Append("</ScanIdentification>\n");
 			}
