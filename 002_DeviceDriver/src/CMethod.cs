@@ -420,10 +420,11 @@ namespace DeviceDriver
     {
       bool bStarted = true;
       enumMethodState enNextState = enumMethodState.enMsIdle;
+      int iBurstSlot = 0;
 
       // Each handled attribute maps to a start state. Any other attribute returns false, so the
-      // caller can handle the value itself. The burst period loop sets _iCounter before the busy
-      // check, so a rejected call still overwrites the index of a running method.
+      // caller can handle the value itself. The burst period slot is only stored in _iCounter
+      // once the busy check has passed.
       if (_iAttrId_country_code == attr.AttrId)
       {
         enNextState = enumMethodState.enMsSetCountryCodeStart;
@@ -441,7 +442,7 @@ namespace DeviceDriver
         {
           if (_iAttrId_burst_period_edit[i] == attr.AttrId)
           {
-            _iCounter = i;
+            iBurstSlot = i;
             enNextState = enumMethodState.enMsCopyBurstPeriodStart;
             bStarted = true;
             break;
@@ -461,6 +462,7 @@ namespace DeviceDriver
           _Attr = attr;
           _CallBackOnFin = callBack;
           _oDeviceValue = oNewValue;
+          _iCounter = iBurstSlot;
 
           // The value write does not run inline. The state is set first, and then the host runs
           // the var_blocker menu method. Its StartMethodExecution call re-enters with the state
@@ -680,7 +682,7 @@ namespace DeviceDriver
             CopyOE(enumTLO.var_burst_variable_buffer_variable_code, enumTLO.var_burst_device_variable_code, i, _iCounter);
           }
           CopyOE(enumTLO.var_burst_period_edit, enumTLO.var_burst_period, _iCounter);
-          CopyOE(enumTLO.var_burst_period_edit, enumTLO.var_burst_max_period, _iCounter);
+          CopyOE(enumTLO.var_burst_max_period_edit, enumTLO.var_burst_max_period, _iCounter);
           CopyOE(enumTLO.var_burst_sub_device_index_edit, enumTLO.var_burst_sub_device_index, _iCounter);
 
           ChangeState(enumMethodState.enMsWriteBurstsWaitCmd102);
