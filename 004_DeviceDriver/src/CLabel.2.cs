@@ -607,10 +607,10 @@ namespace DeviceDriver
 			Add (enumTLO.en_unit_code_volume_percent,              "volume percent|de|Volumenprozent|fr|pourcentage de volume|es|percentaje en volumen|it|% volume", 149);
 			Add (enumTLO.en_unit_code_percent_Stm_Qual,              "% Stm Qual|de|% Stm Qual|fr|% Stm Qual|es|% Stm Qual|it|% Stm Qual", 150);
 			Add (enumTLO.en_unit_code_ft_in16,              "ft.in16|de|ft.in16|fr|ft.in16|es|pies16 pulgadas|it|ft.in16", 151);
-			Add (enumTLO.en_unit_code_Cuft_lb,              "Cuft/lb|de|Cuft/lb|fr|Cuft/lb|es|ft3/lb|it|lb/Cuft", 152);
+			Add (enumTLO.en_unit_code_Cuft_lb,              "Cuft/lb|de|Cuft/lb|fr|Cuft/lb|es|ft3/lb|it|Cuft/lb", 152);
 			Add (enumTLO.en_unit_code_pF,              "pF|de|pF|fr|pF|es|pF|it|pF", 153);
 			Add (enumTLO.en_unit_code_mililiters_per_liter,              "mililiters per liter|de|Milliliter/Liter|fr|mililitres par litre|es|mililitros por litro|it|millilitri/litro", 154);
-			Add (enumTLO.en_unit_code_microliters_per_liter,              "microliters per liter|de|Mikroliter/Liter|fr|microlitres par litre|es|microlitros por litro|it|millilitri/litro", 155);
+			Add (enumTLO.en_unit_code_microliters_per_liter,              "microliters per liter|de|Mikroliter/Liter|fr|microlitres par litre|es|microlitros por litro|it|microlitri/litro", 155);
 			// Numbering jumps from 155 to 160 here, so 156 to 159 have no text.
 			Add (enumTLO.en_unit_code_percent_plato,              "% plato|de|% Plato|fr|% plato|es|% plato|it|% plato", 160);
 			Add (enumTLO.en_unit_code_hPa,              "hPa|de|hPa|fr|hPa|es|hPa|it|hPa", 161);
@@ -898,7 +898,7 @@ namespace DeviceDriver
 			// mask instead.
 			Add (enumTLO.en_lock_code_unlocked,              "Unlocked|de|Entsperrt|fr|Déverrouillé|es|Desbloqueado|it|Sbloccato", 0);
 			Add (enumTLO.en_lock_code_lock_temporary,              "Lock Temporary|de|Vorübergehend sperren|fr|Verrouillage temporaire|es|Bloquear temporalmente|it|Blocco temporaneo", 1);
-			Add (enumTLO.en_lock_code_lock_permanent,              "Lock Permanent|de|Dauerhaft sperren|fr|Verrouillage permanent|es|Bloquear temporalmente|it|Blocco permanente", 2);
+			Add (enumTLO.en_lock_code_lock_permanent,              "Lock Permanent|de|Dauerhaft sperren|fr|Verrouillage permanent|es|Bloquear permanentemente|it|Blocco permanente", 2);
 			Add (enumTLO.en_lock_code_lock_all,              "Lock All|de|Alle sperren|fr|Verrouiller tout|es|Bloquear todo|it|Blocca tutti", 3);
 
 			// Lock status bits run from 1 to 16. For example, 1 + 2 = 3 means the device is locked
