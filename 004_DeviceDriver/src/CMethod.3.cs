@@ -1097,7 +1097,8 @@ namespace DeviceDriver
                         oAttrValueMtyCode = _db.GetAttrVarValue( Types.eOnOfflineIdx.ENOO_ONLINE, _db.GetTLOId( enumTLO.var_device_type_code_extended_local, _iCounter ) );
                         ushort uiDevTypeNewExt = ( (CAttrVarValueUInt2)oAttrValueMtyCode ).GetValue();
 
-                        IniFile.CIniFileDeviceType dtFound = new IniFile.CIniFileDeviceType( _IniFileDataBase.DeviceData( uiDevTypeNew, uiDevTypeNewExt ) );
+                        var oDeviceData = _IniFileDataBase.DeviceData( uiDevTypeNew, uiDevTypeNewExt );
+                        IniFile.CIniFileDeviceType dtFound = ( oDeviceData != null ) ? new IniFile.CIniFileDeviceType( oDeviceData ) : null;
                         if (dtFound != null)
                         {
                             _dtMaxValues.CalcMaxValues( dtFound );
@@ -1551,7 +1552,7 @@ namespace DeviceDriver
                     oAttrValueFtpUrl = _db.GetAttrVarValue( Types.eOnOfflineIdx.ENOO_ONLINE, _db.GetTLOId( enumTLO.var_firmware_update_ftp_pwd ) );
                     string sFtpSecure = ( (CAttrVarValuePassword)oAttrValueFtpUrl ).GetValueString().Trim();
 
-                    Match oMatch = Regex.Match(sFtpUrl , @"^ftp://(\w+?)(/.+)$");
+                    Match oMatch = Regex.Match(sFtpUrl , @"^ftp://([^/]+?)(/.+)$");
                     bSuccess = oMatch.Success && oMatch.Groups.Count == 3;
                     String srLocalFile = null;
                     if( !bSuccess )
