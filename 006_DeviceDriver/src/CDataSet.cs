@@ -453,8 +453,8 @@ namespace DeviceDriver
             // var_hart_dipswitch_setting is the read-only byte that reports the DIP switches. The
             // masks below read bit fields from it.
             pVar = AddVariable(enumTLO.var_hart_dipswitch_setting,  heRO_Vol, new CAttrVarValueUInt1( (byte)0) );
-            // The polling address mask takes 15 bits from bit 0. The baud rate mask on the next
-            // line takes 3 bits from bit 4. These DIP values are valid only when the matching
+            // The polling address mask 15 takes 4 bits from bit 0. The baud rate mask 3 on the next
+            // line takes 2 bits from bit 4. These DIP values are valid only when the matching
             // setting is 0, which means DIP switch.
             AddVariable( new CAttrVarHandling(heRO_Vol),                enumTLO.var_hart_polling_address_dip, 0,  0,       0,       false,   0,  null,       new CAttrVarValueEnum1Mask(  pVar, 0, 15, false),     CreateEnumItems(enumTLO.en_hart_polling_address_dip_0,enumTLO.en_hart_polling_address_dip_15),  new CAttrVarValidity( GetVar(enumTLO.var_hart_polling_address_setting), enumValueComparison.enEqual, GetVar(enumTLO.const_uint1_0)));
             AddVariable( new CAttrVarHandling(heRO_Vol),                enumTLO.var_hart_baudrate_dip,  0,  0,       0,       false,   0,  null,        new CAttrVarValueEnum1Mask(  pVar, 4, 3, false),      CreateEnumItems(enumTLO.en_hart_baudrate_dip_9600,enumTLO.en_hart_baudrate_dip_57600), new CAttrVarValidity( GetVar(enumTLO.var_hart_baudrate_setting), enumValueComparison.enEqual, GetVar(enumTLO.const_uint1_0)));
