@@ -5,8 +5,8 @@ using SDKTYPELIBLib;
 namespace DeviceDriver
 {
 	/// <summary>
-	/// Runs a network reform: it asks the user, writes reset action 4, waits 10 seconds, then polls
-	/// the status for up to 150 ticks while the connection stays down.
+	/// Runs a network reform: it asks the user, writes reset action 4, waits 10 seconds, then waits
+	/// up to 150 ticks while the connection is down or the status reports the reset as ongoing.
 	/// </summary>
 	internal class CMethodReformNetwork : CMethodBase
 	{
@@ -120,11 +120,16 @@ namespace DeviceDriver
 
 				case enumStateMachine.enMsReformNetworkWaitDuration:
 					Progress.RangeStep();
-					// Waiting continues only while disconnected, the countdown is still running
-					// and the reset-ongoing flag is set. Any other case ends the reform.
-					if (Db.ConnectionStatus == enumSDKConnectionState.enSDKConnectionStateDisconnected)
+					// Waiting continues while the countdown is still running and either the
+					// connection is down or the reset-ongoing flag is set. Any other case ends the reform.
+					if (--_iTimeout > 0)
 					{
-						if (--_iTimeout > 0)
+						if (Db.ConnectionStatus == enumSDKConnectionState.enSDKConnectionStateDisconnected)
+						{
+							ChangeState(enumStateMachine.enMsReformNetworkWaitDuration);
+							break;
+						}
+						else
 						{
 							UInt64 ui64Flags = GetValueUInt(Types.eOnOfflineIdx.OFFLINE, enumTLO.var_device_specific_status_1, 255);
 							Int64 lCheckDevSpecStatus = (Int64)ui64Flags & _Label.GetValue(enumTLO.en_device_specific_status_1_network_manager_reset_ongoing);
