@@ -100,7 +100,7 @@ namespace DeviceDriver
                     // get instrument list for checking
                     GetBackupList();
                     // check backup list for errors
-                    if (!InstrumentListCheck(_InstrumentList))
+                    if ((_InstrumentList == null) || !InstrumentListCheck(_InstrumentList))
                     {
                         UserMessage("Can't write Shadow List with errors into the device. The process will be aborted|jp|エラーがあるシャドーリストを、デバイスへ書き込むことができません。プロセスは中断されるでしょう。");
                         RunNewState(enumStateMachine.enMsFinal);
@@ -203,8 +203,8 @@ namespace DeviceDriver
 					break;
 
 				case enumStateMachine.enMsActivateShadowListWrite:
-					// wait for response
-					if (!ComSuccess)
+					// wait for response; on first entry the tolerated activate code 24 is accepted
+					if (!ComSuccess && !((_Command145Index == 1) && (ResponseCode == 24)))
 					{
 						UserMessage("An error occured during Write Shadow List entries. The process will be aborted|jp|シャドーリスト エントリの書き込み中にエラーが発生しました。プロセスは中断されるでしょう。");
 						RunNewState(enumStateMachine.enMsDeviceResetFin);
