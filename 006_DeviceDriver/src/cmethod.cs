@@ -316,11 +316,16 @@ namespace DeviceDriver
 
             if (_CallBackOnFin != null)
             {
+                // Cleared before notifying so that each start produces at most one completion call,
+                // and a method started from inside the callback keeps its own stored callback.
+                object oCallBack = _CallBackOnFin;
+                _CallBackOnFin = null;
+
                 // The stored callback can be one of two delegate types; only the method-exec type
                 // is stored by StartMethodExecution.
-                if (_CallBackOnFin is Types.tMethodExecCallBack)
+                if (oCallBack is Types.tMethodExecCallBack)
                 {
-                    Types.tMethodExecCallBack _cb = (Types.tMethodExecCallBack)_CallBackOnFin;
+                    Types.tMethodExecCallBack _cb = (Types.tMethodExecCallBack)oCallBack;
                     try
                     {
                         _cb(state);
@@ -329,9 +334,9 @@ namespace DeviceDriver
                     {
                     }
                 }
-                else if (_CallBackOnFin is Types.tSetValueCallBack)
+                else if (oCallBack is Types.tSetValueCallBack)
                 {
-                    Types.tSetValueCallBack _cb = (Types.tSetValueCallBack)_CallBackOnFin;
+                    Types.tSetValueCallBack _cb = (Types.tSetValueCallBack)oCallBack;
                     ((CAttrVarValue)_Attr).EditActive();
                     _Attr.GetFlags(out Types.tAttributeFlags aFlags, out Types.tParamFlags pFlags);
 
@@ -343,8 +348,6 @@ namespace DeviceDriver
                     {
                     }
                 }
-                // Cleared after notifying so that each start produces at most one completion call.
-                _CallBackOnFin = null;
             }
         }
     }
