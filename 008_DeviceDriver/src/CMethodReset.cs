@@ -168,7 +168,7 @@ namespace DeviceDriver
                     break;
                 //***********************************
                 case enumMethodState.enMsDeviceResetWaitDuration:
-                    // While offline the wait ends on the first tick; only online ticks count down.
+                    // While offline the wait continues; only online ticks count down.
                     if (Db.ConnectionStatus == SDKTYPELIBLib.enumSDKConnectionState.enOnline)
                     {
                         Progress.RangeStep();
@@ -178,12 +178,16 @@ namespace DeviceDriver
                             break;
                         }
                     }
+                    else
+                    {
+                        ChangeState(enumMethodState.enMsDeviceResetWaitDuration);
+                        break;
+                    }
                     // Stopped before leaving, so no later tick executes a state that is no longer
                     // waiting.
                     _waitTimer.Change(System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
                     _waitTimer.Dispose();
-                    // Ends both after the full duration and as soon as the connection is found
-                    // offline.
+                    // Ends after the full duration of online ticks.
                     RunNewState(enumMethodState.enMsDeviceResetFin);
                     break;
                 //***********************************
