@@ -186,8 +186,8 @@ namespace DeviceDriver
                     break;
 
                 case enumMethodState.enMsDeviceResetWaitDuration:           // Wait for online again
-                    // A tick counts only while the device reports online. The first tick that
-                    // finds it offline, or the tenth online tick, stops the timer and moves to the
+                    // A tick counts only while the device reports online. Ticks that find it
+                    // offline keep waiting; the tenth online tick stops the timer and moves to the
                     // finish.
                     if (Db.ConnectionStatus == enumSDKConnectionState.enOnline) 
                     {
@@ -199,6 +199,11 @@ namespace DeviceDriver
                             ChangeState(enumMethodState.enMsDeviceResetWaitDuration);
                             break;
                         }
+                    }
+                    else
+                    {
+                        ChangeState(enumMethodState.enMsDeviceResetWaitDuration);
+                        break;
                     }
                     // The timer is stopped before it is disposed so no further ticks arrive.
                     _waitTimer.Change(-1, -1);  // stop
