@@ -139,6 +139,8 @@ namespace DeviceDriver
         {
             UInt32 val = defvalue;
             CAttrVarValue av = m_Db.GetAttrVarValue(offlineindex, m_Db.GetTLOId(tlo));
+            if (av == null)
+                return val;
             if (av.GetType() == typeof(CAttrVarValueUInt4))
             {
                 CAttrVarValueUInt4 attrVarValueUInt = av as CAttrVarValueUInt4;
@@ -177,6 +179,8 @@ namespace DeviceDriver
         {
             float val = defvalue;
             CAttrVarValue av = m_Db.GetAttrVarValue(offlineindex, m_Db.GetTLOId(tlo));
+            if (av == null)
+                return val;
             if (av.GetType() == typeof(CAttrVarValueReal4))
             {
                 CAttrVarValueReal4 attrVarValue = av as CAttrVarValueReal4;
