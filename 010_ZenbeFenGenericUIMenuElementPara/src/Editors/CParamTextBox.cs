@@ -366,13 +366,13 @@ namespace ZenbeFen.GenericUI.MenuElementParameter.Editors {
             // when the caches are null.
             set {
                 _bEditModeEnabled = value;
-                if (_pObserversCache != null) {
+                if ((_pObserversCache != null) && (_pObserversCache[_strParameterName, enumSDKStdAttributeObserver.OBSERVE_VARIABLE_VALUE] != null)) {
                     _pObserversCache[_strParameterName, enumSDKStdAttributeObserver.OBSERVE_VARIABLE_VALUE].Enabled = !_bEditModeEnabled;
                 }
                 if (_bEditModeEnabled) {
                     OnValueChanged();
                 } else {
-                    if (_pObserversCache != null) {
+                    if ((_pObserversCache != null) && (_pObserversCache[_strParameterName, enumSDKStdAttributeObserver.OBSERVE_VARIABLE_VALUE] != null)) {
                         // This reads the observer's cached value directly and does not raise
                         // ValueChanged.
                         _oValue = _pObserversCache[_strParameterName, enumSDKStdAttributeObserver.OBSERVE_VARIABLE_VALUE].Value;
