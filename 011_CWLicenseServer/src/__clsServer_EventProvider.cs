@@ -79,6 +79,7 @@ namespace CWLicenseServer
 			lock(this)
 			{
 				// Find the sink that is being removed and unregister it as a listener.
+				if (m_aEventSinkHelpers == null) return;
 				int count = m_aEventSinkHelpers.Count;
 				// The count is read once before the loop; this holds only because the loop stops
 				// right after its single RemoveAt.
