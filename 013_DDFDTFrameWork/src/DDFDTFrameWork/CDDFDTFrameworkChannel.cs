@@ -783,7 +783,16 @@ namespace DDFDTFrameWork
 
 		private ushort DeviceTypeId(byte[] cmd0Resp, byte hartRevision)
 		{
-			ushort manufacturerDevType = cmd0Resp[_Hart5DeviceTypeOffset];
+			ushort manufacturerDevType = 0;
+			if (hartRevision >= _HartCommandRevisionExtendedIds)
+			{
+				manufacturerDevType = BitConverter.ToUInt16(RevertByteArray(cmd0Resp,
+					_Hart7DeviceTypeOffset, Marshal.SizeOf(typeof(UInt16))), 0);
+			}
+			else
+			{
+				manufacturerDevType = cmd0Resp[_Hart5DeviceTypeOffset];
+			}
 			return (manufacturerDevType);
 		}
 
