@@ -1268,7 +1268,7 @@ namespace DDFDTFrameWork
 
                     // read device tag
                     // 1st load xml doc
-                    XmlSeeker seeker = new XmlSeeker(xmlDocument.OuterXml);
+                    XmlSeeker seeker = new XmlSeeker(dtmParameter.GetParameters("FDT"));
 
                     // 2nd select FDTExtension element
                     XmlElement xmlFDTExtension = seeker.SelectSingleNode(_FdtHartExtensionPath) as XmlElement;
