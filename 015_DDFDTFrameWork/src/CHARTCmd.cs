@@ -210,9 +210,9 @@ namespace DDFDTFrameWork
                 barr[0] = hinfo.DataResponse[4];
                 barr[1] = hinfo.DataResponse[3];
                 this.m_NumberDevicesDetected = BitConverter.ToUInt16(barr, 0);
-                this.m_MaxDelayedResponsQueues = hinfo.DataResponse[6];
+                this.m_MaxDelayedResponsQueues = hinfo.DataResponse[5];
                 this.m_MasterMode = hinfo.DataResponse[6];
-                this.m_RetryCount = hinfo.DataResponse[6];
+                this.m_RetryCount = hinfo.DataResponse[7];
             }
         }
         #endregion
@@ -538,7 +538,7 @@ namespace DDFDTFrameWork
                         this.SetErrorMsg("Invalid Request length");
                         return;
                     }
-                    else if (hinfo.DataRequest.Length < 10 + hinfo.DataRequest[10])
+                    else if (hinfo.DataRequest.Length < 11 + hinfo.DataRequest[10])
                     {
                         this.SetErrorMsg("Invalid Request length");
                         return;
@@ -550,6 +550,11 @@ namespace DDFDTFrameWork
                     this.m_EmbeddedAddress[3] = hinfo.DataRequest[7];
                     this.m_EmbeddedAddress[4] = hinfo.DataRequest[8];
                 }
+                else
+                {
+                    this.m_EmbeddedAddress = new byte[1];
+                    this.m_EmbeddedAddress[0] = hinfo.DataRequest[4];
+                }
                 this.m_IOCard = hinfo.DataRequest[0];
                 this.m_Channel = hinfo.DataRequest[1];
                 this.m_PreambleCount = hinfo.DataRequest[2];
@@ -558,7 +563,7 @@ namespace DDFDTFrameWork
                 this.m_EmbeddedRequestData = new byte[(int)hinfo.DataRequest[5 + m_EmbeddedAddress.Length]];
                 for (int i = 0; i < m_EmbeddedRequestData.Length; i++)
                 {
-                    this.m_EmbeddedRequestData[i] = hinfo.DataRequest[5 + m_EmbeddedAddress.Length + i];
+                    this.m_EmbeddedRequestData[i] = hinfo.DataRequest[6 + m_EmbeddedAddress.Length + i];
                 }
             }
         }        
