@@ -1279,8 +1279,8 @@ namespace PeltaNo
 				
 				// Get the state to allow the deletion of the device from the network
 				this.m_DeleteDevicePossible = desc.Status == "nocommunication" 
-					|| (desc.Status == "transient" && (desc.Channel & 1) == 0) 
-                    || (desc.Status == "noHARTcommunication" && (desc.Channel & 1) != 0);
+					|| desc.Status == "transient" 
+                    || desc.Status == "noHARTcommunication";
 			}
 
 			// Show or hide the button for destroying the instrument	
