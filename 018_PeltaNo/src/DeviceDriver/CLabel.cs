@@ -821,7 +821,7 @@ namespace DeviceDriver
             this.Add(enumTLO.label_shadowlist_error_duplicate_longtag, "Long tag '{0}' on index ({1}) is used more than once and Device ID/Ext. Device Code is empty|jp|インデックス ({1})の、ロングタグ '{0}' は一度以上使用され、デバイスＩＤ／拡張デバイスコードは空です");
             this.Add(enumTLO.label_shadowlist_error_no_parent, "Device on index ({1}) has no parent device|jp|インデックス({1})のデバイスは親デバイスを持っていません");
             // The valid IO-Card range named in the text is 1 to 250.
-            this.Add(enumTLO.label_shadowlist_error_iocard_zero, "Device on index ({1}) has not IO-Card between 1..250|jp|インデックス({1})のデバイス{は 1..250間のIOカードを持っていません");
+            this.Add(enumTLO.label_shadowlist_error_iocard_zero, "Device on index ({1}) has not IO-Card between 1..250|jp|インデックス({1})のデバイスは 1..250間のIOカードを持っていません");
 
             #endregion
 
