@@ -262,9 +262,8 @@ namespace PeltaNo
     {
 
       int irow = 0;
-      this.treeData.Rows.Add();
-      // The index is taken right after the row is added, before the base call, so the cells below
-      // go into this device's row.
+      // The list adds the row before this call; its index is taken before the base call, so the
+      // cells below go into this device's row.
       irow = this.treeData.Rows.Count - 1;
 
       base.AddTreeEntry(cdesc);

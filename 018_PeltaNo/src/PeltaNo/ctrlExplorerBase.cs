@@ -682,6 +682,7 @@ namespace PeltaNo
 			// m_DeviceListReload, set by ReadList or by a derived class, decides whether the grid
 			// is rebuilt or only updated in place.
 			this.RefreshList(m_DeviceListReload);
+			m_DeviceListReadActive = false;
         }
 
         protected void OnDeviceListChanged(IObserver sender,CObserverValueChangedEventArgs e)
@@ -968,6 +969,7 @@ namespace PeltaNo
                     // AddTreeEntry fills the last row; it is expected to have been added before
                     // this call, and the row at index 1 is treated as the logical IOCard with no
                     // status icons.
+                    this.treeData.Rows.Add();
                     this.AddTreeEntry(desc);
                 }
 
