@@ -475,7 +475,10 @@ namespace PeltaNo {
                 if (iCol == treeData.Cols[CCOL_FLUSHDEVICE].Index)
                 {
                     this.SetFlushDeviceButtonImage(iRow, true);
-                    CachedFlushDevice(iRow);
+                    if (UserLevelWrite)
+                    {
+                        CachedFlushDevice(iRow);
+                    }
                 }
                 if (iCol == treeData.Cols[CCOL_ROUTINGDEVICE].Index)
                 {
@@ -818,12 +821,12 @@ namespace PeltaNo {
             val[5] = Flag;
             }
             
-            // Both branches leave the loop on its first pass, so only val[0] is tested. The
-            // request is written only when the first address byte is nonzero.
+            // The loop stops at the first nonzero address byte. The request is written only
+            // when at least one address byte is nonzero.
             for (i = 0; i < val.Length - 1; i++)
             {
                     if (val[i] == 0)
-                            break;
+                            continue;
                     fLoop = true;
                     break;
             }
