@@ -569,7 +569,26 @@ namespace PeltaNo
 				if (_InfoMappingCodeLabelIds.Contains(e.DDIdentifier))
 				{
 					int tmpIndex = (int)_InfoMappingCodeLabelIds[e.DDIdentifier];
+					string tmpOldLabel = _sInfoMappingCodeLabels[tmpIndex];
 					_sInfoMappingCodeLabels[tmpIndex] = e.NewValue.ToString();
+					// Cells still showing the previous label text get the new one.
+					if (!string.IsNullOrEmpty(tmpOldLabel))
+					{
+						for (int r = 1; r < _ModBusFlexGrid.Rows.Count; r++)
+						{
+							if (tmpOldLabel.Equals(_ModBusFlexGrid[r, CCOL_INFOCODE]))
+							{
+								_ModBusFlexGrid[r, CCOL_INFOCODE] = _sInfoMappingCodeLabels[tmpIndex];
+							}
+						}
+						for (int r = 1; r < _GenerateFlexGrid.Rows.Count; r++)
+						{
+							if (tmpOldLabel.Equals(_GenerateFlexGrid[r, CCOL_INFOCODE]))
+							{
+								_GenerateFlexGrid[r, CCOL_INFOCODE] = _sInfoMappingCodeLabels[tmpIndex];
+							}
+						}
+					}
 				}
 				// update combo box
 				UpdateComboBoxLabels();
@@ -1247,7 +1266,7 @@ namespace PeltaNo
 						mapping.RegisterType = _cuiRegisterTypeInputRegister;
 					}
 					mapping.InformationCode = (uint)(int)result[++col];
-					if (mapping.InformationCode > 4)
+					if (mapping.InformationCode > _ciInfoCodeNetworkStatistic)
 					{
 						mapping.InformationCode = _ciInfoCodeHartStatus;
 					}
@@ -1327,11 +1346,11 @@ namespace PeltaNo
 				_InstrumentsList.InstrumentItems.CopyTo(tmpModBusList.InstrumentItems, 0);
 				UpdateModBusList(tmpModBusList);
 				StoreModbusList(_InstrumentsList);
-				ErrorHandling();
 
 				SortMethod();
 				SetPlaceHolder();
 				SortMethod();
+				ErrorHandling();
 			}
 		}	//LoadModBusList(...)
 
@@ -2196,7 +2215,7 @@ namespace PeltaNo
 						{
 							// Channel 1 instruments get the long tag of the channel 0 device on
 							// the same card as a prefix, so they sort directly after it.
-							key.Key = CardnameHashtable[_InstrumentsList.InstrumentItems[key.index].IOCard].ToString() + key.Key;
+							key.Key = Convert.ToString(CardnameHashtable[_InstrumentsList.InstrumentItems[key.index].IOCard]) + key.Key;
 						}
 					}
 					Array.Sort(tmpModbusNameArray2, this);			//Sort the array via icomparer function
