@@ -1359,6 +1359,8 @@ namespace PeltaNo
 					}
 				}
 				
+				try
+				{
 				using (FileStream fs = new FileStream(saveFileDialog.FileName, System.IO.FileMode.Create))
 				{
 					using (StreamWriter sw = new StreamWriter(fs))
@@ -1367,6 +1369,11 @@ namespace PeltaNo
 						sw.Close();
 						fs.Close();
 					}
+				}
+				}
+				catch(System.Exception ecp)
+				{
+					CCommonUsed.ShowSdkErrorMessageBox(ViewContainer.SDKManager, ViewContainer.SdkModuleID, _sLabelExportFailed + " " + ecp.Message);
 				}
 			}
 		}
