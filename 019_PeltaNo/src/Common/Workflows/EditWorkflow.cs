@@ -58,9 +58,12 @@ namespace PeltaNo.Common.Workflows
                                               ITableCellAppearance cellAppearance)
         {
             Column column = table.Cols[col];
-            // Assumes the edited cell carries a value container; the before-edit handler tolerates
-            // a missing one, this path does not.
+            // Only cells that carry a value container and a column editor are committed here.
             ValueContainer value = table.GetUserData(row, col) as ValueContainer;
+            if (value == null || column.Editor == null)
+            {
+                return;
+            }
 
             // The container parses and clamps the text itself, so an out-of-range entry is stored
             // clamped rather than refused.
@@ -80,7 +83,10 @@ namespace PeltaNo.Common.Workflows
             Column column = table.Cols[table.Col];
             ValueContainer value = table.GetUserData(table.Row, column.Index) as ValueContainer;
 
-            ChangeEditorBackground(table.Editor, column.Style.BackColor, value, column.Editor.Text);
+            if (value != null && column.Editor != null)
+            {
+                ChangeEditorBackground(table.Editor, column.Style.BackColor, value, column.Editor.Text);
+            }
         }
     }
 }
