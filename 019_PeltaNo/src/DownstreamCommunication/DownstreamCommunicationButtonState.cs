@@ -85,8 +85,8 @@ namespace PeltaNo.DownstreamCommunication
         public void NotifyDatasetState(bool datasetModified)
         {
             _datasetModified = datasetModified;
-            // Apply is enabled only while both the dataset is modified and the interface is
-            // enabled.
+            // Apply is enabled only while the dataset is modified, the interface is enabled and
+            // the user level allows writing.
             UpdateButtonsDependingFromDatasetState();
         }
 
@@ -146,7 +146,7 @@ namespace PeltaNo.DownstreamCommunication
         /// </summary>
         private void UpdateButtonsDependingFromDatasetState()
         {
-            _applyButton.Enabled = _datasetModified && _enabled;
+            _applyButton.Enabled = _datasetModified && _enabled && _userLevelAllowsWriting;
         }
 
         /// <summary>
