@@ -124,7 +124,7 @@ namespace PeltaNo.DownstreamCommunication
 		{
 			InstrumentItemType tableDevice = table.Rows[row].UserData as InstrumentItemType;
 
-			DiscreteDeviceDownstreamPeriodType downstreamPeriod = new DiscreteDeviceDownstreamPeriodType();
+			DiscreteDeviceDownstreamPeriodType downstreamPeriod = null;
 
 			if (importedDevice.DiscreteDeviceDownstreamPeriods != null 
 				&& importedDevice.DiscreteDeviceDownstreamPeriods.Length > 0)
