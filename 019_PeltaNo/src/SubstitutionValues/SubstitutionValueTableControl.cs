@@ -882,15 +882,18 @@ namespace PeltaNo.SubstitutionValues
         private void WriteChangedParameters()
         {
             _writeActive = true;
-            for (int i = 0; i < treeData.Rows.Count; i++)
+            Invoke((MethodInvoker)delegate
             {
-                WriteChangedSubstitutionValueParameterIfRequired(i, "LoopCurrent");
-                WriteChangedSubstitutionValueParameterIfRequired(i, "PV");
-                WriteChangedSubstitutionValueParameterIfRequired(i, "SV");
-                WriteChangedSubstitutionValueParameterIfRequired(i, "QV");
-                WriteChangedSubstitutionValueParameterIfRequired(i, "TV");
-                WriteChangedThresholdValuesIfRequired(i);
-            }
+                for (int i = 0; i < treeData.Rows.Count; i++)
+                {
+                    WriteChangedSubstitutionValueParameterIfRequired(i, "LoopCurrent");
+                    WriteChangedSubstitutionValueParameterIfRequired(i, "PV");
+                    WriteChangedSubstitutionValueParameterIfRequired(i, "SV");
+                    WriteChangedSubstitutionValueParameterIfRequired(i, "QV");
+                    WriteChangedSubstitutionValueParameterIfRequired(i, "TV");
+                    WriteChangedThresholdValuesIfRequired(i);
+                }
+            });
             WriteChangesIntoDataset();
 
             if (ViewContainer.SdkAccessType == enumSDKAccessType.SDK_ACCESS_DDN4)
@@ -940,6 +943,11 @@ namespace PeltaNo.SubstitutionValues
 
         private void FinalizeWriteOfChangedParameters(Boolean succeeded)
         {
+            if (InvokeRequired)
+            {
+                Invoke(new EnableDisableUserInterfaceDelegate(FinalizeWriteOfChangedParameters), new object[] { succeeded });
+                return;
+            }
             if (succeeded)
             {
                 for (int i = 0; i < treeData.Rows.Count; i++)
