@@ -714,9 +714,9 @@ namespace PeltaNo
             CLabel l_ddLabels = new CLabel();
             CLabelCommon.AddLabels(l_ddLabels);
 
-            // The first notification, with no old value, is ignored, so the controls keep their
-            // designer state until the method actually changes.
-            if (e.OldValue != null)
+            // Every notification that carries a value, including the first one, updates the
+            // controls to the current addressing method.
+            if (e.NewValue != null)
             {
                 if (l_ddLabels.GetValue(enumTLO.en_addressing_method_auto) == Convert.ToInt32(e.NewValue))
                 {
@@ -1472,10 +1472,10 @@ namespace PeltaNo
                 _instrumentsList.InstrumentItems.CopyTo(extendedGuiList.InstrumentItems, 0);
                 UpdateModBusList(extendedGuiList);
                 StoreModbusList(_instrumentsList);
-                ErrorHandling();
                 SortMethod();
                 SetPlaceHolder();
                 SortMethod(); //for empty space
+                ErrorHandling();
             }
         }
 
@@ -2152,6 +2152,8 @@ namespace PeltaNo
             switch (mappingcode)
             {
                 case 0x01:
+                    retval = infocode != 0xFF;
+                    break;
                 case 0x04:
                 case 0x05:
                 case 0x07:
