@@ -342,6 +342,8 @@ namespace PeltaNo
 			element.SetAttribute(CATTR_CMDREV, m_CmdRevision);
 			element.SetAttribute(CATTR_LONGADDRESS, m_LongAddress);
 			element.SetAttribute(CATTR_TAG, m_LongTag);
+			element.SetAttribute(CATTR_STATE, m_Status);
+			element.SetAttribute(CATTR_MODBUSBASEADDRESS, m_ModbusBaseAddress.ToString());
 
 			// System tag and name are written only together and only when the system tag is
 			// non-empty, matching the constructor's read rule.
