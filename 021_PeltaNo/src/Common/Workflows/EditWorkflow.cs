@@ -54,7 +54,10 @@ namespace PeltaNo.Common.Workflows
         {
             var col = table.Cols[e.Col];
 
-            ApplyChangedValue(table, e.Row, e.Col, setDatasetModifiedState, cellAppearance);
+            if (col.Editor != null && table.GetUserData(e.Row, col.Index) is ValueContainer)
+            {
+                ApplyChangedValue(table, e.Row, e.Col, setDatasetModifiedState, cellAppearance);
+            }
         }
 
         /// <summary>
@@ -83,7 +86,10 @@ namespace PeltaNo.Common.Workflows
             var col = table.Cols[table.Col];
 
             var userData = table.GetUserData(table.Row, col.Index) as ValueContainer;
-            ChangeEditorBackground(table.Editor, col.Style.BackColor, userData, col.Editor.Text);
+            if (col.Editor != null && userData != null)
+            {
+                ChangeEditorBackground(table.Editor, col.Style.BackColor, userData, col.Editor.Text);
+            }
         }
     }
 }
