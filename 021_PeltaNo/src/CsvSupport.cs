@@ -172,6 +172,10 @@ namespace PeltaNo
 
 				// There is nothing more to be read.
 				// Any open "-escape is an error.
+				if(enCSVParserState == CsvSupport.enCsvParserState.escape)
+				{
+					bError = true;
+				}
 				// Append the last value of the array.
 				alResult.Add( sbScannedHeader.ToString());
 			} 
