@@ -268,6 +268,8 @@ namespace PeltaNo
 			_statusUpdate.Reset();
 			EventHandler eventHandler = new EventHandler(WriteCompleted);
 			CSdkAsyncStatus writeAsyncStatus = ExecuteObject(strTLO, value, eventHandler);
+			if (writeAsyncStatus == null)
+				return false;
 			// Blocks the calling thread until the status is final. If this is the UI thread and
 			// the completion handler needs it, the loop does not return.
 			while (writeAsyncStatus.Status != enumSDKAsyncStatus.SDK_as_Succeeded
