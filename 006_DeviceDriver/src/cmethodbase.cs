@@ -169,13 +169,14 @@ namespace DeviceDriver
         }
 
         /// <summary>
-        /// Returns defvalue for any type not listed, and throws if the variable does not exist,
-        /// since attrV is used without a null check.
+        /// Returns defvalue for any type not listed and when the variable does not exist.
         /// </summary>
         protected uint GetValueUInt(Types.eOnOfflineIdx offlineindex, enumTLO tlo, uint defvalue = 0)
         {
             uint v = defvalue;
             CAttrVarValue attrV = Db.GetAttrVarValue(offlineindex, Db.GetTLOId(tlo));
+            if (attrV == null)
+                return v;
             // Exact type comparison is used, so a subclass of a listed type also falls back to
             // defvalue.
             if (attrV.GetType() == typeof(CAttrVarValueUInt4))
@@ -225,6 +226,8 @@ namespace DeviceDriver
         {
             float v = defvalue;
             CAttrVarValue attrV = Db.GetAttrVarValue(offlineindex, Db.GetTLOId(tlo));
+            if (attrV == null)
+                return v;
 
             if (attrV.GetType() == typeof(CAttrVarValueReal4))
             {
