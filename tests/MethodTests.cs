@@ -381,6 +381,14 @@ namespace Tests
         }
 
         [Fact]
+        public void WriteShadowList_NoStoredList_EndsWithTheDriversMessage()
+        {
+            FrameSession frame = Online();
+            string output = frame.Execute("run method_write_shadow_list");
+            Assert.Contains("* message box: Can't write Shadow List with errors into the device.", output);
+        }
+
+        [Fact]
         public void WriteShadowListDownload_OnlyInEngineeringMode()
         {
             FrameSession frame = Online();

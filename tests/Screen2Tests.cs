@@ -297,6 +297,16 @@ namespace Tests
                     string.Join(",", Registers(Device(frame, "PT-101 Pressure inlet"), 3)));
                 // Written with the gateway's swap option.
                 Assert.Equal("1", Device(frame, "PT-101 Pressure inlet").ModbusMap.First(m => m["register_type"] == "3")["swap_option"]);
+                // Two devices on one register, a third between them in the file: the overlap is found.
+                File.WriteAllText(file, "ExpandedDeviceTypeCode;DeviceId;IO-Card;Channel;LongTag;Register;RegisterType;InformationCode;MappingCode" + Environment.NewLine
+                    + "0000;000000;1;0;WA-103 Adapter;401;3;" + entry["information_code"] + ";" + entry["mapping_code"] + Environment.NewLine
+                    + "0000;000000;1;0;TT-102 Temperature outlet;450;3;" + entry["information_code"] + ";" + entry["mapping_code"] + Environment.NewLine
+                    + "0000;000000;1;0;PT-101 Pressure inlet;401;3;" + entry["information_code"] + ";" + entry["mapping_code"] + Environment.NewLine);
+                using (StreamReader reader = new StreamReader(file, System.Text.Encoding.UTF8))
+                {
+                    Call(screen, "LoadModBusList", reader);
+                }
+                Assert.False(Field<bool>(screen, "_isTableCorrect"), Texts(grid, "LONGTAG") + " / " + Texts(grid, "REGISTER"));
             }
             finally
             {
@@ -327,6 +337,30 @@ namespace Tests
             Call(screen, "btnapply_Click", null, EventArgs.Empty);
             Assert.True(Pump(() => Registers(Device(frame, byFirstRegister[0]), 3).Contains("12")),
                 string.Join(",", Registers(Device(frame, byFirstRegister[0]), 3)));
+        }
+
+        [Fact]
+        public void Job15_ModbusGenerate_AllCmd48DeviceStates_ThirteenRegistersADevice()
+        {
+            FrameSession frame = OnlineFrame();
+            ctrlModBusList screen = Screen<ctrlModBusList>(frame, 2, "Input Register");
+            C1FlexGrid grid = Field<C1FlexGrid>(screen, "_modBusTable");
+            C1FlexGrid values = Field<C1FlexGrid>(screen, "_generateTable");
+            Assert.True(Pump(() => RowOf(grid, "LONGTAG", "TT-102 Temperature outlet") > 0), Texts(grid, "LONGTAG"));
+
+            // The user picks "All CMD48 Device States" as the only value of the generate table.
+            Call(screen, "btngeneratedefault_Click", null, EventArgs.Empty);
+            values.Rows.RemoveRange(1, values.Rows.Count - 2);
+            string[] labels = Field<string[]>(screen, "_infoMappingCodeLabels");
+            values[1, "INFOCODE"] = labels[Array.IndexOf(Field<int[]>(screen, "_InfoMappingCodesAll"), 0x01FF)];
+            Call(screen, "GenerateTableAfterEdit", values, new RowColEventArgs(1, values.Cols["INFOCODE"].Index));
+            Call(screen, "btngenerate_Click", null, EventArgs.Empty);
+            // Each device gets the status registers of mapping codes 0 to 12.
+            string status = labels[Array.IndexOf(Field<int[]>(screen, "_InfoMappingCodesAll"), 0x0100)];
+            IEnumerable<string> codes = Enumerable.Range(1, grid.Rows.Count - 1)
+                .Where(r => Convert.ToString(grid[r, "LONGTAG"]) == "TT-102 Temperature outlet" && Convert.ToString(grid[r, "INFOCODE"]) == status)
+                .Select(r => Convert.ToString(grid[r, "MAPPINGCODE"]));
+            Assert.Equal(Enumerable.Range(0, 13).Select(c => c.ToString()), codes.OrderBy(c => int.Parse(c)));
         }
 
         [Fact]

@@ -435,6 +435,9 @@ namespace Tests
             Assert.Null(grid.GetCellImage(RowOf(grid, "LONGTAG", "TT-102 Temperature outlet"), grid.Cols["FLUSHDEVICE"].Index));
             Click(grid, RowOf(grid, "LONGTAG", "TT-102 Temperature outlet"), "FLUSHDEVICE");
             Click(grid, RowOf(grid, "LONGTAG", "TT-102 Temperature outlet"), "ROUTINGDEVICE");
+            // Space on the flush cell, the keyboard's way to the flush.
+            grid.Select(RowOf(grid, "LONGTAG", "TT-102 Temperature outlet"), grid.Cols["FLUSHDEVICE"].Index);
+            Call(list, "treeData_KeyDown", grid, new KeyEventArgs(Keys.Space));
             Pump(() => false, 1000);
             Assert.False(Has(commands, 836) || Has(commands, 842), string.Join(",", commands));
 
@@ -483,6 +486,7 @@ namespace Tests
                 Assert.True(import.Finished);
             }
             Assert.Null(CsvSupport.ParseCsvRow("a;\"b\"c"));
+            Assert.Null(CsvSupport.ParseCsvRow("a;\"b;c")); // a quote that is never closed
             Assert.Equal(new[] { "", "a;b", "" }, CsvSupport.ParseCsvRow(";\"a;b\";"));
             // A file without a mandatory column is refused at its header.
             CsvImport strict = new CsvImport(new[] { "LongTag", "Channel" }, new[] { "s", "i" }, new object[] { "", 0 }, new[] { true, true });
