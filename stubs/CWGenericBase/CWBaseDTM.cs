@@ -5,7 +5,7 @@
 //
 // HOW A FRAME DRIVES THIS DTM (calls in order; XML forms at each interface in
 // stubs/Jigfdt.Fdt100/Fdt100.cs, HART transaction documents at the top of
-// 015_DDFDTFrameWork/src/CWHARTGWXmlConverter.cs):
+// DDFDTFrameWork/CWHARTGWXmlConverter.cs):
 //  1. dtm = new DDFDTFrameWork.DDFDTFrameWorkMain()  (IDtm, IDtm2, IDtmInformation, IDtmParameter,
 //     IDtmOnlineParameter, IDtmDocumentation, IDtmActiveXInformation, IDtmChannel, IPersistStreamInit)
 //  2. ((IDtmInformation)dtm).GetInformation("")            device types, protocols, version

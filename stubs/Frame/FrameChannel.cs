@@ -1,7 +1,7 @@
 // Stand-in for the FDT frame application: the frame's communication channel (in a real frame,
 // the channel of a HART communication DTM, e.g. a modem) that the gateway DTM hangs on. It
 // implements the FDT IFdtCommunication the DTM's communication module expects: connect,
-// transaction and disconnect requests in the HART XML form (015_DDFDTFrameWork/src/
+// transaction and disconnect requests in the HART XML form (DDFDTFrameWork/
 // CWHARTGWXmlConverter.cs), each answered later, on another thread, through the DTM's
 // IFdtCommunicationEvents, as FDT does. Each transaction goes to the gateway device stand-in
 // (Gateway/GatewayDevice.cs). With DeviceAnswers false the line stays open but the device keeps

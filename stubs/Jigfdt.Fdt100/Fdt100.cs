@@ -3,7 +3,7 @@
 // screens, as .NET interfaces. Only the members the DTM, its library (CWGenericBase) and a frame
 // use. The XML documents passed through them are plain forms, each described at its method; the
 // HART transaction documents are described at the top of the DTM's converter file
-// (015_DDFDTFrameWork/src/CWHARTGWXmlConverter.cs). How a frame drives a DTM, call by call, is
+// (DDFDTFrameWork/CWHARTGWXmlConverter.cs). How a frame drives a DTM, call by call, is
 // at the top of stubs/CWGenericBase/CWBaseDTM.cs.
 using System.IO;
 

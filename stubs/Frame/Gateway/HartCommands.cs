@@ -1,7 +1,7 @@
 // Stand-in for the WirelessHART gateway device (no device here): the command tables.
 //
 // One line per command: "number | request fields | reply fields" (field format in HartValues.cs).
-// Layouts follow the device driver's data set (005 CDataSet.DefaultOfflineDataSet.cs, AddCmd list) and the DTM's
+// Layouts follow the device driver's data set (DeviceDriver/CDataSet.DefaultOfflineDataSet.cs, AddCmd list) and the DTM's
 // parsers (015 CHARTCmd.cs). A table command is answered generically: a request shorter than its
 // fields gives response code 5; the request's values are kept; the reply is built from the
 // values, so a write echoes what was kept and a later read returns it. Reply "*" marks a command
