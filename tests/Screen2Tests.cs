@@ -19,7 +19,7 @@ using static Tests.UiHelpers;
 namespace Tests
 {
     /// <summary>
-    /// Screens, part 2 (issue 7): the substitution value CSV rules, the format letters of the
+    /// Screens, part 2: the substitution value CSV rules, the format letters of the
     /// CSV columns, the substitution table's column names, and the grid members the screens use.
     /// </summary>
     public class Screen2Tests : IDisposable
