@@ -282,14 +282,19 @@ namespace Tests
 
             // Import (the routine the import button calls) a file that moves PT-101's input registers to 301, then apply.
             string file = Path.Combine(Path.GetTempPath(), "s2c-modbus-" + Guid.NewGuid().ToString("N") + ".csv");
-            try
+            // Each record: long tag and GUI register of one of PT-101's input register mappings.
+            Action<string[][]> import = records =>
             {
                 File.WriteAllText(file, "ExpandedDeviceTypeCode;DeviceId;IO-Card;Channel;LongTag;Register;RegisterType;InformationCode;MappingCode" + Environment.NewLine
-                    + "0000;000000;1;0;PT-101 Pressure inlet;301;3;" + entry["information_code"] + ";" + entry["mapping_code"] + Environment.NewLine);
+                    + string.Concat(records.Select(r => "0000;000000;1;0;" + r[0] + ";" + r[1] + ";3;" + entry["information_code"] + ";" + entry["mapping_code"] + Environment.NewLine)));
                 using (StreamReader reader = new StreamReader(file, System.Text.Encoding.UTF8))
                 {
                     Call(screen, "LoadModBusList", reader);
                 }
+            };
+            try
+            {
+                import(new[] { new[] { "PT-101 Pressure inlet", "301" } });
                 Assert.True(RowOf(grid, "REGISTER", "301") > 0, Texts(grid, "REGISTER"));
                 Assert.Equal("PT-101 Pressure inlet", Convert.ToString(grid[RowOf(grid, "REGISTER", "301"), "LONGTAG"]));
                 Call(screen, "btnapply_Click", null, EventArgs.Empty);
@@ -298,14 +303,7 @@ namespace Tests
                 // Written with the gateway's swap option.
                 Assert.Equal("1", Device(frame, "PT-101 Pressure inlet").ModbusMap.First(m => m["register_type"] == "3")["swap_option"]);
                 // Two devices on one register, a third between them in the file: the overlap is found.
-                File.WriteAllText(file, "ExpandedDeviceTypeCode;DeviceId;IO-Card;Channel;LongTag;Register;RegisterType;InformationCode;MappingCode" + Environment.NewLine
-                    + "0000;000000;1;0;WA-103 Adapter;401;3;" + entry["information_code"] + ";" + entry["mapping_code"] + Environment.NewLine
-                    + "0000;000000;1;0;TT-102 Temperature outlet;450;3;" + entry["information_code"] + ";" + entry["mapping_code"] + Environment.NewLine
-                    + "0000;000000;1;0;PT-101 Pressure inlet;401;3;" + entry["information_code"] + ";" + entry["mapping_code"] + Environment.NewLine);
-                using (StreamReader reader = new StreamReader(file, System.Text.Encoding.UTF8))
-                {
-                    Call(screen, "LoadModBusList", reader);
-                }
+                import(new[] { new[] { "WA-103 Adapter", "401" }, new[] { "TT-102 Temperature outlet", "450" }, new[] { "PT-101 Pressure inlet", "401" } });
                 Assert.False(Field<bool>(screen, "_isTableCorrect"), Texts(grid, "LONGTAG") + " / " + Texts(grid, "REGISTER"));
             }
             finally
