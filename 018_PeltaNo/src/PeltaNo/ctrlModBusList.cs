@@ -574,18 +574,14 @@ namespace PeltaNo
 					// Cells still showing the previous label text get the new one.
 					if (!string.IsNullOrEmpty(tmpOldLabel))
 					{
-						for (int r = 1; r < _ModBusFlexGrid.Rows.Count; r++)
+						foreach (C1.Win.C1FlexGrid.C1FlexGrid tmpGrid in new C1.Win.C1FlexGrid.C1FlexGrid[] { _ModBusFlexGrid, _GenerateFlexGrid })
 						{
-							if (tmpOldLabel.Equals(_ModBusFlexGrid[r, CCOL_INFOCODE]))
+							for (int r = 1; r < tmpGrid.Rows.Count; r++)
 							{
-								_ModBusFlexGrid[r, CCOL_INFOCODE] = _sInfoMappingCodeLabels[tmpIndex];
-							}
-						}
-						for (int r = 1; r < _GenerateFlexGrid.Rows.Count; r++)
-						{
-							if (tmpOldLabel.Equals(_GenerateFlexGrid[r, CCOL_INFOCODE]))
-							{
-								_GenerateFlexGrid[r, CCOL_INFOCODE] = _sInfoMappingCodeLabels[tmpIndex];
+								if (tmpOldLabel.Equals(tmpGrid[r, CCOL_INFOCODE]))
+								{
+									tmpGrid[r, CCOL_INFOCODE] = _sInfoMappingCodeLabels[tmpIndex];
+								}
 							}
 						}
 					}
