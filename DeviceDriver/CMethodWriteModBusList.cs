@@ -74,23 +74,6 @@ namespace DeviceDriver
                 break;
               }
             }
-            if(!ReadInstrumentList() || !ModBusListCheck(_InstrumentList._List) ||
-              (ThisMethodIs(enumTLO.method_write_modbus_list_input_register_download) || 
-              ThisMethodIs(enumTLO.method_write_modbus_list_input_status_download)) && 
-              ! CMethodWriteShadowList.InstrumentListCheck(_InstrumentList._List))
-            {
-              UserMessage("Instrument or ModBus List has errors. Can't write list into the device. The process will be aborted|jp|デバイスリストもしくはModbusリストにはエラーがあります。 リストをデバイスへと書き込むことができません。 プロセスは中断されるでしょう。");
-              RunNewState(enumMethodState.Final);
-              break;
-            }
-
-            Progress.Start("Write modbus list to device. Please wait...|jp|Modbusリストをデバイスに書き込んで下さい。 お待ちください・・・。");
-            Progress.RangeStart(0, 100, _InstrumentList._List.InstrumentItems.Length * 2);
-            if(_label == null)
-            {
-              _label = new CLabel();
-            }
-
             if(ThisMethodIs(enumTLO.method_write_modbus_list_input_register_download) || 
               ThisMethodIs(enumTLO.method_write_modbus_list_input_register))
             {
@@ -107,6 +90,23 @@ namespace DeviceDriver
             else
             {
               _byRegisterType = _cbyRegisterTypeDiscreteInput;
+            }
+
+            if(!ReadInstrumentList() || !ModBusListCheck(_InstrumentList._List) ||
+              (ThisMethodIs(enumTLO.method_write_modbus_list_input_register_download) || 
+              ThisMethodIs(enumTLO.method_write_modbus_list_input_status_download)) && 
+              ! CMethodWriteShadowList.InstrumentListCheck(_InstrumentList._List))
+            {
+              UserMessage("Instrument or ModBus List has errors. Can't write list into the device. The process will be aborted|jp|デバイスリストもしくはModbusリストにはエラーがあります。 リストをデバイスへと書き込むことができません。 プロセスは中断されるでしょう。");
+              RunNewState(enumMethodState.Final);
+              break;
+            }
+
+            Progress.Start("Write modbus list to device. Please wait...|jp|Modbusリストをデバイスに書き込んで下さい。 お待ちください・・・。");
+            Progress.RangeStart(0, 100, _InstrumentList._List.InstrumentItems.Length * 2);
+            if(_label == null)
+            {
+              _label = new CLabel();
             }
 
             // Clear all mapped entries first then write from zero
@@ -247,10 +247,10 @@ namespace DeviceDriver
         case 2:       // Float
           iEndOffset += 1;
           break;
-        case 4:       // INT32
+        case 4:       // Discrete variables LSB, 8 registers
           iEndOffset += 7;
           break;
-        case 5:       // UINT32
+        case 5:       // Discrete variables MSB, 8 registers
           iEndOffset += 7;
           break;
         case 6:       // Status Word

@@ -539,9 +539,19 @@ namespace Tests
         {
             FrameSession frame = OnlineWithModbusList();
             InstrumentItemList list = InstrumentList(frame, false);
-            Item(list, Pt101).ModBusList.Single(m => m.RegisterType == 1).RegisterNumber = 20;
+            // The status register 10 spans 10 and 11: a second status mapping at 11 overlaps it.
+            ModBusType tt = Item(list, Tt102).ModBusList.Single();
+            tt.RegisterType = 1;
+            tt.RegisterNumber = 11;
             SetInstrumentList(frame, list, false);
             List<string> commands = Record(frame);
+            Assert.Contains("ModBus List has errors", frame.Execute("run method_write_modbus_list_input_status"));
+            Assert.Empty(Sent(commands));
+
+            tt.RegisterType = 3;
+            tt.RegisterNumber = 200;
+            Item(list, Pt101).ModBusList.Single(m => m.RegisterType == 1).RegisterNumber = 20;
+            SetInstrumentList(frame, list, false);
 
             Run(frame, "method_write_modbus_list_input_status");
             Assert.Equal(new[] { "168:0", "167:0" }, Sent(commands));
