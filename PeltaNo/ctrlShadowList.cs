@@ -434,18 +434,19 @@ namespace PeltaNo
 					{
 						// A MacAddress of 0 means the shadow item has no device; channel 0 is
 						// reported with the duplicate long tag message and any other channel as a
-						// missing parent.
-						if(list.ShadowItems[i].MacAddress == 0)
+						// missing parent. Item i is the gateway's slot i + 1, shown in grid row
+						// i + 1 below the headline; items past the grid's device rows have no row.
+						if(list.ShadowItems[i].MacAddress == 0 && i + 1 < _DeviceListFlexGrid.Rows.Count - 1)
 						{
 							if(list.ShadowItems[i].Channel == 0)
 							{
 								//longtag missing
-								AddErrorEntry(_sLabel_shadowlist_error_duplicate_longtag, i , true);
+								AddErrorEntry(_sLabel_shadowlist_error_duplicate_longtag, i + 1, true);
 							}
 							else
 							{
 								//parent missing
-								AddErrorEntry(_sLabel_shadowlist_error_no_parent, i , true);
+								AddErrorEntry(_sLabel_shadowlist_error_no_parent, i + 1, true);
 							}
 						}
 						

@@ -10,6 +10,7 @@ using CWGUICONTAINER;
 using Frame;
 using PeltaNo;
 using Xunit;
+using ZenbeFen.Wgw.Pf.Serializable;
 using static Tests.UiHelpers;
 
 namespace Tests
@@ -365,6 +366,16 @@ namespace Tests
             Assert.True(Pump(() => RowOf(grid, "LONGTAG", "TT-102 Temperature outlet") > 0));
             Assert.Equal("0B0017", Convert.ToString(grid.GetDataDisplay(RowOf(grid, "LONGTAG", "TT-102 Temperature outlet"), "DEVICEID")));
 
+            // The gateway's error list after a failed probe: its first slot (the first device row) has no
+            // parent; it holds more slots than the grid has rows.
+            ShadowItemList errors = new ShadowItemList { ShadowItems = Enumerable.Range(0, grid.Rows.Count + 1).Select(i => new ShadowItemType { Channel = 1, MacAddress = i == 0 ? 0ul : 1ul }).ToArray() };
+            errors.ShadowItems[grid.Rows.Count].MacAddress = 0;
+            StringWriter xml = new StringWriter();
+            new System.Xml.Serialization.XmlSerializer(typeof(ShadowItemList)).Serialize(xml, errors);
+            Assert.True(frame.SetValue("var_shadow_item_list", xml.ToString()));
+            Assert.True(Pump(() => grid.Rows[1].StyleNew.BackColor == System.Drawing.Color.Red));
+            Assert.NotEqual(System.Drawing.Color.Red, grid.Rows[0].StyleNew.BackColor);
+
             // Edit a long tag, then store the list to the gateway (command 143 with the new tag).
             int row = RowOf(grid, "LONGTAG", "TT-102 Temperature outlet");
             Assert.True(grid.StartEditing(row, grid.Cols["LONGTAG"].Index));
@@ -419,6 +430,9 @@ namespace Tests
             Assert.True(Pump(() => RowOf(grid, "LONGTAG", "PT-101 Pressure inlet") > 0));
             Assert.True(frame.SetValue("var_auto_refresh_flags", (byte)0));
             Assert.True(Pump(() => !activated()));
+            // A cycle time code above 4 gives the longest interval the timer takes.
+            Assert.True(frame.SetValue("var_auto_refresh_cycle_time", (byte)5));
+            Assert.True(Pump(() => timer.Interval == int.MaxValue / 1000 * 1000), timer.Interval.ToString());
         }
 
         [Fact]

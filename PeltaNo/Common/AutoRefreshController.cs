@@ -125,9 +125,8 @@ namespace PeltaNo.Common
         /// </summary>
         private void OnSetCycleTime(IObserver sender, CObserverValueChangedEventArgs e)
         {
-            // Left unchanged for codes above 4. int.MaxValue * 1000 then overflows in unchecked
-            // arithmetic and gives a negative interval.
-            var time = int.MaxValue;
+            // Left unchanged for codes above 4: the longest interval the timer takes.
+            var time = int.MaxValue / MillisecondsInOneSecond;
             
             var cycleTimeRange = (byte) e.NewValue;
             switch (cycleTimeRange)
