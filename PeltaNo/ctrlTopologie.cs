@@ -95,8 +95,14 @@ namespace PeltaNo
         /// for the 5 and 2 steps. It must stay index-aligned with _saScaleUnits.
         /// </summary>
         readonly int[] _iaScaleValues = new int[] { 
-													   1,500, 1,000,2, 500, 1,000, 500, 200, 100, 50, 20,  50, 20, 10,  20, 10,  5,    10,   5,   2,     5,    2,    1,   2,  1, 50, 20, 10, 20, 10, 5, 10, 5, 2, 5, 2, 1, 2, 1, 50, 20, 10, 20, 10, 5}; // cm
-		readonly string[] _saScaleUnits = new string[] { "m", "m", "m","m" , "m", "m", "m", "m", "m", "m", "m","m","m","m","m" , "m", "m", "m"  , "m", "m", "m"   , "m"  , "m"  , "m", "m", "m","m","m","m","m", "m", "m", "m", "m", "m", "m", "m", "m","m","m","m","m","m","m"};
+													   1, 2, 5,  1, 2, 5,  10, 20, 50,  1, 2, 5,  10, 20, 50,  100, 200, 500,
+													   1, 2, 5,  10, 20, 50,  100, 200, 500,  1000, 2000, 5000,  10000, 20000, 50000,
+													   100000, 200000, 500000,  1000000, 2000000, 5000000,  10000000, 20000000, 50000000,
+													   100000000, 200000000, 500000000,  1000000000, 2000000000};
+		readonly string[] _saScaleUnits = new string[] { "mm", "mm", "mm",  "cm", "cm", "cm",  "cm", "cm", "cm",  "m", "m", "m",  "m", "m", "m",  "m", "m", "m",
+													   "km", "km", "km",  "km", "km", "km",  "km", "km", "km",  "km", "km", "km",  "km", "km", "km",
+													   "km", "km", "km",  "km", "km", "km",  "km", "km", "km",
+													   "km", "km", "km",  "km", "km"};
 		readonly System.Drawing.Point _ZoomScalePos = new System.Drawing.Point (16, 0x218);
 
 		const string _cWirelessGatewayFile = "WirelessGateway.png";
@@ -940,7 +946,7 @@ namespace PeltaNo
 			double value = org.X - Org.X;
 			double x = Math.Log10(value) + _iLogScaleOffset;
 
-			int iScaleIdx = ((int)x) * 3;
+			int iScaleIdx = ((int)Math.Floor(x)) * 3;
 
 			if(0 <= iScaleIdx && iScaleIdx < _iaScaleValues.Length)
 			{
@@ -948,18 +954,18 @@ namespace PeltaNo
 				// The branches pick a 1, 5 or 2 base within the decade. Examples: value 7 gives
 				// base 10 and a 71-pixel bar; value 1.5 gives base 2, index minus 2 and a 66-pixel
 				// bar.
-				if((int)Math.Log10(value) != (int)Math.Log10(value*2))
+				if(Math.Floor(Math.Log10(value)) != Math.Floor(Math.Log10(value*2)))
 				{
-					basevalue = Math.Pow(10, (int)(Math.Log10(value * 10)));
+					basevalue = Math.Pow(10, Math.Floor(Math.Log10(value * 10)));
 				}
-				else if((int)Math.Log10(value*2) != (int)Math.Log10(value*5))
+				else if(Math.Floor(Math.Log10(value*2)) != Math.Floor(Math.Log10(value*5)))
 				{
-					basevalue= Math.Pow(10, (int)Math.Log10(value * 5)) / 2;
+					basevalue= Math.Pow(10, Math.Floor(Math.Log10(value * 5))) / 2;
 					iScaleIdx -= 1 ;
 				}
 				else
 				{
-					basevalue = Math.Pow(10, (int)Math.Log10(value * 2)) * 2;
+					basevalue = Math.Pow(10, Math.Floor(Math.Log10(value * 2))) * 2;
 					iScaleIdx -= 2 ;
 
 				}
@@ -1010,10 +1016,25 @@ namespace PeltaNo
 			// The zoom origin and view area must be valid before any pixel conversion below.
 			SetDisplayArea();						// display area must be set first
 
+			// The old markers and the old zoomed map are disposed, so a rebuild frees their handles.
+			Control[] oldMarkers = new Control[_pictureBoxView.Controls.Count];
+			_pictureBoxView.Controls.CopyTo(oldMarkers, 0);
 			_pictureBoxView.Controls.Clear();
+			foreach (Control oldMarker in oldMarkers)
+			{
+				if (oldMarker != _pictureBoxDeviceinfo)
+				{
+					oldMarker.Dispose();
+				}
+			}
 			// Clearing the controls also removes the info box, so it is added back.
 			_pictureBoxView.Controls.Add(_pictureBoxDeviceinfo);
+			Image oldImage = _pictureBoxView.Image;
 			_pictureBoxView.Image = ZoomImage (_BitmapBackGroundMap, _pictureBoxView.Size);
+			if (oldImage != null)
+			{
+				oldImage.Dispose();
+			}
 			// Counts the devices needing an initial position first, so the diagonal can be centred
 			// on the total.
 			int count = 0;					// calculae all new devices
@@ -1080,6 +1101,10 @@ namespace PeltaNo
 				}
 			}
 
+			// Taken off first, so each rebuild leaves the view with one handler of each.
+			_pictureBoxView.MouseDown -= new System.Windows.Forms.MouseEventHandler(this.PictureBoxView_MouseDown);
+			_pictureBoxView.MouseMove -= new System.Windows.Forms.MouseEventHandler(this.PictureBoxView_MouseMove);
+			_pictureBoxView.MouseUp -= new System.Windows.Forms.MouseEventHandler(this.PictureBoxView_MouseUp);
 			_pictureBoxView.MouseDown += new System.Windows.Forms.MouseEventHandler(this.PictureBoxView_MouseDown);
 			_pictureBoxView.MouseMove += new System.Windows.Forms.MouseEventHandler(this.PictureBoxView_MouseMove);
 			_pictureBoxView.MouseUp += new System.Windows.Forms.MouseEventHandler(this.PictureBoxView_MouseUp);
@@ -1323,6 +1348,8 @@ namespace PeltaNo
 				pbx.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
 				pbx.Image = ResizeImage(_BitmapBackGroundMap,pbx.Size);
 				zoomedImage = PlaceImage(pbx.Image, _pictureBoxView.Size, new Point(bottomleft.X, topright.Y));
+				pbx.Image.Dispose();
+				pbx.Dispose();
 			}
 
 			return zoomedImage;
@@ -2002,6 +2029,11 @@ namespace PeltaNo
 			if(!CCommonUsed.VarEquals(e.OldValue, e.NewValue))
 			{
 				_dImageResolution = Convert.ToDouble(e.NewValue);
+
+				if (Double.IsNaN(_dImageResolution))
+				{
+					_dImageResolution = 1.0;
+				}
 
 				// A lower bound keeps the map extent positive, which the pixel conversions divide
 				// by.

@@ -459,12 +459,33 @@ namespace Tests
             FrameSession frame = OnlineFrame();
             ctrlTopologie screen = Screen<ctrlTopologie>(frame, 2, "Topology View");
             PictureBox slider = Field<PictureBox>(screen, "_PictureBoxZoomSlider");
+            PictureBox view = Field<PictureBox>(screen, "_pictureBoxView");
             Assert.Equal(1.0, Field<double>(screen, "_ZoomFactor"));
+            Assert.True(Pump(() => Shown(screen, "TT-102 Temperature outlet") != null && view.Controls.Count > 1));
+            AssertTheScaleLabelFitsItsBar(screen);
+            Control marker = view.Controls[0]; // the markers come to the front, the info box last
 
             Call(screen, "ZoomSlider_MouseDown", slider, new MouseEventArgs(MouseButtons.Left, 1, 5, 0, 0));
             Call(screen, "ZoomSlider_MouseMove", slider, new MouseEventArgs(MouseButtons.Left, 1, 5, -60, 0));
             Call(screen, "ZoomSlider_MouseUp", slider, new MouseEventArgs(MouseButtons.Left, 1, 5, -60, 0));
             Assert.True(Field<double>(screen, "_ZoomFactor") > 1.0);
+            AssertTheScaleLabelFitsItsBar(screen);
+            // The rebuild freed the old markers and left the view one mouse handler of each kind.
+            Assert.True(marker.IsDisposed);
+            System.ComponentModel.EventHandlerList events = (System.ComponentModel.EventHandlerList)typeof(System.ComponentModel.Component).GetProperty("Events", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            FieldInfo mouseMove = typeof(Control).GetFields(BindingFlags.Static | BindingFlags.NonPublic).Single(f => f.Name == "EventMouseMove" || f.Name == "MouseMoveEvent");
+            Assert.Single(events[mouseMove.GetValue(null)].GetInvocationList());
+        }
+
+        /// <summary>The scale bar's label names the length that its pixels span on the map.</summary>
+        private static void AssertTheScaleLabelFitsItsBar(ctrlTopologie screen)
+        {
+            string[] label = Field<string>(screen, "_sScaleUnitText").Split(' ');
+            double meters = double.Parse(label[0]) * new Dictionary<string, double> { { "mm", 0.001 }, { "cm", 0.01 }, { "m", 1 }, { "km", 1000 } }[label[1]];
+            object left = Call(screen, "ImagePointToCoordinate", new System.Drawing.Point(0, 0));
+            object right = Call(screen, "ImagePointToCoordinate", new System.Drawing.Point(100, 0));
+            double metersPerPixel = (Field<double>(right, "X") - Field<double>(left, "X")) / 100;
+            Assert.InRange(Field<int>(screen, "_iScaleLength") * metersPerPixel, meters * 0.97, meters);
         }
 
         [Fact]
@@ -489,8 +510,11 @@ namespace Tests
         public void Job13_Topology_TheRefreshConfigurationOnlyShows()
         {
             FrameSession frame = OnlineFrame();
+            frame.Gateway.Values["topology_image_resolution"] = "NaN"; // unset: the view is built as at the start
             ctrlTopologie screen = Screen<ctrlTopologie>(frame, 9);
             Assert.True(Pump(() => Shown(screen, "TT-102 Temperature outlet") != null));
+            Assert.True(Pump(() => Field<PictureBox>(screen, "_pictureBoxView").Controls.Count > 1), frame.GetValue("var_topology_image_resolution", true));
+            Assert.Equal(1.0, Field<double>(screen, "_dImageResolution"));
             Assert.False(Field<Button>(screen, "buttonStoreToDevice").Visible);
             Assert.False(Field<Button>(screen, "buttonCSVImport").Visible);
             Assert.True(Field<bool>(screen, "_isdiagnosis")); // markers cannot be dragged
