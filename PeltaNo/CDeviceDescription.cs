@@ -193,6 +193,7 @@ namespace PeltaNo
 		public int Id
 		{
 			get { return m_Id; }
+			set { m_Id = value; }
 		}
 
 		/// <summary>

@@ -77,23 +77,22 @@ namespace DeviceDriver
             const Types.eHandling varHandl_Write = Types.eHandling.enWriteOnly;
             const Types.eHandling varHandl_ReadWrite = Types.eHandling.enReadWrite;
             
-            // Choice list for the pv, sv, tv and qv unit variables of cmd 144. It covers the same
-            // unit code range as the loop below.
+            // Choice list for the pv, sv, tv and qv unit variables of cmd 144.
             aVarEnums = CreateEnumItems(enumTLO.en_unit_code_Invalid_Value, enumTLO.en_unit_code_Special);
 
-            // Registers one variable for every integer from en_unit_code_Invalid_Value through
-            // en_unit_code_Special inclusive, so the array needs lastUnit - firstUnit + 1 slots.
-            // With a first value of 10 and a last of 14 it would hold 5. Every integer in between
-            // is cast to enumTLO and registered, so the range may contain only unit codes.
-            int firstUnit = (int)enumTLO.en_unit_code_Invalid_Value;
-            int lastUnit = (int)enumTLO.en_unit_code_Special;
-            CTLO[] tlos = new CTLO[lastUnit - firstUnit + 1];
+            // Registers one variable for every integer from en_country_code_afghanistan through
+            // en_country_code_zimbabwe inclusive, so the array needs lastCountry - firstCountry + 1
+            // slots. With a first value of 10 and a last of 14 it would hold 5. Every integer in
+            // between is cast to enumTLO and registered, so the range may contain only country codes.
+            int firstCountry = (int)enumTLO.en_country_code_afghanistan;
+            int lastCountry = (int)enumTLO.en_country_code_zimbabwe;
+            CTLO[] tlos = new CTLO[lastCountry - firstCountry + 1];
             int index = 0;
-            for (int unit = firstUnit; unit <= lastUnit; unit++)
+            for (int country = firstCountry; country <= lastCountry; country++)
             {
-                // Each unit variable holds its own enumeration value as a two-byte enum value, so
-                // an entry's stored value and its code are the same number.
-                tlos[index++] = AddVariable((enumTLO)unit, new CAttrVarValueEnum2((ushort)GetValue((enumTLO)unit)));
+                // Each country variable holds its own enumeration value as a two-byte enum value,
+                // so an entry's stored value and its code are the same number.
+                tlos[index++] = AddVariable((enumTLO)country, new CAttrVarValueEnum2((ushort)GetValue((enumTLO)country)));
             }
             // aVarEnums2 is built from the variables just registered and serves as the choice list
             // of both country code variables. The pv, sv, tv and qv unit variables use aVarEnums

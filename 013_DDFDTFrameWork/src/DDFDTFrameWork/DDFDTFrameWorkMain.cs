@@ -311,6 +311,9 @@ namespace DDFDTFrameWork
 		// 11   new polling address
 		// 12   loop configuration mask
 		private byte[] _abyCmdShortAddress;
+		// one command 6 request per device whose command 7 answer is still awaited, in the order
+		// the command 7 requests were sent
+		private Queue _qCmdShortAddress = new Queue();
 		// flags beeing true when command 7 in 77 was sent and we expect response contining LCM of the device
 		private bool _bCommand7Response;
 
@@ -1706,7 +1709,9 @@ namespace DDFDTFrameWork
                                 abyCmd[10] = 0;             // request length
 
                                 // off to command 6
-                                // cache those
+                                // cache those, one request for each device
+                                this._abyCmdShortAddress = new byte[13];
+                                this._qCmdShortAddress.Enqueue(this._abyCmdShortAddress);
                                 this._abyCmdShortAddress[0] = ioCard;
                                 this._abyCmdShortAddress[1] = channel;
                                 this._abyCmdShortAddress[2] = preamble;
@@ -1781,17 +1786,19 @@ namespace DDFDTFrameWork
 			// ignored.
 			HARTTransactionInfo hTInfo = TInfo as HARTTransactionInfo;
 			// Only a successful command 77 response of at least 12 bytes (_ciCmd77MinRspLen) that
-			// arrives while _bCommand7Response is set counts as the command 7 answer. The flag is
-			// cleared before the command 6 request is queued. That request's own response also
-			// reaches this callback, so without the clear it would be read as another command 7
-			// answer. A response that fails any of these checks leaves the flag set.
+			// arrives while _bCommand7Response is set counts as the command 7 answer of the first
+			// device still waiting. The flag is cleared once no device waits, before the last
+			// command 6 request is queued. That request's own response also reaches this callback,
+			// so without the clear it would be read as another command 7 answer. A response that
+			// fails any of these checks leaves the flag set.
 			if ((hTInfo != null) && (hTInfo.CommError == CW_RESPONSE.RESP_RECEIVED) && (hTInfo.CommandResponse == 0) &&
 				(hTInfo.DataResponse.Length >= 12) && this._bCommand7Response)
 			{
 				// was response of command 7 in command 77
 				// No need to check if it is actually command 7 within command 77 response as we triggered that transaction by
 				// ourselves and call for verification only one time.
-				this._bCommand7Response = false;
+				this._abyCmdShortAddress = (byte[])this._qCmdShortAddress.Dequeue();
+				this._bCommand7Response = this._qCmdShortAddress.Count > 0;
 				// when command 77 finished regular and the response contains the LCM of the device
 				if ((hTInfo.DataResponse [_ciCmd77RspOffsRC] == 0) && 
 					(hTInfo.DataResponse.Length >= _ciCmd7in77RspLen))

@@ -564,8 +564,10 @@ namespace PeltaNo
 					// renumber index
 					for( int i=1; i<gridData.Rows.Count; i++ )
 					{
-						// Indexes are renumbered 1..n to match row positions after the removal.
+						// Indexes are renumbered 1..n to match row positions after the removal,
+						// in the grid and in the descriptions that export and download write.
 						gridData[i, CCOL_INDEX]   = i;
+						((CDeviceDescription) gridData.Rows[i].UserData).Id = i;
 					}
 				}
 			}
